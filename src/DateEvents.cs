@@ -1,0 +1,106 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class DateEvents
+{
+    public static Dictionary<string, DateTime> dates;
+    public static bool DataLoaded;
+    public static string DateToString(DateTime iDate)
+    {
+        return iDate.ToString();
+    }
+
+    public static DateTime StringToDate(string iDate)
+    {
+        return DateTime.Parse(iDate, System.Globalization.CultureInfo.CurrentCulture, System.Globalization.DateTimeStyles.AssumeLocal);
+    }
+
+    public static void UpdateDatePair(string Key, DateTime dateString)
+    {
+        if (dates == null)
+        {
+            LoadDateData();
+        }
+        if (!dates.ContainsKey(Key))
+        {
+            dates.Add(Key, dateString);
+
+        }
+        else
+        {
+            dates[Key] = dateString;
+        }
+        SaveDates();
+    }
+
+    private static void AddDatePair(string Key, string dateString)
+    {
+        if (!dates.ContainsKey(Key))
+        {
+            dates.Add(Key, StringToDate(dateString));
+
+        }
+    }
+
+    public static DateTime GetDate(string Key)
+    {
+        if (!DataLoaded)
+        {
+            LoadDateData();
+        }
+
+        if (dates.ContainsKey(Key))
+        {
+            return dates[Key];
+        }
+        else
+        {
+            return DateTime.MinValue;
+        }
+    }
+
+    private static void SaveDates()
+    {
+        int curr = 0;
+        foreach (KeyValuePair<string, DateTime> pair in dates)
+        {
+            PlayerPrefs.SetString("SavedTime_Key_" + curr, pair.Key);
+            PlayerPrefs.SetString(pair.Key, DateToString(pair.Value));
+            curr++;
+        }
+        if (PlayerPrefs.HasKey("SavedTime_Key_" + (curr + 1)))
+        {
+            PlayerPrefs.DeleteKey(PlayerPrefs.GetString("SavedTime_Key_" + (curr + 1)));
+            PlayerPrefs.DeleteKey("SavedTime_Key_" + (curr + 1));
+        }
+    }
+
+    public static void LoadDateData()
+    {
+        bool continuar = false;
+        int i = 0;
+        dates = new Dictionary<string, DateTime>();
+        while (!continuar)
+        {
+            if (PlayerPrefs.HasKey("SavedTime_Key_" + i))
+            {
+                if (PlayerPrefs.HasKey(PlayerPrefs.GetString("SavedTime_Key_" + i)))
+                {
+                    AddDatePair(PlayerPrefs.GetString("SavedTime_Key_" + i), PlayerPrefs.GetString(PlayerPrefs.GetString("SavedTime_Key_" + i)));
+
+                }
+
+                i++;
+
+            }
+            else
+            {
+
+                break;
+            }
+        }
+
+        DataLoaded = true;
+    }
+}
