@@ -102,7 +102,7 @@ public class ActionsPanels : MonoBehaviour
         // enables.
         if (myGameAction != null)
         {
-            int missionId = MissionsController.Instance.GetMissionActiveID(myGameAction.actionIndex);
+            int missionId = MissionsController.Instance.GetMissionActiveID(ref myGameAction.actionIndex);
 
             // Video is offered only if the mission's booster is Video and an ad can be shown.
             // Otherwise the coin price is shown.
@@ -167,7 +167,7 @@ public class ActionsPanels : MonoBehaviour
             {
                 boosterObject.SetActive(true);
 
-                int missionId = MissionsController.Instance.GetMissionActiveID(myGameAction.actionIndex);
+                int missionId = MissionsController.Instance.GetMissionActiveID(ref myGameAction.actionIndex);
 
                 if (MissionsController.Instance.missionsActive[missionId].booster == Booster.BoosterType.Video && Hyper.Ads.IsAdAvaible() )
                 {
@@ -232,11 +232,11 @@ public class ActionsPanels : MonoBehaviour
     {
         if (myGameAction.actionType == ActionType.Training || myGameAction.actionType == ActionType.TrainingWait)
         {
-            uiManager.TapActionTraining(myGameAction.actionIndex);
+            uiManager.TapActionTraining(ref myGameAction.actionIndex);
         }
         else if (myGameAction.actionType == ActionType.MissionFinished)
         {
-            uiManager.FinishMission(myGameAction.actionIndex);
+            uiManager.FinishMission(ref myGameAction.actionIndex);
         }
         else
         {
@@ -245,9 +245,9 @@ public class ActionsPanels : MonoBehaviour
 
             // During the tutorial, a booster is charged only in phase 15.
             if (!uiManager.myTutorial.gameObject.activeSelf)
-                uiManager.ChargeBooster(boosterCost, myGameAction.actionIndex, videoBooster.activeSelf, this);
+                uiManager.ChargeBooster(boosterCost, ref myGameAction.actionIndex, videoBooster.activeSelf, this);
             else if (uiManager.myTutorial.tutorialPhase == 15)
-                uiManager.ChargeBooster(boosterCost, myGameAction.actionIndex, videoBooster.activeSelf, this);
+                uiManager.ChargeBooster(boosterCost, ref myGameAction.actionIndex, videoBooster.activeSelf, this);
 
             print("wtf Mission");
         }
@@ -280,6 +280,6 @@ public class ActionsPanels : MonoBehaviour
 
     public void FinishMission()
     {
-        uiManager.FinishMission(myGameAction.actionIndex);
+        uiManager.FinishMission(ref myGameAction.actionIndex);
     }
 }

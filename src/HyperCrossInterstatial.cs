@@ -142,7 +142,7 @@ public class HyperCrossInterstatial : MonoBehaviour
 						int count = 0;
 						gameIndex = prio_0 [0];
 						while (gameIndex == prio_0 [0]) {
-							
+							gameIndex = prio_1 [UnityEngine.Random.Range (0, prio_1.Count)];
 							count++;
 							if (count > 10) {
 								break;

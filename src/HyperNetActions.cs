@@ -43,5 +43,9 @@
             {
                 NetState.SuccesfullCall(response.downloadHandler.text);
             }
+            else
+            {
+                NetState.FailedCall(response.error);
+            }
         }
     }

@@ -114,7 +114,7 @@
         {
             Debug.Log("Reward: " + reward.game);
 
-            if (reward.game != "KleptoDogs")
+            if (reward.game != HyperCrossActions.instance.GameName)
             {
                 inputField.text = "Wrong game!";
                 return;

@@ -4,7 +4,6 @@ using UnityEngine.Purchasing;
 using TMPro;
 
 using RensaVia.Http;
-using RensaVia.Analytics;
 using RensaVia.CentrilizedManager;
 using RensaVia.AudioManagement;
 

@@ -101,7 +101,7 @@ public class MenuDetailShiba : MonoBehaviour
             item.material = shibaMaterials.GetMaterialFront(shibaStats.myClass, ref shibaStats.fakeLevel);
         }
 
-        if(shibaStats.myStatus != ShibaStatus.StatusShiba.Rested)
+        if(shibaStats.myStatus != ShibaStatus.Status.Bored)
         {
             goMissionButton.interactable = false;
             goTrainButton.interactable = false;
@@ -156,7 +156,7 @@ public class MenuDetailShiba : MonoBehaviour
     {
         goMissionButton.interactable = canSend;
 
-        if(shibaStats.myStatus != ShibaStatus.StatusShiba.Rested)
+        if(shibaStats.myStatus != ShibaStatus.Status.Bored)
         {
             goMissionButton.interactable = false;
         }

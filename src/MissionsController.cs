@@ -122,15 +122,15 @@ public class MissionsController : MonoBehaviour
         shibaM.ModifyStatus(ref missionsActive[index].shibaID, ShibaStatus.Status.Bored);
         shibaM.IncreasePowerToShiba(ref missionsActive[index].shibaID, actionData.GetMissionPowerRewarded(chestType));
 
+        // Ends the timer while the removed mission's list position still equals its missionID,
+        // before the renumbering.
+        TimeEventsManager.Instance.OngoingMissionEnded(index);
+
         //Update Mission ID
         missionsActive.RemoveAt(index);
         UpdateIDs();
 
         print("Mission ID: " + index);
-
-        // Passes the removed mission's list position, which equalled its missionID before the
-        // renumbering.
-        TimeEventsManager.Instance.OngoingMissionEnded(index);
 
         UIManager.Instance.UpdateActions();
 

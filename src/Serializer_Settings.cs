@@ -99,8 +99,11 @@ public class Serializer_Settings : MonoBehaviour, ISerializer
             {
                 SetLang();
             }
-            else settings.languageSelected = _settingsData.language;
-            LanguageWizard.SetLanguage(_settingsData.language);
+            else
+            {
+                settings.languageSelected = _settingsData.language;
+                LanguageWizard.SetLanguage(_settingsData.language);
+            }
         }
         else
         {
@@ -166,6 +169,7 @@ public class Serializer_Settings : MonoBehaviour, ISerializer
         {
             LanguageWizard.SetLanguage(SystemLanguage.English);
         }
+        settings.languageSelected = LanguageWizard.currentLanguage;
     }
 
     #endregion

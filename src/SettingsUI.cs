@@ -62,6 +62,7 @@ public class SettingsUI : PopUp
     {
         // Flips the stored flag, then shows sprite 1 for on and sprite 0 for off.
         settings.showNotifications = !settings.showNotifications;
+        PlayerPrefs.SetInt("NOTIFLOCK", settings.showNotifications ? 0 : 1);
         if (settings.showNotifications)
         {
             notifImage.sprite = notifSprites[1];
@@ -116,7 +117,7 @@ public class SettingsUI : PopUp
                 newLanguage = SystemLanguage.Thai;
                 break;
             case 12:
-                newLanguage = SystemLanguage.Catalan;
+                newLanguage = SystemLanguage.Malay;
                 break;
             default:
                 newLanguage = SystemLanguage.English;

@@ -46,6 +46,7 @@ public static class SocialShareState
         sharingMedia.AttachImage( texture );
         sharingMedia.URL = null;
 		NPBinding.UI.SetPopoverPointAtLastTouchPosition();
+		NPBinding.Sharing.ShowView( sharingMedia, result => { FinishedShare( result ); endCallback?.Invoke(); } );
 	}
 
     public static void FinishedShare( eShareResult _result ) 

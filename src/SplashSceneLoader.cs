@@ -10,6 +10,6 @@ public class SplashSceneLoader : MonoBehaviour
     /// </summary>
     public void LoadGame()
     {
-        intros.FadeToBromio();
+        intros.FadeToPrinelio();
     }
 }

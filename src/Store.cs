@@ -40,10 +40,10 @@ public class Store : MonoBehaviour
         for (int i = 0; i < currenciesTexts.Length; i++)
         {
             string storeName = "com.rensavia.shibaforce." + ((IAP_Product)i).ToFString();
-            print(ZenmeNo.ZenmeNoManager.m_StoreController.products.WithID(storeName));
+            print(HyperStore.HyperStoreManager.m_StoreController.products.WithID(storeName));
             // Needs the IAP store controller to be ready, and a product to exist for each ID,
             // whenever the store opens.
-            currenciesTexts[i].text = ZenmeNo.ZenmeNoManager.m_StoreController.products.WithID(storeName).metadata.localizedPriceString;
+            currenciesTexts[i].text = HyperStore.HyperStoreManager.m_StoreController.products.WithID(storeName).metadata.localizedPriceString;
 
         }
 

@@ -9,7 +9,7 @@ public class TV_AdManager : MonoBehaviour
 
     public void PlayAd()
     {
-        AdsManager.RewardedAdFinish += AdFinish;
+        AdsManager.RewardedAdFinish = AdFinish;
 
         for (int i = 0; i < tv_Ads.Length; i++)
         {

@@ -51,7 +51,7 @@ public class TimeEventsManager : MonoBehaviour
   
     public void OngoingMissionEnded(int id)
     {
-        for (int i = 0; i < ongoingTimers.Count; i++)
+        for (int i = ongoingTimers.Count - 1; i >= 0; i--)
         {
             if (id == ongoingTimers[i].mission.missionID)
             {

@@ -13,9 +13,9 @@ public class ToggleNotifications : MonoBehaviour
 
     private void OnEnable()
     {
-        if(PlayerPrefs.HasKey("NotifcationsRegistered"))
+        if(PlayerPrefs.HasKey("NOTIFLOCK"))
         {
-            _toggleBox.isOn = (PlayerPrefs.GetInt("NotifcationsRegistered") == 0) ? true : false;
+            _toggleBox.isOn = (PlayerPrefs.GetInt("NOTIFLOCK") == 0) ? true : false;
         }
         else
         {
@@ -25,5 +25,6 @@ public class ToggleNotifications : MonoBehaviour
 
     private void OnToggleChange(bool value)
     {
+        PlayerPrefs.SetInt("NOTIFLOCK", value ? 0 : 1);
     }
 }

@@ -1054,7 +1054,7 @@ public class UIManager : MonoBehaviour
 
         for (int k = 0; k < shibasMission.Count; k++)
         {
-            if (shibasMission[k].myClass != ShibaRace.Race.None)
+            if (shibasMission[k].myClass != ShibaClasses.Classes.None)
             {
                 dogCount++;
             }
@@ -1063,7 +1063,7 @@ public class UIManager : MonoBehaviour
         int counterDog = 0;
         for (int i = 0; i < shibasMission.Count; i++)
         {
-            if (shibasMission[i].myClass != ShibaRace.Race.None)
+            if (shibasMission[i].myClass != ShibaClasses.Classes.None)
             {
                 shibas[counterDog] = shibasMission[i];
                 counterDog++;
@@ -1414,6 +1414,10 @@ public class UIManager : MonoBehaviour
             menuG.ToggleGasha(false);
             gashaponPop.HidePop();
             ToggleBottomUI(true);
+            if (gashaponMachine != null)
+            {
+                gashaponMachine.GetComponent<GashaRoomButton>().UpdateGasha();
+            }
         }
     }
 

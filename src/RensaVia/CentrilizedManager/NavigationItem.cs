@@ -56,7 +56,9 @@ namespace RensaVia.CentrilizedManager
 
     protected virtual void Start()
     {
-      this.gameObject.SetActive(false);
+      // An item pushed before its first Start is already opening and stays on.
+      if (!this.animating)
+        this.gameObject.SetActive(false);
     }
 
     public void SetOpenCloseCallbacks(NavigationItem.OpenCloseEvent onOpen, NavigationItem.OpenCloseEvent onClose)

@@ -84,7 +84,7 @@ namespace RensaVia.CentrilizedManager
                 Debug.LogWarning("AdsManager is null/Empty");
             }
             
-            if (_surveyManager != null)
+            if (_surveyManager != null && !itsSubscribed)
             {
                 _surveyManager.onSurveyAvailable += OnNormalSurveyStatusChanged;
                 _surveyManager.onHotSurveyAvailable += OnHotSurveyStatusChanged;

@@ -39,6 +39,9 @@ namespace RensaVia.CentrilizedManager
                 if (_storeManager != null)
                 {
                     Debug.Log("Init from IAP Manager");
+                    // OnEnable ran before the store manager was found, so the handlers attach here.
+                    _storeManager.successCall += OnPurchaseCompleted;
+                    _storeManager.failCall += OnPurchaseFailed;
                     var productItems = new List<StoreProductItem>();
                     foreach (var product in _iapProducts)
                     {

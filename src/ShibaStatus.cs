@@ -1,0 +1,10 @@
+public class ShibaStatus
+{
+    public enum Status
+    {
+        Bored,
+        Training,
+        Training_Wait,
+        OnMission
+    }
+}

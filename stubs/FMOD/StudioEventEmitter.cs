@@ -1,0 +1,70 @@
+// Stand-in for FMOD's StudioEventEmitter (FMODUnity; FMOD is not here): starts its event when its
+// object is enabled, stops it when disabled, keeps its parameters and prints what it plays.
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace FMODUnity
+{
+    public class StudioEventEmitter : MonoBehaviour
+    {
+        /// <summary>
+        /// The event path, e.g. "event:/Coins".
+        /// </summary>
+        public string Event;
+
+        /// <summary>
+        /// Stand-in only: how long the event plays, in game seconds; 0 or less plays until stopped.
+        /// </summary>
+        public float Length = 1f;
+
+        private readonly Dictionary<string, float> parameters = new Dictionary<string, float>();
+        private bool playing;
+        private float startTime;
+
+        private void OnEnable()
+        {
+            Play();
+        }
+
+        private void OnDisable()
+        {
+            playing = false;
+        }
+
+        public void Play()
+        {
+            playing = true;
+            startTime = Time.time;
+            Debug.Log("[FMOD] play " + (string.IsNullOrEmpty(Event) ? name : Event));
+        }
+
+        public void Stop()
+        {
+            if (playing)
+            {
+                Debug.Log("[FMOD] stop " + (string.IsNullOrEmpty(Event) ? name : Event));
+            }
+            playing = false;
+        }
+
+        public bool IsPlaying()
+        {
+            return playing && (Length <= 0f || Time.time - startTime < Length);
+        }
+
+        public void SetParameter(string name, float value)
+        {
+            parameters[name] = value;
+        }
+
+        /// <summary>
+        /// Stand-in only (for tests): the parameter's last value, 0 if never set.
+        /// </summary>
+        public float GetParameter(string name)
+        {
+            float value;
+            parameters.TryGetValue(name, out value);
+            return value;
+        }
+    }
+}

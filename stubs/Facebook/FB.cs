@@ -1,0 +1,34 @@
+// Stand-in for the Facebook SDK's entry point (Facebook.Unity.FB; the SDK is not here): Init calls
+// back on the next frame and app activation is printed.
+using StandIns;
+using UnityEngine;
+
+namespace Facebook.Unity
+{
+    public delegate void InitDelegate();
+
+    public delegate void HideUnityDelegate(bool isUnityShown);
+
+    public static class FB
+    {
+        public static bool IsInitialized { get; private set; }
+
+        public static void Init(InitDelegate onInitComplete = null, HideUnityDelegate onHideUnity = null)
+        {
+            Debug.Log("[Facebook] init");
+            StandInRunner.Frames(() =>
+            {
+                IsInitialized = true;
+                if (onInitComplete != null)
+                {
+                    onInitComplete();
+                }
+            });
+        }
+
+        public static void ActivateApp()
+        {
+            Debug.Log("[Facebook] app activated");
+        }
+    }
+}

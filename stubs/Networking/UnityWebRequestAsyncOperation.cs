@@ -1,0 +1,14 @@
+// Stand-in for Unity's UnityWebRequestAsyncOperation (UnityEngine.Networking; Unity is not here):
+// what SendWebRequest returns; a coroutine yielding it resumes once the request is done.
+namespace UnityEngine.Networking
+{
+    public class UnityWebRequestAsyncOperation : AsyncOperation
+    {
+        internal UnityWebRequestAsyncOperation(UnityWebRequest webRequest)
+        {
+            this.webRequest = webRequest;
+        }
+
+        public UnityWebRequest webRequest { get; private set; }
+    }
+}

@@ -1,0 +1,40 @@
+// Stand-in for UnityEngine's ParticleSystem (Unity is not here): keeps its duration and whether
+// it plays; no particles are made.
+
+namespace UnityEngine
+{
+    public class ParticleSystem : Component
+    {
+        public float duration = 5f;
+
+        public bool isPlaying { get; private set; }
+
+        public MainModule main => new MainModule(this);
+
+        public void Play()
+        {
+            isPlaying = true;
+        }
+
+        public void Stop()
+        {
+            isPlaying = false;
+        }
+
+        public struct MainModule
+        {
+            readonly ParticleSystem system;
+
+            internal MainModule(ParticleSystem system)
+            {
+                this.system = system;
+            }
+
+            public float duration
+            {
+                get => system.duration;
+                set => system.duration = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,51 @@
+// Stand-in for UnityEngine's Time (Unity is not here): the game clock, which EngineHost.Frame
+// advances by the real time between frames.
+using System.Diagnostics;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        internal static readonly Stopwatch clock = Stopwatch.StartNew();
+        internal static bool inFixedUpdate;
+        private static float frameDelta;
+        private static float unscaledFrameDelta;
+
+        public static float time { get; private set; }
+
+        public static float unscaledTime { get; private set; }
+
+        public static float deltaTime => inFixedUpdate ? fixedDeltaTime : frameDelta;
+
+        public static float unscaledDeltaTime => unscaledFrameDelta;
+
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+
+        public static float timeScale { get; set; } = 1f;
+
+        public static int frameCount { get; private set; }
+
+        public static float realtimeSinceStartup => (float)clock.Elapsed.TotalSeconds;
+
+        internal static void Advance(float realDelta)
+        {
+            frameCount++;
+            unscaledFrameDelta = realDelta;
+            frameDelta = realDelta * timeScale;
+            unscaledTime += realDelta;
+            time += frameDelta;
+        }
+
+        internal static void Reset()
+        {
+            clock.Restart();
+            time = 0f;
+            unscaledTime = 0f;
+            frameDelta = 0f;
+            unscaledFrameDelta = 0f;
+            frameCount = 0;
+            timeScale = 1f;
+            inFixedUpdate = false;
+        }
+    }
+}
