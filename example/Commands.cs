@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using TMPro;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -21,7 +22,7 @@ namespace Example
             "set <name> <value>    move a slider\n" +
             "type <name> <text>    type into an input field (then submits it)\n" +
             "key <key>             press a key (escape, return, ...)\n" +
-            "swipe <up|down|left|right>   swipe across the screen\n" +
+            "swipe <up|down|left|right> [object]   swipe across the screen (dragging the object)\n" +
             "pinch <in|out>        two-finger pinch\n" +
             "wait <seconds>        let the game run\n" +
             "pause | resume        send the app to the background and back\n" +
@@ -35,8 +36,8 @@ namespace Example
         public static bool Quitted { get; private set; }
 
         static bool watching = true;
+        static float sceneLoadedAt;
         static readonly Dictionary<TMP_Text, (string text, float since, bool shown)> seen = new Dictionary<TMP_Text, (string, float, bool)>();
-        static float lastWatch;
 
         public static string Run(string line)
         {
@@ -80,8 +81,7 @@ namespace Example
                 case "pinch":
                     return Pinch(rest);
                 case "wait":
-                    float seconds = float.Parse(rest.Length > 0 ? rest : "1", CultureInfo.InvariantCulture);
-                    EngineHost.Wait(seconds);
+                    Wait(float.Parse(rest.Length > 0 ? rest : "1", CultureInfo.InvariantCulture));
                     return "";
                 case "pause":
                     EngineHost.Pause(true);
@@ -114,6 +114,25 @@ namespace Example
             }
         }
 
+        /// <summary>One frame of the game, then a look at the screen, then a short sleep (about 60 a second).</summary>
+        public static void Frame()
+        {
+            EngineHost.Frame();
+            Watch();
+            System.Threading.Thread.Sleep(16);
+        }
+
+        /// <summary>Lets the game run for this much real time.</summary>
+        public static void Wait(float seconds)
+        {
+            DateTime end = DateTime.UtcNow.AddSeconds(seconds);
+            do
+            {
+                Frame();
+            }
+            while (DateTime.UtcNow < end && !EngineHost.QuitRequested);
+        }
+
         static string Tap(string name)
         {
             GameObject go = Find(name, IsTappable);
@@ -121,8 +140,7 @@ namespace Example
             {
                 return "nothing named '" + name + "' on screen";
             }
-            EngineHost.Tap(go);
-            return "tapped " + go.name;
+            return EngineHost.Tap(go) ? "tapped " + go.name : "tapped " + go.name + ": nothing took the tap";
         }
 
         static string SetSlider(string args)
@@ -139,6 +157,12 @@ namespace Example
                 return "no slider named '" + args.Substring(0, split) + "'";
             }
             slider.value = float.Parse(args.Substring(split + 1), CultureInfo.InvariantCulture);
+            // The finger leaves the slider.
+            PointerEventData data = new PointerEventData(EventSystem.current) { position = Input.mousePosition };
+            foreach (IPointerUpHandler handler in go.GetComponents<IPointerUpHandler>())
+            {
+                handler.OnPointerUp(data);
+            }
             return go.name + " = " + slider.value.ToString(CultureInfo.InvariantCulture);
         }
 
@@ -177,8 +201,11 @@ namespace Example
             return "";
         }
 
-        static string Swipe(string direction)
+        static string Swipe(string args)
         {
+            string[] parts = args.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+            string direction = parts.Length > 0 ? parts[0] : "";
+            GameObject target = parts.Length > 1 ? Find(parts[1], g => Kind(g) == "object") : null;
             Vector2 center = new Vector2(Screen.width / 2f, Screen.height / 2f);
             Vector2 delta;
             switch (direction.ToLowerInvariant())
@@ -187,9 +214,9 @@ namespace Example
                 case "down": delta = new Vector2(0, -Screen.height / 4f); break;
                 case "left": delta = new Vector2(-Screen.width / 4f, 0); break;
                 case "right": delta = new Vector2(Screen.width / 4f, 0); break;
-                default: return "usage: swipe <up|down|left|right>";
+                default: return "usage: swipe <up|down|left|right> [object]";
             }
-            EngineHost.Swipe(center - delta, center + delta);
+            EngineHost.Swipe(center - delta, center + delta, target);
             return "";
         }
 
@@ -214,7 +241,8 @@ namespace Example
 
         static string Show(string name)
         {
-            GameObject go = Find(name, g => true);
+            GameObject go = Find(name, g => true)
+                ?? EngineHost.Objects.FirstOrDefault(g => string.Equals(g.name, name, StringComparison.OrdinalIgnoreCase));
             if (go == null)
             {
                 return "nothing named '" + name + "'";
@@ -260,6 +288,12 @@ namespace Example
             {
                 sb.Append(" = ").Append(slider.value.ToString("0.##", CultureInfo.InvariantCulture));
             }
+            Camera camera = go.GetComponent<Camera>();
+            if (camera != null)
+            {
+                Vector3 p = camera.transform.position;
+                sb.Append(string.Format(CultureInfo.InvariantCulture, " size {0:0.##} at ({1:0.##}, {2:0.##})", camera.orthographicSize, p.x, p.y));
+            }
             Button button = go.GetComponent<Button>();
             if (button != null && !button.interactable)
             {
@@ -285,28 +319,32 @@ namespace Example
         {
             StringBuilder sb = new StringBuilder();
             sb.Append("scene ").Append(SceneManager.GetActiveScene().name).AppendLine(":");
+            Dictionary<string, int> names = new Dictionary<string, int>();
             foreach (GameObject go in ActiveObjects())
             {
                 string kind = Kind(go);
                 if (kind != null)
                 {
-                    sb.Append("  ").Append(go.name).Append("  [").Append(kind).Append("]  ").AppendLine(Path(go));
+                    names[go.name] = names.TryGetValue(go.name, out int count) ? count + 1 : 1;
+                    string name = names[go.name] > 1 ? go.name + "#" + names[go.name] : go.name;
+                    sb.Append("  ").Append(name).Append("  [").Append(kind).Append("]  ").AppendLine(Path(go));
                 }
             }
             return sb.ToString().TrimEnd();
         }
 
         /// <summary>
-        /// Prints a text on screen once it has changed and then held still for a moment, so the
-        /// player sees new lines, counts and messages without the frames in between.
+        /// Prints a text on screen once it has changed and then held still for a moment, or left
+        /// the screen first, so the player sees new lines, counts and messages without the frames
+        /// in between. The texts a scene starts with are its look and are not printed; texts that
+        /// come on screen later are.
         /// </summary>
         public static void Watch()
         {
-            if (!watching || Time.realtimeSinceStartup - lastWatch < 0.25f)
+            if (!watching)
             {
                 return;
             }
-            lastWatch = Time.realtimeSinceStartup;
             float now = Time.realtimeSinceStartup;
             HashSet<TMP_Text> live = new HashSet<TMP_Text>();
             foreach (TMP_Text label in UnityEngine.Object.FindObjectsOfType<TMP_Text>())
@@ -315,22 +353,60 @@ namespace Example
                 string text = label.text ?? "";
                 if (!seen.TryGetValue(label, out var entry))
                 {
-                    seen[label] = (text, now - 10f, false);
-                    continue;
+                    seen[label] = (text, now, now - sceneLoadedAt < 0.5f);
                 }
-                if (entry.text != text)
+                else if (entry.text != text)
                 {
                     seen[label] = (text, now, false);
                 }
-                else if (!entry.shown && now - entry.since > 1.2f && text.Length > 0)
+                else if (!entry.shown && now - entry.since > 1.2f)
                 {
                     seen[label] = (text, entry.since, true);
-                    Console.WriteLine("[screen] " + Path(label.gameObject) + ": \"" + text + "\"");
+                    Report(label, text);
                 }
             }
             foreach (TMP_Text gone in seen.Keys.Where(k => !live.Contains(k)).ToList())
             {
+                if (!seen[gone].shown && gone != null)
+                {
+                    Report(gone, seen[gone].text);
+                }
                 seen.Remove(gone);
+            }
+        }
+
+        /// <summary>
+        /// Prints the texts that came on screen and have not been printed yet, as the player reads
+        /// the screen before acting.
+        /// </summary>
+        public static void Flush()
+        {
+            if (!watching)
+            {
+                return;
+            }
+            float now = Time.realtimeSinceStartup;
+            foreach (TMP_Text label in UnityEngine.Object.FindObjectsOfType<TMP_Text>())
+            {
+                if (seen.TryGetValue(label, out var entry) && !entry.shown && now - entry.since > 0.2f)
+                {
+                    seen[label] = (entry.text, entry.since, true);
+                    Report(label, entry.text);
+                }
+            }
+        }
+
+        /// <summary>Called as a scene loads: what the next look finds on screen is the scene's start.</summary>
+        public static void SceneLoaded()
+        {
+            sceneLoadedAt = Time.realtimeSinceStartup;
+        }
+
+        static void Report(TMP_Text label, string text)
+        {
+            if (text.Trim().Length > 0)
+            {
+                Console.WriteLine("[screen] " + Path(label.gameObject) + ": \"" + text + "\"");
             }
         }
 
@@ -338,7 +414,7 @@ namespace Example
         {
             if (go.GetComponent<Button>() is Button b && b.enabled)
             {
-                return b.interactable ? "button" : "button, disabled";
+                return b.IsInteractable() ? "button" : "button, disabled";
             }
             if (go.GetComponent<Toggle>() is Toggle t && t.enabled)
             {
@@ -366,19 +442,48 @@ namespace Example
         }
 
         /// <summary>
-        /// Exact name or path ending first, tappable ones before the rest; then the first name that
-        /// contains the word.
+        /// Exact name or path ending first, then a name that contains the word, usable ones (a
+        /// wanted kind, interactable) first; then an object whose label reads the words. "name#2"
+        /// takes the second of them.
         /// </summary>
         public static GameObject Find(string name, Func<GameObject, bool> wanted)
         {
+            int index = -1;
+            int hash = name.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(name.Substring(hash + 1), out int n) && n > 0)
+            {
+                index = n - 1;
+                name = name.Substring(0, hash);
+            }
             List<GameObject> all = ActiveObjects();
             Func<GameObject, bool> exact = g => string.Equals(g.name, name, StringComparison.OrdinalIgnoreCase)
                 || Path(g).EndsWith("/" + name, StringComparison.OrdinalIgnoreCase);
             Func<GameObject, bool> contains = g => g.name.IndexOf(name, StringComparison.OrdinalIgnoreCase) >= 0;
-            return all.FirstOrDefault(g => exact(g) && wanted(g))
-                ?? all.FirstOrDefault(g => contains(g) && wanted(g))
-                ?? all.FirstOrDefault(exact)
-                ?? all.FirstOrDefault(contains);
+            Func<GameObject, bool> usable = g => wanted(g) && (index >= 0 || !(g.GetComponent<Selectable>() is Selectable s && !s.IsInteractable()));
+            Func<GameObject, bool> labelled = g => g.GetComponent<TMP_Text>() is TMP_Text t && string.Equals(t.text.Trim(), name, StringComparison.OrdinalIgnoreCase);
+            return all.Where(g => exact(g) && usable(g))
+                .Concat(all.Where(g => exact(g) && wanted(g)))
+                .Concat(all.Where(g => contains(g) && usable(g)))
+                .Concat(all.Where(g => contains(g) && wanted(g)))
+                .Concat(all.Where(labelled).Select(g => Above(g, wanted)).Where(g => g != null))
+                .Concat(all.Where(exact))
+                .Concat(all.Where(contains))
+                .Distinct()
+                .Skip(Math.Max(index, 0))
+                .FirstOrDefault();
+        }
+
+        /// <summary>The object or its nearest parent that is wanted.</summary>
+        static GameObject Above(GameObject go, Func<GameObject, bool> wanted)
+        {
+            for (Transform t = go.transform; t != null; t = t.parent)
+            {
+                if (wanted(t.gameObject))
+                {
+                    return t.gameObject;
+                }
+            }
+            return null;
         }
 
         static List<GameObject> ActiveObjects()

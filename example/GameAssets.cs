@@ -59,11 +59,13 @@ namespace Example
                 MissionValue(ChestsDatas.RewardChestType.Platinum, 90),
                 MissionValue(ChestsDatas.RewardChestType.Tutorial, 30),
             });
-            // One entry per mission running at once: the first is free, each next costs more.
+            // One entry per mission running at once: the first is free, each next costs more. The
+            // tutorial's missions take the first three times (the third lasts while it shows the
+            // booster), later missions the last one.
             ActionCostData.ActionCostValues[] actions = new ActionCostData.ActionCostValues[DogClasses.Length];
             for (int i = 0; i < actions.Length; i++)
             {
-                actions[i] = new ActionCostData.ActionCostValues { timeCost = i < 3 ? 3 : 5, coinCost = 10 * i };
+                actions[i] = new ActionCostData.ActionCostValues { timeCost = i < 2 ? 3 : i == 2 ? 20 : 5, coinCost = 10 * i };
             }
             B.Set(ActionCost, "actionCosts", actions);
 

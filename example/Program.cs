@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Threading;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 namespace Example
 {
@@ -25,6 +26,11 @@ namespace Example
             });
             reader.IsBackground = true;
 
+            SceneManager.sceneLoaded += (scene, mode) =>
+            {
+                Console.WriteLine("--- scene " + scene.name + " ---");
+                Commands.SceneLoaded();
+            };
             Console.WriteLine("Type 'help' for the commands.");
             GameSetup.Start();
             reader.Start();
@@ -35,7 +41,11 @@ namespace Example
                 {
                     if (line.Trim().Length > 0)
                     {
-                        Console.WriteLine("> " + line.Trim());
+                        Commands.Flush();
+                        if (Console.IsInputRedirected)
+                        {
+                            Console.WriteLine("> " + line.Trim());
+                        }
                         Commands.Run(line);
                     }
                 }
@@ -43,9 +53,7 @@ namespace Example
                 {
                     break;
                 }
-                EngineHost.Frame();
-                Commands.Watch();
-                Thread.Sleep(16);
+                Commands.Frame();
             }
             if (!Commands.Quitted)
             {

@@ -10,7 +10,7 @@ public class PopUpAd : PopUp
     {
         HidePop();
         // AdFinish unsubscribes itself, so one video finishes one mission.
-        AdsManager.RewardedAdFinish += AdFinish;
+        AdsManager.RewardedAdFinish = AdFinish;
         AdsManager.ShowRewardedAd();
     }
 

@@ -17,13 +17,13 @@ public class ShareManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The rect's world corners are screen pixels on an overlay canvas.
+    /// On an overlay canvas the rect's position is in screen pixels.
     /// </summary>
     public void TakeRectTransformScreenshoot()
     {
-        Vector3[] corners = new Vector3[4];
-        _rectToShoot.GetWorldCorners(corners);
-        Rect area = new Rect(corners[0].x, corners[0].y, corners[2].x - corners[0].x, corners[2].y - corners[0].y);
+        Rect rect = _rectToShoot.rect;
+        Vector3 position = _rectToShoot.position;
+        Rect area = new Rect(position.x + rect.x, position.y + rect.y, rect.width, rect.height);
         StartCoroutine(ShootScreen(area, "RectScreenshoot.png"));
     }
 

@@ -49,6 +49,15 @@ public class Store : MonoBehaviour
 
     }
 
+    /// <summary>
+    /// Pack buttons, in IAP_Product order: a completed purchase grants its pack, a failed one nothing.
+    /// </summary>
+    public void BuyPack(int pack)
+    {
+        System.Action[] grants = { BuySmallBox, BuyMediumBox, BuyBigBox };
+        Hyper.IAP.PurchaseProduct((IAP_Product)pack, product => grants[pack](), null);
+    }
+
     public void BuySmallBox_Test()
     {
         // The _Test variants grant coins only when the inspector flag is set.

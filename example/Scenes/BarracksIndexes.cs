@@ -202,7 +202,7 @@ namespace Example
                     {
                         shelf = B.Ui("Shelf", trophyCase.treasureParent).transform;
                     }
-                    TreasureButton trophy = B.Button("Trophy_" + trophies[i].name, shelf, null).gameObject.AddComponent<TreasureButton>();
+                    TreasureButton trophy = B.Button(trophies[i].name, shelf, null).gameObject.AddComponent<TreasureButton>();
                     trophy.myCollectible = trophies[i];
                     trophy.hiddenSprite = B.Sprite("Trophy_Hidden");
                     trophy.trophyPop = trophyPop;

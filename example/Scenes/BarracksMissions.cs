@@ -18,14 +18,16 @@ namespace Example
         /// <summary>
         /// One panel per running action: tapping it boosts a running mission or opens a finished
         /// one. The running dog's model (child 1 holds its meshes), the time, the finished state,
-        /// the booster, the Shibazord whose clip ends the mission.
+        /// the booster, the Shibazord whose clip ends the mission. They start active, as the scene
+        /// has them, so that their Awake runs at load (UIManager.Start hides the unused ones), even
+        /// when a later update shows one while the bottom UI is hidden.
         /// </summary>
         static void ActionPanels(Transform parent)
         {
             ui.actionsPanels = new List<ActionsPanels>();
             for (int n = 1; n <= 3; n++)
             {
-                GameObject go = B.Ui("ActionPanel" + n, parent, false);
+                GameObject go = B.Ui("ActionPanel" + n, parent);
                 Transform t = go.transform;
                 go.AddComponent<Image>();
                 Button button = go.AddComponent<Button>();

@@ -23,7 +23,7 @@ namespace Example
             B.Set(info, "actionData", GameAssets.ActionCost);
             info.dogName = B.Label("DogName", t);
             info.dogLevel = B.Label("DogLevel", t);
-            HyperLabel("DogPowerLabel", t, "Shiba_Power");
+            Title("DogPowerLabel", t, "Shiba_Power");
             info.powerBar = B.Image("PowerBar", t);
             B.Set(info, "barraFull", B.Ui("PowerBarFull", t, false));
             info.missionButton = TextButton("MissionButton", t, "Shiba_Mission", info.TapMission);
@@ -104,9 +104,9 @@ namespace Example
             Button language = B.Button("LanguageButton", t, pop.TapChangeLang);
             B.Set(pop, "languageText", B.Label("LanguageName", language.transform));
 
-            TextButton("RateButton", t, "Settings_Rate", pop.TapRate);
-            TextButton("FacebookButton", t, "Settings_Facebook", pop.TapFace);
-            TextButton("SettingsClose", t, "Menu_Back", () => ui.ToggleSettings(false));
+            HyperButton("RateButton", t, "Settings_Rate", pop.TapRate);
+            HyperButton("FacebookButton", t, "Settings_Facebook", pop.TapFace);
+            HyperButton("SettingsClose", t, "Menu_Back", () => ui.ToggleSettings(false));
 
             PopUp languages = Popup<PopUp>("LanguageList", t);
             string[] names = { "English", "Spanish", "French", "Portuguese", "Russian", "ChineseSimplified", "ChineseTraditional", "Japanese", "German", "Italian", "Korean", "Thai", "Malay" };
@@ -136,18 +136,12 @@ namespace Example
             TextButton("ExchangeMedium", t, "Store_Exchange", store.ChangeMediumDiamonds);
             TextButton("ExchangeBig", t, "Store_Exchange", store.ChangeBigDiamonds);
             TMPro.TextMeshProUGUI[] prices = new TMPro.TextMeshProUGUI[3];
-            prices[0] = B.Label("Price", B.Button("BuySmallBox", t, () => Buy(IAP_Product.SmallBox, store.BuySmallBox)).transform);
-            prices[1] = B.Label("Price", B.Button("BuyMediumBox", t, () => Buy(IAP_Product.MediumBox, store.BuyMediumBox)).transform);
-            prices[2] = B.Label("Price", B.Button("BuyBigBox", t, () => Buy(IAP_Product.BigBox, store.BuyBigBox)).transform);
+            prices[0] = B.Label("BuySmallBoxPrice", B.Button("BuySmallBox", t, () => store.BuyPack(0)).transform);
+            prices[1] = B.Label("BuyMediumBoxPrice", B.Button("BuyMediumBox", t, () => store.BuyPack(1)).transform);
+            prices[2] = B.Label("BuyBigBoxPrice", B.Button("BuyBigBox", t, () => store.BuyPack(2)).transform);
             B.Set(store, "currenciesTexts", prices);
             TextButton("StoreClose", t, "Menu_Back", () => ui.ToggleStore(false));
             ui.storePop = pop;
-        }
-
-        /// <summary>A pack's button: the purchase, and its grant once the billing says paid.</summary>
-        static void Buy(IAP_Product product, UnityEngine.Events.UnityAction grant)
-        {
-            Hyper.IAP.PurchaseProduct(product, p => grant(), p => { });
         }
 
         /// <summary>

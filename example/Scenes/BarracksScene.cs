@@ -50,6 +50,8 @@ namespace Example
             ui.isMinigame = !room;
             ui.morphingTime = B.Make<MorphingTime>("MorphingTime", canvas);
             B.Make<EventSystem>("EventSystem");
+            // Deletes every save when the menu raises DeleteSaveData.DeleteData.
+            B.Make<DeleteSaveData>("DeleteSaveData");
 
             Cameras(room);
             Hud();
@@ -111,33 +113,34 @@ namespace Example
         }
 
         /// <summary>
-        /// The HUD (GeneralMenu): wallet on top, action panels at the bottom, the menu button that
-        /// also closes the store, gashapon and trophy case (their icons), the map button.
+        /// The HUD (GeneralMenu): the wallet; on top the menu button, which also closes the store,
+        /// gashapon and trophy case (their icons), and the map button; the action panels at the
+        /// bottom; the side buttons.
         /// </summary>
         static void Hud()
         {
             GeneralMenu menu = B.Make<GeneralMenu>("HUD", canvas);
             ui.menuG = menu;
 
+            GameObject wallet = B.Ui("Wallet", menu.transform);
+            ui.coinsText = B.Label("CoinsText", wallet.transform, "0");
+            ui.diamondsText = B.Label("DiamondsText", wallet.transform, "0");
+
             menu.topUI = B.Ui("TopUI", menu.transform);
-            ui.coinsText = B.Label("CoinsText", menu.topUI.transform, "0");
-            ui.diamondsText = B.Label("DiamondsText", menu.topUI.transform, "0");
+            Button menuButton = B.Button("MenuButton", menu.topUI.transform, ui.ToggleMainMenu);
+            menu.menuButton = menuButton.gameObject;
+            menu.storeIcon = B.Ui("StoreCloseIcon", menuButton.transform, false);
+            menu.gashaIcon = B.Ui("GashaCloseIcon", menuButton.transform, false);
+            menu.treasureIcon = B.Ui("TrophyCloseIcon", menuButton.transform, false);
+            Button mapButton = B.Button("MapButton", menu.topUI.transform, ui.OpenMapCanvas);
+            menu.mapIcon = B.Ui("MapIcon", mapButton.transform);
+            menu.mapCloseIcon = B.Ui("MapCloseIcon", mapButton.transform, false);
 
             menu.bottomUI = B.Ui("BottomUI", menu.transform);
             ActionPanels(menu.bottomUI.transform);
 
             menu.buttons = B.Ui("SideButtons", menu.transform);
             B.Button("StoreButton", menu.buttons.transform, () => ui.ToggleStore(true));
-
-            Button menuButton = B.Button("MenuButton", menu.transform, ui.ToggleMainMenu);
-            menu.menuButton = menuButton.gameObject;
-            menu.storeIcon = B.Ui("StoreCloseIcon", menuButton.transform, false);
-            menu.gashaIcon = B.Ui("GashaCloseIcon", menuButton.transform, false);
-            menu.treasureIcon = B.Ui("TrophyCloseIcon", menuButton.transform, false);
-
-            Button mapButton = B.Button("MapButton", menu.transform, ui.OpenMapCanvas);
-            menu.mapIcon = B.Ui("MapIcon", mapButton.transform);
-            menu.mapCloseIcon = B.Ui("MapCloseIcon", mapButton.transform, false);
         }
 
         /// <summary>The map canvas, its clouds, and the "Out" clip that hides it at its end.</summary>
@@ -173,8 +176,19 @@ namespace Example
             animator.AddBehaviour(state, ScriptableObject.CreateInstance<HideOnExit>());
         }
 
-        /// <summary>A button labelled by a HyperTextMeshPro with its text key.</summary>
+        /// <summary>
+        /// A button labelled through LanguageLocalize, which redraws whenever it is shown again, as
+        /// the labels of popups that are closed while the language changes need.
+        /// </summary>
         static Button TextButton(string name, Transform parent, string key, UnityAction onClick)
+        {
+            Button button = B.Button(name, parent, onClick);
+            Title(name + "Label", button.transform, key);
+            return button;
+        }
+
+        /// <summary>A button labelled by a HyperTextMeshPro (redrawn while it is shown).</summary>
+        static Button HyperButton(string name, Transform parent, string key, UnityAction onClick)
         {
             Button button = B.Button(name, parent, onClick);
             HyperLabel(name + "Label", button.transform, key);

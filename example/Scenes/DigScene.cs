@@ -12,10 +12,10 @@ namespace Example
     {
         public static void Build()
         {
-            PersistentScene.Build();
-            UIManager ui = BarracksScene.BuildUi(false);
-            ui.isMinigame = true;
+            BarracksScene.BuildUi(false);
             Minigame(true);
+            // After the scene's UIManager, whose Start must run before MissionsController's.
+            PersistentScene.Build();
         }
 
         /// <summary>

@@ -21,10 +21,9 @@ namespace Example
 
         static void Room(string title)
         {
-            PersistentScene.Build();
-            UIManager ui = BarracksScene.BuildUi(false);
-            ui.isMinigame = true;
+            BarracksScene.BuildUi(false);
             B.Label("RoomTitle", B.Canvas("RoomCanvas").transform, title);
+            PersistentScene.Build();
         }
     }
 }

@@ -83,12 +83,11 @@ namespace Example
             BuildCrossPromotion();
         }
 
-        /// <summary>Hyper and HyperManager with the tool managers under them.</summary>
+        /// <summary>Hyper with the tool managers under it, and HyperManager that initialises them.</summary>
         static void BuildHyper(IronSourceAdsManager ironSource, TapResearchAdsManager tapResearch)
         {
             GameObject root = B.Go("Hyper");
             Hyper hyper = root.AddComponent<Hyper>();
-            root.AddComponent<HyperManager>();
 
             ToolAdsManager ads = B.Make<ToolAdsManager>("AdsManager", root.transform);
             B.Set(ads, "_adsManager", ironSource);
@@ -140,6 +139,9 @@ namespace Example
             B.Set(hyper, "popUpManager", popups);
             B.Set(hyper, "iapManager", iap);
             Keep(hyper);
+
+            // After the tool managers, so they are enabled before it initialises them.
+            B.Make<HyperManager>("HyperManager");
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using HyperStore;
+using RensaVia.AudioManagement;
 using RensaVia.Http;
 using TMPro;
 using UnityEngine;
@@ -49,6 +50,11 @@ namespace Example
             B.Button("LogFirEvent", panel, test.LogFirEvent);
             B.Button("LogLoginEvent", panel, test.LogLoginEvent);
             B.Button("Barracks", panel, () => UnityEngine.SceneManagement.SceneManager.LoadScene(UIManager.sceneBarracks));
+
+            // The framework's settings controls: notifications and a volume slider per channel.
+            B.Toggle("NotificationsToggle", panel, false).gameObject.AddComponent<ToggleNotifications>();
+            B.Set(B.Slider("MusicVolume", panel, 1f).gameObject.AddComponent<AudioSliderControl>(), "_audioChannel", ACollectionGroup.MUSIC);
+            B.Set(B.Slider("SfxVolume", panel, 1f).gameObject.AddComponent<AudioSliderControl>(), "_audioChannel", ACollectionGroup.SFX);
 
             // Promo codes: the game's field (HyperNetActions) and the framework's password request.
             panel.gameObject.AddComponent<HyperNetActions>();

@@ -39,9 +39,8 @@ namespace RensaVia.CentrilizedManager
                 if (_storeManager != null)
                 {
                     Debug.Log("Init from IAP Manager");
-                    // OnEnable ran before the store manager was found, so the handlers attach here.
-                    _storeManager.successCall += OnPurchaseCompleted;
-                    _storeManager.failCall += OnPurchaseFailed;
+                    // OnEnable may have run before the store manager was found.
+                    OnEnable();
                     var productItems = new List<StoreProductItem>();
                     foreach (var product in _iapProducts)
                     {
@@ -62,6 +61,9 @@ namespace RensaVia.CentrilizedManager
             // Handlers are attached only if Init has already assigned the store manager.
             if (_storeManager != null)
             {
+                // Removed first, so Init and OnEnable together attach each handler once.
+                _storeManager.successCall -= OnPurchaseCompleted;
+                _storeManager.failCall -= OnPurchaseFailed;
                 _storeManager.successCall += OnPurchaseCompleted;
                 _storeManager.failCall += OnPurchaseFailed;
             }
