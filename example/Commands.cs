@@ -294,6 +294,16 @@ namespace Example
                 Vector3 p = camera.transform.position;
                 sb.Append(string.Format(CultureInfo.InvariantCulture, " size {0:0.##} at ({1:0.##}, {2:0.##})", camera.orthographicSize, p.x, p.y));
             }
+            SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();
+            if (sprite != null && sprite.sprite != null)
+            {
+                sb.Append(" sprite ").Append(sprite.sprite.name);
+            }
+            Animator animator = go.GetComponent<Animator>();
+            if (animator != null && !animator.enabled)
+            {
+                sb.Append(" (animation off)");
+            }
             Button button = go.GetComponent<Button>();
             if (button != null && !button.interactable)
             {

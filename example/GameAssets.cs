@@ -65,7 +65,7 @@ namespace Example
             ActionCostData.ActionCostValues[] actions = new ActionCostData.ActionCostValues[DogClasses.Length];
             for (int i = 0; i < actions.Length; i++)
             {
-                actions[i] = new ActionCostData.ActionCostValues { timeCost = i < 2 ? 3 : i == 2 ? 20 : 5, coinCost = 10 * i };
+                actions[i] = new ActionCostData.ActionCostValues { timeCost = i < 2 ? 3 : i == 2 ? 30 : 5, coinCost = 10 * i };
             }
             B.Set(ActionCost, "actionCosts", actions);
 
@@ -88,7 +88,7 @@ namespace Example
         static void CreateCollectibles()
         {
             NormalCollectibles = new List<Collectible>();
-            foreach (string key in new[] { "Col_Bone", "Col_Frisbee", "Col_Duck", "Col_Slipper", "Col_Collar", "Col_Bowl" })
+            foreach (string key in new[] { "Col_Bone", "Col_Frisbee", "Col_Duck", "Col_Slipper", "Col_Collar", "Col_Bowl", "Col_Stick", "Col_Sock", "Col_Bandana", "Col_Medal" })
             {
                 NormalCollectibles.Add(MakeCollectible(key, key, Collectible.CollectibleType.Normal));
             }

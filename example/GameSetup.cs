@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -18,9 +19,15 @@ namespace Example
         {
             Serializer_Gashapon.exist = false;
             Serializer_Settings.exist = false;
+            // The gashapon popup's "opened on its own" flag (OpenedGashapon.didOpen) lives in a static.
+            typeof(OpenedGashapon).GetField("opened", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
             LanguageWizard._MaterialPack = null;
             LanguageWizard._MainFont = null;
             LanguageWizard._CurrentFont = null;
+            // The cross-promotion cache in memory (PlayerPrefs keeps its copy) and the survey flag.
+            RensaVia.CrossPromotion.CrossPromotionState.games = null;
+            RensaVia.CrossPromotion.CrossPromotionState.lastUpdated = null;
+            TapResearchAdsManager.canShowSurveyWall = false;
             PersistentScene.Reset();
 
             GameAssets.Create();

@@ -43,7 +43,7 @@ public class HttpPasswordRequest : MonoBehaviour
     //when the request finish, will be called this function that uses the data received and interpreted and triggered events based on the received data
     private void OnSuccess(UnityWebRequest request)
     {
-        if (request.isDone)
+        if (request.isDone && !request.isNetworkError)
         {
             RensaVia.Http.RewardResponse temData = RensaVia.Http.RewardResponseParser.ParseData(request.downloadHandler.text);
             if (temData.success == 1)

@@ -44,6 +44,13 @@
             NetState.FailedPromoEvent += OnRewardFailed; //When codes doesn't exists.
         }
 
+        // A destroyed field left listening would throw and keep the answer from the live one.
+        private void OnDestroy()
+        {
+            NetState.SuccesfullPromoEvent -= OnRewardSuccess;
+            NetState.FailedPromoEvent -= OnRewardFailed;
+        }
+
         // Use this for initialization
         private void OnEnable()
         {

@@ -26,11 +26,11 @@ public class ManagersTest : MonoBehaviour
 
     private void Start()
     {
-        // Outside the editor the reward button starts disabled until onVideoAdAvaible reports
-        // availability; in the editor it keeps its scene state.
+        // Outside the editor the reward button starts as the ad service stands now (its
+        // availability event only reports changes); in the editor it keeps its scene state.
         if (!Application.isEditor && videoAdButton != null && videoAdTitle != null)
         {
-            videoAdButton.interactable = false;
+            videoAdButton.interactable = Hyper.Ads.IsAdAvaible();
             videoAdTitle.text = string.Format("Reward Avaible : {0}", Hyper.Ads.IsAdAvaible());
         }
 
@@ -38,8 +38,8 @@ public class ManagersTest : MonoBehaviour
         // that state.
         Hyper.Ads.onVideoAdAvaible += OnVideoAvaible;
 
-        // Survey controls start off until the ad service raises the survey events below.
-        ShowSurveyButton(false);
+        // The survey button starts as the survey service stands now, then follows the events below.
+        ShowSurveyButton(TapResearchAdsManager.canShowSurveyWall);
         ShowHotSurveyTag(false);
 
         Hyper.Ads.onSurveyAvailable += ShowSurveyButton;
@@ -56,8 +56,11 @@ public class ManagersTest : MonoBehaviour
 
     private void OnDisable()
     {
-        // Removes the video handler added in Start.
+        // Removes the handlers added in Start.
         Hyper.Ads.onVideoAdAvaible -= OnVideoAvaible;
+        Hyper.Ads.onSurveyAvailable -= ShowSurveyButton;
+        Hyper.Ads.onHotSurveyAvailable -= ShowHotSurveyTag;
+        Hyper.Ads.onSurveyRewardReceived -= SurveyReward;
     }
 
 

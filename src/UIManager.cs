@@ -592,15 +592,15 @@ public class UIManager : MonoBehaviour
         shibindex.UpdateIndex(shibaM.shibas, shibaM.GetUntakenClasses());
     }
     /// <summary>
-    /// Visible trophies are listed except the Tennis type. Hidden trophies are all passed on,
-    /// whatever their TennisType.
+    /// Found collectibles are listed except trophies (kept in the trophy case) and the Tennis type.
+    /// Hidden non-trophies are all passed on, whatever their TennisType.
     /// </summary>
     public void UpdateTreasureIndex()
     {
         List<Collectible> cols = new List<Collectible>();
         foreach (Collectible col in collectiblesM.GetVisibleCollectibles())
         {
-            if (col.collectibleType == Collectible.CollectibleType.Trophy)
+            if (col.collectibleType != Collectible.CollectibleType.Trophy)
             {
                 if (col.tennisType != Collectible.TennisType.Tennis)
                 {
@@ -613,7 +613,7 @@ public class UIManager : MonoBehaviour
 
         foreach (Collectible hiddenCol in collectiblesM.GetHiddenCollectibles())
         {
-            if (hiddenCol.collectibleType == Collectible.CollectibleType.Trophy)
+            if (hiddenCol.collectibleType != Collectible.CollectibleType.Trophy)
             {
                 hiddenCols.Add(hiddenCol);
             }

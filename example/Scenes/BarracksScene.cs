@@ -104,6 +104,8 @@ namespace Example
                 CameraDrag drag = floor.AddComponent<CameraDrag>();
                 drag.uiManager = ui;
                 drag.myCamera = ui.myCamera;
+                // The inspector's speed: the drag moves the camera by speed x viewport delta x frame time.
+                drag.dragSpeed = 400f;
                 drag.particlePaw = B.Go("PawParticle", null, false);
 
                 CameraBounds bounds = ui.myCamera.gameObject.AddComponent<CameraBounds>();

@@ -57,7 +57,7 @@ namespace Example
             dig.paws = paws.AddComponent<Paws>();
             B.Set(dig.paws, "digClips", new[] { B.AudioClip("Dig1"), B.AudioClip("Dig2"), B.AudioClip("Dig3") });
             B.Set(dig.paws, "tapClips", new[] { B.AudioClip("Tap1"), B.AudioClip("Tap2") });
-            dig.digAnimator = B.Anim(paws, B.Clip("Paw_Dig", 0.4f, null, "FinishAnim"));
+            dig.digAnimator = B.Anim(paws, B.Clip("Paw_Dig", 0.4f, null, "PlayDig", "FinishAnim"));
             dig.digAnimator.enabled = false;
 
             dig.win_particles = B.Go("WinParticles", root.transform);

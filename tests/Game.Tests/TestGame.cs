@@ -24,6 +24,46 @@ namespace Game.Tests
             UnityEngine.SceneManagement.SceneManager.LoadScene(0);
         }
 
+        /// <summary>Starts on a save whose tutorial is done (the General.json Serializer_General reads).</summary>
+        public static void StartAfterTutorial()
+        {
+            Register();
+            File.WriteAllText(Path.Combine(Application.persistentDataPath, "General.json"), "{\"tutoActive\":false}");
+            UnityEngine.SceneManagement.SceneManager.LoadScene(0);
+        }
+
+        /// <summary>Starts the game again on the same save folder, as a player reopening the app.</summary>
+        public static void Restart()
+        {
+            EngineHost.Reset();
+            GameSetup.Register();
+            UnityEngine.SceneManagement.SceneManager.LoadScene(0);
+        }
+
+        /// <summary>Waits until the Barracks is loaded and its UIManager has started.</summary>
+        public static void WaitForBarracks()
+        {
+            WaitFor(() => UIManager.Instance != null && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Barracks", 20);
+            EngineHost.Wait(1.5f);
+        }
+
+        /// <summary>Runs act and returns what the game and the stand-ins printed meanwhile.</summary>
+        public static string Output(Action act)
+        {
+            TextWriter console = Console.Out;
+            StringWriter output = new StringWriter();
+            Console.SetOut(output);
+            try
+            {
+                act();
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            return output.ToString();
+        }
+
         public static void WaitFor(Func<bool> done, float seconds)
         {
             float end = Time.realtimeSinceStartup + seconds;

@@ -122,8 +122,8 @@ namespace RensaVia.CentrilizedManager
     {
       this.animating = false;
       // Disposable popups are destroyed once closed. Cached ones are hidden and deactivated for
-      // reuse.
-      if (this.memoryType == MemoryPopupType.Disposable)
+      // reuse. A popup only covered by another (saved) is just hidden, whatever its type.
+      if (this.memoryType == MemoryPopupType.Disposable && !this.itemSaved)
       {
         Object.Destroy((Object) this.gameObject);
       }

@@ -33,6 +33,10 @@ namespace UnityEngine
 
         public void Stop()
         {
+            if (isPlaying)
+            {
+                Console.WriteLine("[Audio] stop " + (clip != null ? clip.name : "(none)"));
+            }
             isPlaying = false;
         }
     }

@@ -1,0 +1,110 @@
+using System.IO;
+using System.Text.RegularExpressions;
+using Example;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Jobs 20 and 27: ads and surveys, analytics and Facebook tracking.</summary>
+    [Collection("Game")]
+    public class AdsTests
+    {
+        static int Count(string text, string line)
+        {
+            return Regex.Matches(text, Regex.Escape(line)).Count;
+        }
+
+        [Fact]
+        public void TestPanelPlaysVideoInterstitialOfferwallAndSurveyEachOnce()
+        {
+            TestGame.StartAfterTutorial();
+            TestGame.WaitForBarracks();
+            TestGame.WaitFor(() => TapResearchAdsManager.canShowSurveyWall, 5);
+            Commands.Run("scene ManagersTest");
+            EngineHost.Wait(0.2f);
+            Button video = GameObject.Find("VideoAd").GetComponent<Button>();
+            Assert.True(video.interactable);
+            Assert.True(GameObject.Find("Survey").GetComponent<Button>().interactable);
+            int credits = 0;
+            Hyper.Ads.onOfferwallCreditAvaible += amount => credits += amount;
+
+            string log = TestGame.Output(() =>
+            {
+                Commands.Run("tap VideoAd");
+                EngineHost.Frame();
+                Assert.False(video.interactable);
+                EngineHost.Wait(0.5f);
+                Assert.True(video.interactable);
+                Commands.Run("tap Interstitial");
+                EngineHost.Wait(0.3f);
+                Commands.Run("tap Offerwall");
+                EngineHost.Wait(0.3f);
+                Commands.Run("tap Survey");
+                EngineHost.Wait(0.3f);
+            });
+            Assert.Equal(1, Count(log, "Video Reward!"));
+            Assert.Equal(1, Count(log, "Interstitial Loaded!"));
+            Assert.Equal(10, credits);
+            Assert.Equal(1, Count(log, "Survey rewarded: 10"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void VideoEndsOnceWhenBothRewardAndCloseArriveInEitherOrder()
+        {
+            TestGame.StartAfterTutorial();
+            TestGame.WaitForBarracks();
+            IronSourcePlacement placement = new IronSourcePlacement("DefaultRewardedVideo", "Virtual Item", 1);
+            int ended = 0;
+
+            // The SDK's own callbacks for each video follow on later frames and must add nothing.
+            Hyper.Ads.ShowVideoAd(() => ended++);
+            Raise("RaiseRewardedVideoAdClosed");
+            Assert.Equal(0, ended);
+            Raise("RaiseRewardedVideoAdRewarded", placement);
+            Assert.Equal(1, ended);
+            EngineHost.Wait(0.3f);
+
+            Hyper.Ads.ShowVideoAd(() => ended++);
+            Raise("RaiseRewardedVideoAdRewarded", placement);
+            Assert.Equal(1, ended);
+            Raise("RaiseRewardedVideoAdEnded");
+            Assert.Equal(2, ended);
+            EngineHost.Wait(0.3f);
+            Assert.Equal(2, ended);
+        }
+
+        /// <summary>Raises one of the ad SDK's callbacks as the SDK would.</summary>
+        static void Raise(string callback, params object[] args)
+        {
+            typeof(IronSourceEvents).GetMethod(callback, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, args);
+        }
+
+        [Fact]
+        public void FacebookActivatesTheAppAndJobsSendTheirAnalytics()
+        {
+            int coins = 0;
+            string log = TestGame.Output(() =>
+            {
+                // Five missions taken: the room's TVs offer a video.
+                TestGame.Register();
+                File.WriteAllText(Path.Combine(Application.persistentDataPath, "General.json"), "{\"tutoActive\":false,\"missionsTaken\":5}");
+                UnityEngine.SceneManagement.SceneManager.LoadScene(0);
+                TestGame.WaitForBarracks();
+                Commands.Run("tap GashaponMachine");
+                EngineHost.Wait(0.5f);
+                Commands.Run("tap GashaMachine");
+                EngineHost.Wait(0.5f);
+                coins = GameAssets.Currency.ReturnCoins();
+                Commands.Run("tap TV1");
+                EngineHost.Wait(0.3f);
+            });
+            Assert.Contains("[Facebook] app activated", log);
+            Assert.Contains("[Analytics] Gashapon {use: 1}", log);
+            Assert.Equal(1, Count(log, "[Analytics] Ads {views: 1,"));
+            Assert.InRange(GameAssets.Currency.ReturnCoins() - coins, 100, 299);
+        }
+    }
+}

@@ -1,0 +1,111 @@
+using System;
+using System.Linq;
+using Example;
+using RensaVia.CrossPromotion;
+using TMPro;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Jobs 22 and 23: cross-promotion and promo codes against the GameServer stand-in.</summary>
+    [Collection("Game")]
+    public class CrossPromoTests : IDisposable
+    {
+        readonly GameServer.Server server = new GameServer.Server();
+
+        public CrossPromoTests()
+        {
+            server.Start(0);
+            Environment.SetEnvironmentVariable("GAME_HOST_MAP", "games.example=127.0.0.1:" + server.Port);
+        }
+
+        public void Dispose()
+        {
+            server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_HOST_MAP", null);
+        }
+
+        static void OpenTestPanel()
+        {
+            TestGame.StartAfterTutorial();
+            TestGame.WaitForBarracks();
+            TestGame.WaitFor(() => CrossPromotionState.games != null, 5);
+            Commands.Run("scene ManagersTest");
+            EngineHost.Wait(0.5f);
+        }
+
+        static string Send(string field, string code)
+        {
+            Commands.Run("type " + field + " " + code);
+            return TestGame.Output(() =>
+            {
+                Commands.Run(field == "Password" ? "tap SendPassword" : "tap SendPromoCode");
+                EngineHost.Wait(0.5f);
+            });
+        }
+
+        static string PromoText => GameObject.Find("PromoCode").GetComponent<TMP_InputField>().text;
+
+        [Fact]
+        public void FetchedGamesShowInTheListAndTheInterstitialPromotesAnotherGame()
+        {
+            OpenTestPanel();
+            Assert.EndsWith("Game2/Name: \"Moon Bakery\"", Commands.Run("show Game2/Name"));
+            Assert.Contains("OpenURL https://store.example/android/moon-bakery", TestGame.Output(() => Commands.Run("tap Install#2")));
+
+            HyperCrossInterstatial promo = UnityEngine.Object.FindObjectsOfType<HyperCrossInterstatial>().Single(i => i.tutorialFinishedPlayerPrefsKey == "Skip");
+            Commands.Run("tap GetGames");
+            TestGame.WaitFor(() => GameObject.Find("InterstitialPromo") != null, 5);
+            Assert.NotEqual(CrossPromoScreen.GameName, promo.game.name);
+            Assert.Equal(360, promo.image.sprite.texture.width);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void PromoCodeShowsTheRepliesAndThePasswordRaisesItsEvents()
+        {
+            // A second visit: the first panel's field, now destroyed, must not take the answer.
+            OpenTestPanel();
+            Commands.Run("tap Barracks");
+            EngineHost.Wait(1f);
+            Commands.Run("scene ManagersTest");
+            EngineHost.Wait(0.3f);
+            Send("PromoCode", "WELCOME100");
+            Assert.Equal("Welcome! 100 coins for you.", PromoText);
+            Send("PromoCode", "NOPE");
+            Assert.Equal("u.u", PromoText);
+            Send("PromoCode", "GimmeALLNoW");
+            Assert.Equal("Cheater cheater!", PromoText);
+            Assert.Contains("[Analytics] Secret:_barkbark", Send("PromoCode", "barkbark"));
+
+            Assert.Contains("Success : Diamonds", Send("Password", "GEMS10"));
+            Assert.Contains("Password Error", Send("Password", "NOPE"));
+            server.Stop();
+            Assert.Contains("Password Error", Send("Password", "GEMS10"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void GameListIsCachedForADayAndUsedWithTheServerStopped()
+        {
+            TestGame.StartAfterTutorial();
+            TestGame.WaitForBarracks();
+            TestGame.WaitFor(() => CrossPromotionState.games != null, 5);
+            EngineHost.Quit();
+            server.Stop();
+
+            // Reopened within the day: no fetch, the stored list goes to the promo.
+            TestGame.Restart();
+            TestGame.WaitForBarracks();
+            HyperCrossInterstatial promo = UnityEngine.Object.FindObjectOfType<HyperCrossInterstatial>();
+            Assert.NotNull(promo.game);
+            Assert.NotEqual(CrossPromoScreen.GameName, promo.game.name);
+
+            CrossPromotionState.lastUpdated = DateTime.Now.AddHours(-23);
+            Assert.Equal(4, CrossPromotionState.games.Length);
+            CrossPromotionState.lastUpdated = DateTime.Now.AddHours(-25);
+            Assert.Null(CrossPromotionState.games);
+        }
+    }
+}

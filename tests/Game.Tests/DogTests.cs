@@ -1,0 +1,241 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Example;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+using C = ShibaClasses.Classes;
+
+namespace Game.Tests
+{
+    /// <summary>Recruiting (job 3), tapping a dog in the room (job 4), the Shibindex and its detail (job 11).</summary>
+    [Collection("Game")]
+    public class DogTests
+    {
+        /// <summary>Starts in the Barracks after the tutorial, on a save holding these dogs and diamonds.</summary>
+        static UIManager Barracks(int diamonds, params ShibaStats[] dogs)
+        {
+            TestGame.Register();
+            string dir = Application.persistentDataPath;
+            File.WriteAllText(Path.Combine(dir, "General.json"), "{\"tutoActive\":false}");
+            File.WriteAllText(Path.Combine(dir, "Currency.json"), "{\"coins\":300,\"premiumCoins\":" + diamonds + "}");
+            for (int i = 0; i < dogs.Length; i++)
+            {
+                dogs[i].index = i;
+            }
+            File.WriteAllText(Path.Combine(dir, "Shibas.json"), "{\"shibas\":[" + string.Join(",", dogs.Select(d => JsonUtility.ToJson(d))) + "]}");
+            SceneManager.LoadScene(0);
+            TestGame.WaitForBarracks();
+            Commands.Run("tap GashaClose");
+            return UIManager.Instance;
+        }
+
+        static ShibaStats Dog(C shibaClass, int level = 1, int power = 0)
+        {
+            ShibaStats dog = new ShibaStats(shibaClass, "") { level = level, fakeLevel = level, power = power };
+            dog.UpdatePrefab();
+            return dog;
+        }
+
+        static List<ShibaStats> Owned => GameAssets.Shibas.shibas;
+
+        [Fact]
+        public void RecruitAtTheMachinePaysItsCostBringsTheLastClassAndPutsTheMachineOutOfService()
+        {
+            UIManager ui = Barracks(30, GameAssets.DogClasses.Where(c => c != C.Samurai).Select(c => Dog(c)).ToArray());
+            Commands.Run("tap RecruitMachine");
+            Assert.Equal("10", ui.recruitMenu.currencyText.text);
+            Commands.Run("tap RecruitYes");
+            TestGame.WaitFor(() => ui.shibaMenu.gameObject.activeSelf, 15);
+
+            Assert.Equal(20, GameAssets.Currency.ReturnPremiumCoins());
+            Assert.Equal("20", ui.diamondsText.text);
+            Assert.Equal(13, Owned.Count);
+            Assert.Equal(C.Samurai, Owned[12].myClass);
+            Assert.True(ui.currentRoom.FindShiba(Owned[12]).activeInHierarchy);
+            Assert.Empty(Object.FindObjectsOfType<Cutscene>());
+            Assert.True(ui.recruitMachine.outOfService.activeSelf);
+
+            Commands.Run("tap ShibaPopupClose");
+            Commands.Run("tap RecruitMachine");
+            Assert.False(ui.recruitMenu.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void RecruitFromTheMenuWithTooFewDiamondsOpensTheStoreAndSpendsNothing()
+        {
+            UIManager ui = Barracks(3, Dog(C.KungFu));
+            Commands.Run("tap MenuButton");
+            Commands.Run("tap MenuRecruit");
+            Assert.Equal("5", ui.recruitMenu.currencyText.text);
+            Commands.Run("tap RecruitYes");
+            EngineHost.Wait(0.5f);
+
+            Assert.True(ui.storePop.gameObject.activeSelf);
+            Assert.False(ui.recruitMenu.gameObject.activeSelf);
+            Assert.Equal(3, GameAssets.Currency.ReturnPremiumCoins());
+            Assert.Single(Owned);
+        }
+
+        [Fact]
+        public void CreateShibaNeverRepeatsAnOwnedClassAndTheTutorialGivesItsOwnTwo()
+        {
+            TestGame.Register();
+            GameAssets.General.tutoActive = false;
+            for (int i = 0; i < GameAssets.DogClasses.Length; i++)
+            {
+                List<C> untaken = new List<C>(GameAssets.Shibas.GetUntakenClasses());
+                GameAssets.Shibas.CreateShiba();
+                Assert.Contains(Owned[i].myClass, untaken);
+                Assert.Equal(i, Owned[i].index);
+            }
+            Assert.Empty(GameAssets.Shibas.GetUntakenClasses());
+            GameAssets.Shibas.CreateShiba();
+            Assert.Equal(GameAssets.DogClasses.Length, Owned.Count);
+
+            Owned.Clear();
+            GameAssets.General.tutoActive = true;
+            GameAssets.Shibas.CreateShiba();
+            GameAssets.Shibas.CreateShiba();
+            Assert.Equal(C.Ranger, Owned[0].myClass);
+            Assert.Contains(Owned[1].myClass, new[] { C.Aerobics, C.Luchador, C.MagicalGirl, C.Mariachi, C.Marino });
+        }
+
+        [Fact]
+        public void PowerLevelsUpAtTheMaximumUpToTheLastLevelAndLevelOfAClassNotOwnedIsMinusOne()
+        {
+            TestGame.Register();
+            Owned.Add(Dog(C.KungFu));
+            int index = 0;
+            GameAssets.Shibas.IncreasePowerToShiba(ref index, 89);
+            Assert.Equal(1, Owned[0].level);
+            GameAssets.Shibas.IncreasePowerToShiba(ref index, 11);
+            Assert.Equal(new object[] { 2, 2, 10, "Shibas/Shiba_KungFu_2" }, new object[] { Owned[0].level, Owned[0].fakeLevel, Owned[0].power, Owned[0].prefabPath });
+            GameAssets.Shibas.IncreasePowerToShiba(ref index, 140);
+            Assert.Equal(3, Owned[0].level);
+            GameAssets.Shibas.IncreasePowerToShiba(ref index, 500);
+            Assert.Equal(new object[] { 3, 210 }, new object[] { Owned[0].level, Owned[0].power });
+
+            Assert.Equal(3, GameAssets.Shibas.GetShibaLevelFromClass(C.KungFu));
+            Assert.Equal(-1, GameAssets.Shibas.GetShibaLevelFromClass(C.Samurai));
+        }
+
+        [Fact]
+        public void TappingADogZoomsOnItAndItsPopupShowsNamePowerAndCost()
+        {
+            UIManager ui = Barracks(30, Dog(C.KungFu, 2, 75));
+            GameObject dog = ui.currentRoom.FindShiba(Owned[0]);
+            Commands.Run("tap Shiba_KungFu");
+            EngineHost.Wait(0.7f);
+
+            Assert.True(ui.shibaMenu.gameObject.activeSelf);
+            Assert.Equal(LanguageWizard.GetDogText("Dog_KungFu_Name"), ui.menuShibaInfo.dogName.text);
+            Assert.Equal(0.5f, ui.menuShibaInfo.powerBar.fillAmount, 3);
+            Assert.Equal("0", ui.menuShibaInfo.costText.text);
+            Assert.Equal(ui.zoomIn, ui.myCamera.orthographicSize, 2);
+            Assert.Equal(dog.transform.position.x, ui.myCamera.transform.position.x, 2);
+
+            Commands.Run("tap ShibaPopupClose");
+            EngineHost.Wait(0.5f);
+            Assert.False(ui.shibaMenu.gameObject.activeSelf);
+            Assert.Equal(ui.zoomOut, ui.myCamera.orthographicSize, 2);
+        }
+
+        [Fact]
+        public void ADogTappedWhileTheScreenIsBusyOrItIsNotBoredOrUnderUiDoesNothing()
+        {
+            UIManager ui = Barracks(30, Dog(C.KungFu));
+            GameObject dog = ui.currentRoom.FindShiba(Owned[0]);
+
+            Commands.Run("tap MenuButton");
+            Commands.Run("tap Shiba_KungFu");
+            Assert.False(ui.shibaMenu.gameObject.activeSelf);
+            Commands.Run("tap MenuClose");
+
+            Owned[0].myStatus = ShibaStatus.Status.OnMission;
+            Commands.Run("tap Shiba_KungFu");
+            Assert.False(ui.shibaMenu.gameObject.activeSelf);
+            Owned[0].myStatus = ShibaStatus.Status.Bored;
+
+            // A UI element over the dog: the tap reaches both, as Unity sends OnMouseUpAsButton past the UI.
+            Button cover = Example.Build.Button("Cover", ui.transform, () => dog.SendMessage("OnMouseUpAsButton"));
+            EngineHost.Tap(cover.gameObject);
+            Assert.False(ui.shibaMenu.gameObject.activeSelf);
+
+            Commands.Run("tap Shiba_KungFu");
+            Assert.True(ui.shibaMenu.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void ShibindexListsOwnedAndHiddenDogsPagesAndItsDetailChangesTheLookInTheRoom()
+        {
+            UIManager ui = Barracks(30, Dog(C.KungFu, 3), Dog(C.Samurai, 2));
+            Commands.Run("tap MenuButton");
+            Commands.Run("tap MenuShibindex");
+            EngineHost.Wait(0.3f);
+
+            string[] names = Object.FindObjectsOfType<ShibaCell>().Select(c => c.dogName.text).ToArray();
+            Assert.Equal(new[] { "Kung Fu Shiba", "Samurai Shiba" }.Concat(Enumerable.Repeat("???", 11)), names);
+            Commands.Run("tap ShibindexRight");
+            Commands.Run("tap ShibindexRight");
+            Assert.False(Commands.Find("ShibindexRight", g => true).GetComponent<Button>().interactable);
+            Assert.True(Commands.Find("ShibindexLeft", g => true).GetComponent<Button>().interactable);
+
+            Commands.Run("tap ShibaCell#2");
+            EngineHost.Wait(0.3f);
+            MenuDetailShiba detail = ui.shibindex.shibaDetail;
+            Assert.Equal("Samurai Shiba", detail.shibaName.text);
+            Assert.Equal(new[] { true, true, false }, detail.shibaLevels.Select(h => h.GetComponent<Button>().interactable));
+
+            Commands.Run("tap DetailHead1");
+            Assert.Equal("Shibas/Shiba_Samurai_1", Owned[1].prefabPath);
+            EngineHost.Wait(0.1f);
+            Assert.Equal("Shiba_Samurai_1(Clone)", ui.currentRoom.FindShiba(Owned[1]).name);
+
+            Commands.Run("tap DetailClose");
+            EngineHost.Wait(0.6f);
+            Assert.False(detail.gameObject.activeSelf);
+            Assert.True(ui.shibindex.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void DetailFindsTheDogSendsItOnMissionOnlyWhileBoredAndTrainsIt()
+        {
+            UIManager ui = Barracks(30, Dog(C.KungFu), Dog(C.Samurai));
+            MenuDetailShiba detail = ui.shibindex.shibaDetail;
+            Commands.Run("tap MenuButton");
+            Commands.Run("tap MenuShibindex");
+            EngineHost.Wait(0.3f);
+            Commands.Run("tap ShibaCell#2");
+            Commands.Run("tap DetailFind");
+            Assert.True(ui.shibaMenu.gameObject.activeSelf);
+            Assert.Equal("Samurai Shiba", ui.menuShibaInfo.dogName.text);
+            Commands.Run("tap ShibaPopupClose");
+            EngineHost.Wait(1f);
+
+            Commands.Run("tap MenuButton");
+            Commands.Run("tap MenuShibindex");
+            EngineHost.Wait(1f);
+            Commands.Run("tap ShibaCell");
+            EngineHost.Wait(0.5f);
+            Commands.Run("tap DetailMission");
+            TestGame.WaitFor(() => Owned[0].myStatus == ShibaStatus.Status.OnMission, 10);
+            Assert.False(ui.currentRoom.FindShiba(Owned[0]).activeSelf);
+
+            EngineHost.Wait(0.5f);
+            Commands.Run("tap MenuButton");
+            Commands.Run("tap MenuShibindex");
+            EngineHost.Wait(0.3f);
+            Commands.Run("tap ShibaCell");
+            Assert.False(detail.goMissionButton.interactable || detail.goTrainButton.interactable || detail.findShibaButton.interactable);
+            Commands.Run("tap DetailClose");
+            EngineHost.Wait(0.6f);
+            Commands.Run("tap ShibaCell#2");
+            Commands.Run("tap DetailTrain");
+            TestGame.WaitFor(() => SceneManager.GetActiveScene().name == UIManager.sceneDig, 10);
+            Assert.Equal(C.Samurai, GameAssets.ShibaSelection.shibaSelected.myClass);
+        }
+    }
+}
