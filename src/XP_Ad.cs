@@ -44,9 +44,8 @@ public class XP_Ad : MonoBehaviour
 
     public void TapButton()
     {
-        // Replaces any listener left by an ad that never finished, so only this tap is paid.
-        // AdFinish unsubscribes itself, so one tap grants one
-        // bonus.
+        // Assigned, not added: a listener left by an ad that never finished is dropped, and
+        // AdFinish unsubscribes itself, so one tap grants one bonus.
         AdsManager.RewardedAdFinish = AdFinish;
         AdsManager.ShowRewardedAd();
         // Stop the countdown so it cannot hide the offer while the ad plays.
