@@ -68,6 +68,9 @@ namespace RensaVia.CentrilizedManager
         public override void Init()
         {
             Debug.Log("Init On Ads Manager");
+            // HyperManager and Hyper both call Init: the handlers are attached on the first call only.
+            if (itsSubscribed)
+                return;
             if (_adsManager != null && !itsSubscribed)
             {
                 _adsManager.onAdAvaible += OnAdStatusChanged;
@@ -84,7 +87,7 @@ namespace RensaVia.CentrilizedManager
                 Debug.LogWarning("AdsManager is null/Empty");
             }
             
-            if (_surveyManager != null && !itsSubscribed)
+            if (_surveyManager != null)
             {
                 _surveyManager.onSurveyAvailable += OnNormalSurveyStatusChanged;
                 _surveyManager.onHotSurveyAvailable += OnHotSurveyStatusChanged;
