@@ -24,20 +24,26 @@ namespace Game.Tests
             UnityEngine.SceneManagement.SceneManager.LoadScene(0);
         }
 
-        /// <summary>Starts on a save whose tutorial is done (the General.json Serializer_General reads).</summary>
+        /// <summary>
+        /// Starts on a save whose tutorial is done (the General.json Serializer_General reads), past
+        /// the splash.
+        /// </summary>
         public static void StartAfterTutorial()
         {
             Register();
             File.WriteAllText(Path.Combine(Application.persistentDataPath, "General.json"), "{\"tutoActive\":false}");
-            UnityEngine.SceneManagement.SceneManager.LoadScene(0);
+            UnityEngine.SceneManagement.SceneManager.LoadScene(UIManager.sceneBarracks);
         }
 
-        /// <summary>Starts the game again on the same save folder, as a player reopening the app.</summary>
+        /// <summary>
+        /// Starts the game again on the same save folder, as a player reopening the app, past the
+        /// splash (StartTests covers it).
+        /// </summary>
         public static void Restart()
         {
             EngineHost.Reset();
             GameSetup.Register();
-            UnityEngine.SceneManagement.SceneManager.LoadScene(0);
+            UnityEngine.SceneManagement.SceneManager.LoadScene(UIManager.sceneBarracks);
         }
 
         /// <summary>Waits until the Barracks is loaded and its UIManager has started.</summary>
