@@ -35,13 +35,13 @@ namespace Game.Tests
             EngineHost.Wait(0.5f);
         }
 
-        static string Send(string field, string code)
+        static string Send(string field, string code, float wait = 0.5f)
         {
             Commands.Run("type " + field + " " + code);
             return TestGame.Output(() =>
             {
                 Commands.Run(field == "Password" ? "tap SendPassword" : "tap SendPromoCode");
-                EngineHost.Wait(0.5f);
+                EngineHost.Wait(wait);
             });
         }
 
@@ -82,7 +82,7 @@ namespace Game.Tests
             Assert.Contains("Success : Diamonds", Send("Password", "GEMS10"));
             Assert.Contains("Password Error", Send("Password", "NOPE"));
             server.Stop();
-            Assert.Contains("Password Error", Send("Password", "GEMS10"));
+            Assert.Contains("Password Error", Send("Password", "GEMS10", 3f));
             Assert.Empty(EngineHost.Exceptions);
         }
 
