@@ -71,7 +71,7 @@ namespace RensaVia.CentrilizedManager
             // HyperManager and Hyper both call Init: the handlers are attached on the first call only.
             if (itsSubscribed)
                 return;
-            if (_adsManager != null && !itsSubscribed)
+            if (_adsManager != null)
             {
                 _adsManager.onAdAvaible += OnAdStatusChanged;
                 _adsManager.onOfferwallCreditAvaible += OnOfferwallCreditReceived;
