@@ -1,10 +1,9 @@
 using System.Collections;
-using System.IO;
 using UnityEngine;
 
 /// <summary>
-/// Saves screenshots as PNG files in the save folder: the whole screen, the area of a
-/// RectTransform, or what a second camera sees.
+/// Shares screenshots on the share sheet: the whole screen, the area of a RectTransform, or
+/// what a second camera sees.
 /// </summary>
 public class ShareManager : MonoBehaviour
 {
@@ -13,7 +12,7 @@ public class ShareManager : MonoBehaviour
 
     public void TakeFullScreenshoot()
     {
-        StartCoroutine(ShootScreen(new Rect(0, 0, Screen.width, Screen.height), "FullScreenshoot.png"));
+        StartCoroutine(ShootScreen(new Rect(0, 0, Screen.width, Screen.height), "FullScreenshoot"));
     }
 
     /// <summary>
@@ -24,7 +23,7 @@ public class ShareManager : MonoBehaviour
         Rect rect = _rectToShoot.rect;
         Vector3 position = _rectToShoot.position;
         Rect area = new Rect(position.x + rect.x, position.y + rect.y, rect.width, rect.height);
-        StartCoroutine(ShootScreen(area, "RectScreenshoot.png"));
+        StartCoroutine(ShootScreen(area, "RectScreenshoot"));
     }
 
     public void TakeSecondCameraScreenshoot()
@@ -39,26 +38,23 @@ public class ShareManager : MonoBehaviour
         _secondCamera.targetTexture = null;
         RenderTexture.active = null;
         Destroy(renderTexture);
-        Save(texture, "SecondCameraScreenshoot.png");
+        Share(texture, "SecondCameraScreenshoot");
     }
 
     /// <summary>
     /// The screen can be read only once the frame is drawn.
     /// </summary>
-    private IEnumerator ShootScreen(Rect area, string fileName)
+    private IEnumerator ShootScreen(Rect area, string message)
     {
         yield return new WaitForEndOfFrame();
         Texture2D texture = new Texture2D((int)area.width, (int)area.height);
         texture.ReadPixels(area, 0, 0);
         texture.Apply();
-        Save(texture, fileName);
+        Share(texture, message);
     }
 
-    private void Save(Texture2D texture, string fileName)
+    private void Share(Texture2D texture, string message)
     {
-        string path = Path.Combine(Application.persistentDataPath, fileName);
-        File.WriteAllBytes(path, texture.EncodeToPNG());
-        Destroy(texture);
-        Debug.Log("Screenshot saved: " + path);
+        SocialShareState.ShareMedia(message, texture, null, () => Destroy(texture));
     }
 }

@@ -463,6 +463,7 @@ public class Tutorial : MonoBehaviour
 
             // Clears the tutorial flag and notifies listeners of the new value.
             g_data.tutoActive = false;
+            PlayerPrefs.SetInt("TutorialFinished", 1);
             Serializer_General.Instance.TutorialActive?.Invoke(g_data.tutoActive);
         }
     }
