@@ -102,7 +102,7 @@ namespace Example
             TennisBalls = MakeCollectible("Col_TennisBall", "Col_TennisBall", Collectible.CollectibleType.Sequence);
             for (int i = 1; i <= 3; i++)
             {
-                Collectible ball = MakeCollectible("Col_TennisBall_" + i, "Col_TennisBall", Collectible.CollectibleType.Trophy);
+                Collectible ball = MakeCollectible("Col_TennisBall_" + i, "Col_TennisBall", Collectible.CollectibleType.Normal);
                 ball.tennisType = Collectible.TennisType.Tennis;
                 TennisBalls.s_collectiblesTennis.Add(ball);
                 TennisBalls.s_collectiblesHidden.Add(ball);

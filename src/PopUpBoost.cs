@@ -18,21 +18,13 @@ public class PopUpBoost : PopUp
     }
 
     /// <summary>
-    /// Pays the cost and finishes the mission at once, as a watched video does. Without enough
-    /// coins the store opens instead.
+    /// Pays the cost and finishes the mission at once, as a watched video does.
     /// </summary>
     public void TapConfirm()
     {
         HidePop();
-        if (uiManager.currency.hasCoinsToSpend(boostCost))
-        {
-            uiManager.currency.RemoveCoins(boostCost);
-            uiManager.UpdateCurrencyUI();
-            uiManager.FinishMission(ref missionID);
-        }
-        else
-        {
-            uiManager.ToggleStore(true);
-        }
+        uiManager.currency.RemoveCoins(boostCost);
+        uiManager.UpdateCurrencyUI();
+        uiManager.FinishMission(ref missionID);
     }
 }

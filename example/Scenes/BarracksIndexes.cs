@@ -183,7 +183,6 @@ namespace Example
             B.Set(scroller, "trophypop", trophyPop);
 
             System.Collections.Generic.List<Collectible> trophies = new System.Collections.Generic.List<Collectible>(GameAssets.Trophies);
-            trophies.AddRange(GameAssets.TennisBalls.s_collectiblesTennis);
             ShibaClasses.Classes[] classes = GameAssets.DogClasses;
             scroller.cases = new TrophyCase[3];
             scroller.totalTreasures = new TextMeshProUGUI[3];

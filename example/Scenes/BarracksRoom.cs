@@ -147,13 +147,14 @@ namespace Example
 
         /// <summary>
         /// One object for every collectible, hidden until found (UIManager.UpdateCollectibles shows
-        /// the found ones); trophies and tennis balls are kept in the trophy case.
+        /// the found ones); trophies are kept in the trophy case.
         /// </summary>
         static void Collectibles()
         {
             Transform parent = B.Go("Collectibles").transform;
             ui.collectibleParent = parent;
             List<Collectible> all = new List<Collectible>(GameAssets.NormalCollectibles);
+            all.AddRange(GameAssets.TennisBalls.s_collectiblesTennis);
             for (int i = 0; i < all.Count; i++)
             {
                 GameObject go = B.Go("Room_" + all[i].name, parent);

@@ -1,4 +1,3 @@
-using System.Collections;
 using RensaVia.AudioManagement;
 using UnityEngine;
 
@@ -32,16 +31,8 @@ namespace RensaVia.CentrilizedManager
             ApplyVolume(ACollectionGroup.SFX);
         }
 
-        /// <summary>
-        /// With a fade time above zero the level moves there over that many seconds.
-        /// </summary>
         public void SetVolumeLevelForTrack(ACollectionGroup track, float volume, float fadeTime)
         {
-            if (fadeTime > 0f)
-            {
-                StartCoroutine(FadeTrack(track, volume, fadeTime));
-                return;
-            }
             _trackVolumes[(int)track] = volume;
             ApplyVolume(track);
         }
@@ -96,19 +87,6 @@ namespace RensaVia.CentrilizedManager
             {
                 source.volume = _trackVolumes[(int)track] * _clipVolumes[(int)track];
             }
-        }
-
-        private IEnumerator FadeTrack(ACollectionGroup track, float volume, float fadeTime)
-        {
-            float start = _trackVolumes[(int)track];
-            for (float t = 0f; t < fadeTime; t += Time.deltaTime)
-            {
-                _trackVolumes[(int)track] = Mathf.Lerp(start, volume, t / fadeTime);
-                ApplyVolume(track);
-                yield return null;
-            }
-            _trackVolumes[(int)track] = volume;
-            ApplyVolume(track);
         }
     }
 }
