@@ -169,24 +169,15 @@ namespace Example
         static string TypeText(string args)
         {
             string[] parts = args.Split(new[] { ' ' }, 2);
-            GameObject go = Find(parts[0], g => g.GetComponent<TMP_InputField>() != null || g.GetComponent<InputField>() != null);
+            GameObject go = Find(parts[0], g => g.GetComponent<TMP_InputField>() != null);
             if (go == null)
             {
                 return "no input field named '" + parts[0] + "'";
             }
             string text = parts.Length > 1 ? parts[1] : "";
             TMP_InputField tmp = go.GetComponent<TMP_InputField>();
-            if (tmp != null)
-            {
-                tmp.text = text;
-                tmp.onEndEdit.Invoke(text);
-            }
-            else
-            {
-                InputField field = go.GetComponent<InputField>();
-                field.text = text;
-                field.onEndEdit.Invoke(text);
-            }
+            tmp.text = text;
+            tmp.onEndEdit.Invoke(text);
             return go.name + ": " + text;
         }
 
@@ -434,7 +425,7 @@ namespace Example
             {
                 return "slider";
             }
-            if (go.GetComponent<TMP_InputField>() != null || go.GetComponent<InputField>() != null)
+            if (go.GetComponent<TMP_InputField>() != null)
             {
                 return "input";
             }

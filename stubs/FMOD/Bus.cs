@@ -1,6 +1,5 @@
 // Stand-in for FMOD's Studio bus and result code (FMOD.Studio, FMOD; FMOD is not here): a handle to
-// a mixer bus by path; the volume set through any handle of the same path is kept.
-using System.Collections.Generic;
+// a mixer bus by path; setting its volume is printed.
 using UnityEngine;
 
 namespace FMOD
@@ -16,7 +15,6 @@ namespace FMOD.Studio
 {
     public struct Bus
     {
-        private static readonly Dictionary<string, float> volumes = new Dictionary<string, float>();
         private readonly string path;
 
         internal Bus(string path)
@@ -30,22 +28,7 @@ namespace FMOD.Studio
             {
                 return RESULT.ERR_INVALID_HANDLE;
             }
-            volumes[path] = volume;
             Debug.Log("[FMOD] " + path + " volume " + volume);
-            return RESULT.OK;
-        }
-
-        public RESULT getVolume(out float volume)
-        {
-            if (path == null)
-            {
-                volume = 0f;
-                return RESULT.ERR_INVALID_HANDLE;
-            }
-            if (!volumes.TryGetValue(path, out volume))
-            {
-                volume = 1f;
-            }
             return RESULT.OK;
         }
     }

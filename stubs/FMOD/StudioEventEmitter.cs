@@ -1,6 +1,5 @@
 // Stand-in for FMOD's StudioEventEmitter (FMODUnity; FMOD is not here): starts its event when its
-// object is enabled, stops it when disabled, keeps its parameters and prints what it plays.
-using System.Collections.Generic;
+// object is enabled, stops it when disabled and prints what it plays.
 using UnityEngine;
 
 namespace FMODUnity
@@ -17,7 +16,6 @@ namespace FMODUnity
         /// </summary>
         public float Length = 1f;
 
-        private readonly Dictionary<string, float> parameters = new Dictionary<string, float>();
         private bool playing;
         private float startTime;
 
@@ -38,15 +36,6 @@ namespace FMODUnity
             Debug.Log("[FMOD] play " + (string.IsNullOrEmpty(Event) ? name : Event));
         }
 
-        public void Stop()
-        {
-            if (playing)
-            {
-                Debug.Log("[FMOD] stop " + (string.IsNullOrEmpty(Event) ? name : Event));
-            }
-            playing = false;
-        }
-
         public bool IsPlaying()
         {
             return playing && (Length <= 0f || Time.time - startTime < Length);
@@ -54,17 +43,6 @@ namespace FMODUnity
 
         public void SetParameter(string name, float value)
         {
-            parameters[name] = value;
-        }
-
-        /// <summary>
-        /// Stand-in only (for tests): the parameter's last value, 0 if never set.
-        /// </summary>
-        public float GetParameter(string name)
-        {
-            float value;
-            parameters.TryGetValue(name, out value);
-            return value;
         }
     }
 }

@@ -11,14 +11,11 @@ namespace Facebook.Unity
 
     public static class FB
     {
-        public static bool IsInitialized { get; private set; }
-
         public static void Init(InitDelegate onInitComplete = null, HideUnityDelegate onHideUnity = null)
         {
             Debug.Log("[Facebook] init");
             StandInRunner.Frames(() =>
             {
-                IsInitialized = true;
                 if (onInitComplete != null)
                 {
                     onInitComplete();

@@ -45,12 +45,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The port listened on, once started.
-        /// </summary>
-        public int Port { get; private set; }
-
-        /// <summary>
-        /// Listens on http://127.0.0.1:port/; port 0 picks a free one (see Port).
+        /// Listens on http://127.0.0.1:port/; port 0 picks a free one.
         /// </summary>
         public void Start(int port = DefaultPort)
         {
@@ -68,7 +63,6 @@ namespace GameServer
             listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
-            Port = port;
             Log("listening on http://127.0.0.1:" + port + "/ with data from " + dataDirectory);
             Task.Run(() => Listen(listener));
         }
@@ -253,25 +247,6 @@ namespace GameServer
                 body = reader.ReadToEnd();
             }
             Dictionary<string, string> form = new Dictionary<string, string>();
-            string contentType = request.ContentType ?? "";
-            int boundaryAt = contentType.IndexOf("boundary=", StringComparison.OrdinalIgnoreCase);
-            if (contentType.StartsWith("multipart/form-data", StringComparison.OrdinalIgnoreCase) && boundaryAt >= 0)
-            {
-                string boundary = "--" + contentType.Substring(boundaryAt + 9).Trim('"');
-                foreach (string part in body.Split(boundary))
-                {
-                    int headerEnd = part.IndexOf("\r\n\r\n", StringComparison.Ordinal);
-                    int nameAt = part.IndexOf(" name=", StringComparison.Ordinal);
-                    if (headerEnd < 0 || nameAt < 0 || nameAt > headerEnd)
-                    {
-                        continue;
-                    }
-                    string name = part.Substring(nameAt + 6, headerEnd - nameAt - 6).Split(';', '\r')[0].Trim().Trim('"');
-                    string value = part.Substring(headerEnd + 4);
-                    form[name] = value.EndsWith("\r\n") ? value.Substring(0, value.Length - 2) : value;
-                }
-                return form;
-            }
             foreach (string pair in body.Split('&', StringSplitOptions.RemoveEmptyEntries))
             {
                 string[] kv = pair.Split('=', 2);

@@ -34,11 +34,6 @@ namespace UnityEngine.Networking
 
         public bool isDone { get; private set; }
 
-        /// <summary>
-        /// The HTTP status, 0 when no answer came.
-        /// </summary>
-        public long responseCode { get; private set; }
-
         public bool isNetworkError { get; private set; }
 
         public bool isHttpError { get; private set; }
@@ -91,7 +86,7 @@ namespace UnityEngine.Networking
             {
                 return operation;
             }
-            operation = new UnityWebRequestAsyncOperation(this);
+            operation = new UnityWebRequestAsyncOperation();
             Uri target = HostMap.Resolve(url);
             if (target == null)
             {
@@ -130,7 +125,6 @@ namespace UnityEngine.Networking
 
         private void Finish(long status, byte[] body, string error)
         {
-            responseCode = status;
             downloadHandler.data = body ?? new byte[0];
             this.error = error;
             isNetworkError = status == 0;

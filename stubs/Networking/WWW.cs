@@ -10,12 +10,9 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             request = UnityWebRequest.Get(url);
             request.SendWebRequest();
         }
-
-        public string url { get; private set; }
 
         public bool isDone
         {
@@ -33,11 +30,6 @@ namespace UnityEngine
         public byte[] bytes
         {
             get { return request.downloadHandler.data ?? new byte[0]; }
-        }
-
-        public string text
-        {
-            get { return request.downloadHandler.text ?? ""; }
         }
 
         /// <summary>

@@ -1,5 +1,5 @@
 // Stand-in for Unity IAP's products (UnityEngine.Purchasing; the package is not here): a product's
-// id, type and store metadata, and the controller's collection of them.
+// id and store metadata, and the controller's collection of them.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -7,41 +7,30 @@ namespace UnityEngine.Purchasing
 {
     public enum ProductType
     {
-        Consumable,
-        NonConsumable,
-        Subscription
+        Consumable
     }
 
     public class ProductDefinition
     {
-        public ProductDefinition(string id, ProductType type)
+        public ProductDefinition(string id)
         {
             this.id = id;
-            this.type = type;
         }
 
         public string id { get; private set; }
-
-        public ProductType type { get; private set; }
     }
 
     public class ProductMetadata
     {
-        public ProductMetadata(string localizedPriceString, string localizedTitle, decimal localizedPrice, string isoCurrencyCode)
+        public ProductMetadata(string localizedPriceString, string localizedTitle)
         {
             this.localizedPriceString = localizedPriceString;
             this.localizedTitle = localizedTitle;
-            this.localizedPrice = localizedPrice;
-            this.isoCurrencyCode = isoCurrencyCode;
         }
 
         public string localizedPriceString { get; private set; }
 
         public string localizedTitle { get; private set; }
-
-        public decimal localizedPrice { get; private set; }
-
-        public string isoCurrencyCode { get; private set; }
     }
 
     public class Product
@@ -61,11 +50,6 @@ namespace UnityEngine.Purchasing
             get { return true; }
         }
 
-        /// <summary>
-        /// Set when a purchase of it completes.
-        /// </summary>
-        public string transactionID { get; internal set; }
-
         public override string ToString()
         {
             return definition.id;
@@ -79,11 +63,6 @@ namespace UnityEngine.Purchasing
         internal ProductCollection(Product[] products)
         {
             this.products = products;
-        }
-
-        public Product[] all
-        {
-            get { return products; }
         }
 
         /// <summary>

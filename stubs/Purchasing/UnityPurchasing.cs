@@ -10,25 +10,17 @@ namespace UnityEngine.Purchasing
 {
     public enum InitializationFailureReason
     {
-        PurchasingUnavailable,
-        NoProductsAvailable,
-        AppNotKnown
+        NoProductsAvailable
     }
 
     public enum PurchaseFailureReason
     {
-        PurchasingUnavailable,
-        ExistingPurchasePending,
-        ProductUnavailable,
-        PaymentDeclined,
-        UserCancelled,
-        Unknown
+        PaymentDeclined
     }
 
     public enum PurchaseProcessingResult
     {
-        Complete,
-        Pending
+        Complete
     }
 
     public interface IPurchasingModule
@@ -44,8 +36,6 @@ namespace UnityEngine.Purchasing
         ProductCollection products { get; }
 
         void InitiatePurchase(Product product);
-
-        void InitiatePurchase(string productId);
     }
 
     public interface IStoreListener
@@ -95,7 +85,7 @@ namespace UnityEngine.Purchasing
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
             products.RemoveAll(p => p.id == id);
-            products.Add(new ProductDefinition(id, type));
+            products.Add(new ProductDefinition(id));
             return this;
         }
     }
@@ -120,7 +110,7 @@ namespace UnityEngine.Purchasing
             {
                 decimal price = prices[products.Count % prices.Length];
                 string priceString = "$" + price.ToString("0.00", CultureInfo.InvariantCulture);
-                products.Add(new Product(definition, new ProductMetadata(priceString, definition.id, price, "USD")));
+                products.Add(new Product(definition, new ProductMetadata(priceString, definition.id)));
             }
             Debug.Log("[IAP] initialising with " + products.Count + " products");
             StandInRunner.Frames(() =>
@@ -141,7 +131,6 @@ namespace UnityEngine.Purchasing
         private sealed class StoreController : IStoreController
         {
             private readonly IStoreListener listener;
-            private int transactions;
 
             public StoreController(IStoreListener listener, ProductCollection products)
             {
@@ -150,18 +139,6 @@ namespace UnityEngine.Purchasing
             }
 
             public ProductCollection products { get; private set; }
-
-            public void InitiatePurchase(string productId)
-            {
-                Product product = products.WithID(productId);
-                if (product == null)
-                {
-                    Debug.Log("[IAP] purchase of unknown product " + productId);
-                    StandInRunner.Frames(() => listener.OnPurchaseFailed(null, PurchaseFailureReason.ProductUnavailable));
-                    return;
-                }
-                InitiatePurchase(product);
-            }
 
             /// <summary>
             /// Answers on the next frame: ProcessPurchase when paid, else OnPurchaseFailed with
@@ -176,7 +153,6 @@ namespace UnityEngine.Purchasing
                 {
                     if (paid)
                     {
-                        product.transactionID = "stand-in-" + (++transactions);
                         listener.ProcessPurchase(new PurchaseEventArgs(product));
                     }
                     else

@@ -35,7 +35,7 @@ public class TRPlacement
             return;
         }
         Debug.Log("[TapResearch] showing survey wall " + PlacementIdentifier);
-        TRReward reward = new TRReward(PlacementIdentifier, "tr-" + (++transactions), "Coins", SURVEY_REWARD);
+        TRReward reward = new TRReward("tr-" + (++transactions), "Coins", SURVEY_REWARD);
         StandInRunner.Frames(
             () => TapResearch.OnSurveyWallOpened?.Invoke(this),
             () =>

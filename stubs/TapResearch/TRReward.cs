@@ -1,15 +1,12 @@
 // Stand-in for the TapResearch survey SDK's reward (TRReward; the SDK is not here).
 public class TRReward
 {
-    public TRReward(string placementIdentifier, string transactionIdentifier, string currencyName, int rewardAmount)
+    public TRReward(string transactionIdentifier, string currencyName, int rewardAmount)
     {
-        PlacementIdentifier = placementIdentifier;
         TransactionIdentifier = transactionIdentifier;
         CurrencyName = currencyName;
         RewardAmount = rewardAmount;
     }
-
-    public string PlacementIdentifier { get; private set; }
 
     public string TransactionIdentifier { get; private set; }
 

@@ -23,8 +23,6 @@ namespace VoxelBusters.NativePlugins
 
     public class LocalUser
     {
-        public bool IsAuthenticated { get; private set; }
-
         public string Name { get; private set; }
 
         /// <summary>
@@ -35,7 +33,6 @@ namespace VoxelBusters.NativePlugins
             Debug.Log("[NativePlugins] game services sign-in asked");
             StandInRunner.Frames(() =>
             {
-                IsAuthenticated = true;
                 Name = "LocalPlayer";
                 Debug.Log("[NativePlugins] game services signed in as " + Name);
                 if (onCompletion != null)

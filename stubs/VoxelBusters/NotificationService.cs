@@ -1,7 +1,6 @@
 // Stand-in for VoxelBusters' local notifications (VoxelBusters.NativePlugins; the plugin is not
-// here): scheduled notifications are printed and kept in a list until cancelled.
+// here): scheduled notifications are printed.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace VoxelBusters.NativePlugins
@@ -30,23 +29,13 @@ namespace VoxelBusters.NativePlugins
 
     public class NotificationService
     {
-        private readonly List<CrossPlatformNotification> scheduled = new List<CrossPlatformNotification>();
         private int lastId;
-
-        /// <summary>
-        /// Stand-in only (for tests): the notifications scheduled and not cancelled.
-        /// </summary>
-        public IList<CrossPlatformNotification> ScheduledNotifications
-        {
-            get { return scheduled.AsReadOnly(); }
-        }
 
         /// <summary>
         /// Returns the notification's id.
         /// </summary>
         public string ScheduleLocalNotification(CrossPlatformNotification notification)
         {
-            scheduled.Add(notification);
             string title = notification.AndroidProperties != null ? notification.AndroidProperties.ContentTitle : "";
             Debug.Log("[NativePlugins] notification scheduled for " + notification.FireDate.ToString("yyyy-MM-dd HH:mm:ss")
                 + ": " + title + " - " + notification.AlertBody);
@@ -60,7 +49,6 @@ namespace VoxelBusters.NativePlugins
 
         public void CancelAllLocalNotification()
         {
-            scheduled.Clear();
             Debug.Log("[NativePlugins] local notifications cancelled");
         }
     }

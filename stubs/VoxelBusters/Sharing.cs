@@ -9,8 +9,7 @@ namespace VoxelBusters.NativePlugins
 {
     public enum eShareResult
     {
-        CLOSED,
-        COMPLETED
+        CLOSED
     }
 
     public delegate void SharingCompletion(eShareResult result);

@@ -14,12 +14,9 @@ namespace UnityEngine
             this.name = name;
         }
 
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite(texture != null ? texture.name : "Sprite") { texture = texture, rect = rect };
+            return new Sprite(texture != null ? texture.name : "Sprite");
         }
     }
 

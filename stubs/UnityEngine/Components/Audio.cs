@@ -26,11 +26,6 @@ namespace UnityEngine
             Console.WriteLine("[Audio] play " + (clip != null ? clip.name : "(none)"));
         }
 
-        public void PlayOneShot(AudioClip oneShot)
-        {
-            Console.WriteLine("[Audio] play once " + (oneShot != null ? oneShot.name : "(none)"));
-        }
-
         public void Stop()
         {
             if (isPlaying)

@@ -7,8 +7,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        public float fieldOfView = 60f;
-        public bool orthographic = true;
         public RenderTexture targetTexture;
 
         public static Camera main

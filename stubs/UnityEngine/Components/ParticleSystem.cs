@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine's ParticleSystem (Unity is not here): keeps its duration and whether
-// it plays; no particles are made.
+// Stand-in for UnityEngine's ParticleSystem (Unity is not here): keeps its duration; no particles
+// are made.
 
 namespace UnityEngine
 {
@@ -7,19 +7,7 @@ namespace UnityEngine
     {
         public float duration = 5f;
 
-        public bool isPlaying { get; private set; }
-
         public MainModule main => new MainModule(this);
-
-        public void Play()
-        {
-            isPlaying = true;
-        }
-
-        public void Stop()
-        {
-            isPlaying = false;
-        }
 
         public struct MainModule
         {

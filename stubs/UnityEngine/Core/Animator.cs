@@ -3,7 +3,7 @@
 // states (AddClip: name, length, the trigger that starts it, the events at its end) as the clip
 // assets would; the first state added is the default one, entered whenever the animator is
 // enabled. When a state's length has passed, its end events are sent by SendMessage and its
-// StateMachineBehaviours get OnStateExit. Parameters are kept.
+// StateMachineBehaviours get OnStateExit.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -30,10 +30,6 @@ namespace UnityEngine
 
         public float length { get; internal set; }
 
-        public float normalizedTime { get; internal set; }
-
-        public int shortNameHash => Animator.StringToHash(name ?? "");
-
         public bool IsName(string name) => this.name == name;
     }
 
@@ -49,7 +45,6 @@ namespace UnityEngine
 
         private List<Clip> clips = new List<Clip>();
         private List<(string state, StateMachineBehaviour behaviour)> behaviours = new List<(string, StateMachineBehaviour)>();
-        private Dictionary<string, object> parameters = new Dictionary<string, object>();
         private HashSet<string> triggers = new HashSet<string>();
         private Clip current;
         private float stateTime;
@@ -103,19 +98,13 @@ namespace UnityEngine
         /// <summary>Kept until the next frame enters the state that this trigger starts.</summary>
         public void SetTrigger(string name) => triggers.Add(name);
 
-        public void ResetTrigger(string name) => triggers.Remove(name);
+        public void SetBool(string name, bool value)
+        {
+        }
 
-        public void SetBool(string name, bool value) => parameters[name] = value;
-
-        public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && v is bool b && b;
-
-        public void SetInteger(string name, int value) => parameters[name] = value;
-
-        public int GetInteger(string name) => parameters.TryGetValue(name, out object v) && v is int i ? i : 0;
-
-        public void SetFloat(string name, float value) => parameters[name] = value;
-
-        public float GetFloat(string name) => parameters.TryGetValue(name, out object v) && v is float f ? f : 0f;
+        public void SetInteger(string name, int value)
+        {
+        }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => StateInfo();
 
@@ -133,7 +122,7 @@ namespace UnityEngine
         private AnimatorStateInfo StateInfo()
         {
             float length = current != null && current.length > 0f ? current.length : 1f;
-            return new AnimatorStateInfo { name = current?.name, length = length, normalizedTime = stateTime / length };
+            return new AnimatorStateInfo { name = current?.name, length = length };
         }
 
         private void Enter(Clip clip, float normalizedTime)
@@ -207,7 +196,6 @@ namespace UnityEngine
         {
             clips = new List<Clip>(clips);
             behaviours = behaviours.Select(b => (b.state, Instantiate(b.behaviour))).ToList();
-            parameters = new Dictionary<string, object>(parameters);
             triggers = new HashSet<string>(triggers);
             current = null;
             ended = false;

@@ -24,8 +24,6 @@ namespace UnityEngine
 
         public static bool isEditor => false;
 
-        public static string version => "1.0";
-
         /// <summary>The language of the user's culture, English when it is none the game knows.</summary>
         public static SystemLanguage systemLanguage
         {

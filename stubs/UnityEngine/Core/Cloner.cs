@@ -18,7 +18,7 @@ namespace UnityEngine
             typeof(Object), typeof(Component), typeof(Behaviour), typeof(MonoBehaviour), typeof(Transform), typeof(RectTransform)
         };
 
-        internal static Object Instantiate(Object original, Transform parent, bool worldSpace, (Vector3, Quaternion)? place)
+        internal static Object Instantiate(Object original, (Vector3, Quaternion)? place)
         {
             if (Object.IsNull(original))
             {
@@ -60,14 +60,6 @@ namespace UnityEngine
             {
                 root.transform.position = source.transform.position;
                 root.transform.rotation = source.transform.rotation;
-            }
-            if (parent != null)
-            {
-                root.transform.SetParent(parent, worldSpace || place.HasValue);
-                if (!worldSpace && !place.HasValue)
-                {
-                    root.transform.CopyPlace(source.transform);
-                }
             }
             Engine.EndBuild();
             return (Object)map[original];

@@ -10,18 +10,9 @@ namespace UnityEngine
 {
     internal static class Engine
     {
-        internal sealed class InvokeCall
-        {
-            public MonoBehaviour owner;
-            public string methodName;
-            public float time;
-            public float repeatRate;
-        }
-
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Component> components = new List<Component>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        internal static readonly List<InvokeCall> invokes = new List<InvokeCall>();
         private static readonly List<(Object obj, float time)> toDestroy = new List<(Object, float)>();
         private static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
         private static int buildDepth;
@@ -117,7 +108,7 @@ namespace UnityEngine
             return method == null ? null : Invoke(component, method, arg);
         }
 
-        /// <summary>Calls method; an exception is logged and kept, as Unity logs it and goes on.</summary>
+        /// <summary>Calls method; an exception is logged, as Unity logs it and goes on.</summary>
         internal static object Invoke(object target, MethodInfo method, object arg)
         {
             if (method == null)
@@ -143,7 +134,6 @@ namespace UnityEngine
 
         internal static void Report(Exception e)
         {
-            EngineHost.Exceptions.Add(e);
             Debug.LogException(e);
         }
 
@@ -200,29 +190,6 @@ namespace UnityEngine
                 if (component.enabledCalled && component.started && !component.destroyed)
                 {
                     Call(component, name);
-                }
-            }
-        }
-
-        internal static void RunInvokes()
-        {
-            foreach (InvokeCall call in invokes.ToArray())
-            {
-                if (call.time > Time.time || !invokes.Contains(call))
-                {
-                    continue;
-                }
-                if (call.repeatRate > 0f && !call.owner.destroyed)
-                {
-                    call.time += call.repeatRate;
-                }
-                else
-                {
-                    invokes.Remove(call);
-                }
-                if (!call.owner.destroyed)
-                {
-                    Call(call.owner, call.methodName);
                 }
             }
         }
@@ -308,7 +275,6 @@ namespace UnityEngine
                 if (component is MonoBehaviour behaviour)
                 {
                     behaviour.StopAllCoroutines();
-                    invokes.RemoveAll(i => ReferenceEquals(i.owner, behaviour));
                 }
                 component.gameObject.components.Remove(component);
             }
@@ -345,7 +311,6 @@ namespace UnityEngine
             objects.Clear();
             components.Clear();
             coroutines.Clear();
-            invokes.Clear();
             toDestroy.Clear();
             buildDepth = 0;
             inFrame = false;

@@ -25,17 +25,11 @@ namespace UnityEngine
         /// <summary>The UI object under the pointer during this frame's tap, if any.</summary>
         internal static GameObject pointerOverUI;
 
-        /// <summary>Exceptions thrown by the game's messages and coroutines, logged and kept, as Unity goes on.</summary>
-        public static readonly List<Exception> Exceptions = new List<Exception>();
-
         /// <summary>Set by Application.Quit.</summary>
         public static bool QuitRequested { get; set; }
 
         /// <summary>What Application.platform answers.</summary>
         public static RuntimePlatform Platform { get; set; } = RuntimePlatform.Android;
-
-        /// <summary>True while a scene (or prefab) is being built: Awake and OnEnable wait for EndBuild.</summary>
-        public static bool Building => Engine.Building;
 
         /// <summary>Every live object of the scenes (active or not, assets left out), in creation order.</summary>
         public static IReadOnlyList<GameObject> Objects => Engine.objects.Where(g => !g.destroyed && !g.transform.root.gameObject.isAsset).ToList();
@@ -50,7 +44,6 @@ namespace UnityEngine
             Time.Reset();
             Input.Reset();
             EventSystem.current = null;
-            Exceptions.Clear();
             QuitRequested = false;
             lastFrame = 0;
             fixedTime = 0f;
@@ -61,11 +54,7 @@ namespace UnityEngine
         /// <summary>Adds a scene to the build; its index is the registration order.</summary>
         public static void RegisterScene(string name, Action build) => SceneManager.Register(name, build);
 
-        public static void BeginBuild() => Engine.BeginBuild();
-
-        public static void EndBuild() => Engine.EndBuild();
-
-        /// <summary>One frame: Start, input, FixedUpdate, Update, Invoke, coroutines, animators, LateUpdate, end of frame.</summary>
+        /// <summary>One frame: Start, input, FixedUpdate, Update, coroutines, animators, LateUpdate, end of frame.</summary>
         public static void Frame()
         {
             double now = Time.clock.Elapsed.TotalSeconds;
@@ -88,7 +77,6 @@ namespace UnityEngine
                 }
                 Time.inFixedUpdate = false;
                 Engine.RunUpdates("Update");
-                Engine.RunInvokes();
                 Engine.RunCoroutines(false);
                 Engine.RunAnimators();
                 Engine.RunUpdates("LateUpdate");
@@ -103,22 +91,6 @@ namespace UnityEngine
                 Input.EndFrame();
                 pointerOverUI = null;
             }
-        }
-
-        /// <summary>Runs frames for this much real time, about 60 a second (stops early on Application.Quit).</summary>
-        public static void Wait(float seconds)
-        {
-            double end = Time.clock.Elapsed.TotalSeconds + seconds;
-            do
-            {
-                Frame();
-                if (QuitRequested)
-                {
-                    return;
-                }
-                Thread.Sleep(16);
-            }
-            while (Time.clock.Elapsed.TotalSeconds < end);
         }
 
         /// <summary>
@@ -257,9 +229,6 @@ namespace UnityEngine
             PlayerPrefs.Save();
         }
 
-        /// <summary>Resources.Load(path) gives what make returns, made (as an asset) on first load.</summary>
-        public static void RegisterResource(string path, Func<Object> make) => Resources.Register(path, make);
-
         public static void RegisterResource(string path, Object asset)
         {
             if (asset is GameObject go && !go.isAsset)
@@ -271,8 +240,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Makes go an asset: out of every scene, never ticked, kept across scene loads; Instantiate
-        /// gives a live copy. Make prefabs while building (a scene builder, BeginBuild/EndBuild or
-        /// RegisterResource) so that their own Awake never runs.
+        /// gives a live copy. Make prefabs while building (a scene builder or RegisterResource) so
+        /// that their own Awake never runs.
         /// </summary>
         public static void MakePrefab(GameObject go)
         {

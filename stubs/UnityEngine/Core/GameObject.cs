@@ -15,11 +15,6 @@ namespace UnityEngine
         /// <summary>An asset (prefab): outside every scene, never ticked, kept across scene loads.</summary>
         internal bool isAsset;
 
-        public GameObject()
-            : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
             : this(name, new Type[0])
         {
@@ -95,12 +90,9 @@ namespace UnityEngine
         {
             foreach (RequireComponent require in componentType.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (Type needed in new[] { require.m_Type0, require.m_Type1, require.m_Type2 })
+                if (require.m_Type0 != null && GetComponent(require.m_Type0) == null)
                 {
-                    if (needed != null && GetComponent(needed) == null)
-                    {
-                        AddComponent(needed);
-                    }
+                    AddComponent(require.m_Type0);
                 }
             }
             if (typeof(Transform).IsAssignableFrom(componentType))
@@ -127,29 +119,6 @@ namespace UnityEngine
 
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
 
-        public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            var found = new List<T>();
-            Collect(transform, includeInactive, found);
-            return found.ToArray();
-        }
-
-        private static void Collect<T>(Transform t, bool includeInactive, List<T> found)
-        {
-            GameObject go = t.gameObject;
-            if (!includeInactive && !(go.transform.root.gameObject.isAsset ? go.activeSelf : go.activeInHierarchy))
-            {
-                return;
-            }
-            found.AddRange(t.gameObject.GetComponents<T>());
-            foreach (Transform child in t.children.ToArray())
-            {
-                Collect(child, includeInactive, found);
-            }
-        }
-
         public T GetComponentInParent<T>()
         {
             for (Transform t = transform; t != null; t = t.parent)
@@ -162,41 +131,5 @@ namespace UnityEngine
             }
             return default;
         }
-
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            if (!Engine.SendMessage(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
-            {
-                Debug.LogError($"SendMessage {methodName} has no receiver on {name}!");
-            }
-        }
-
-        /// <summary>
-        /// The first active object with this name, or at the end of a path of names separated by
-        /// '/' (a leading '/' means the path starts at a root).
-        /// </summary>
-        public static GameObject Find(string name)
-        {
-            string[] parts = name.TrimStart('/').Split('/', 2);
-            foreach (GameObject go in Engine.objects.ToArray())
-            {
-                if (!go.activeInHierarchy || go.name != parts[0] || name.StartsWith("/") && go.transform.parent != null)
-                {
-                    continue;
-                }
-                Transform found = parts.Length == 1 ? go.transform : go.transform.Find(parts[1]);
-                if (found != null && found.gameObject.activeInHierarchy)
-                {
-                    return found.gameObject;
-                }
-            }
-            return null;
-        }
-    }
-
-    public enum SendMessageOptions
-    {
-        RequireReceiver,
-        DontRequireReceiver
     }
 }

@@ -24,10 +24,7 @@ namespace UnityEngine
     public enum TouchPhase
     {
         Began,
-        Moved,
-        Stationary,
-        Ended,
-        Canceled
+        Moved
     }
 
     public struct Touch
@@ -35,8 +32,6 @@ namespace UnityEngine
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
-        public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
     }
 
@@ -50,19 +45,13 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get; internal set; }
 
-        public static bool GetMouseButton(int button) => button == 0 && (mouseHeld || mouseDown);
-
         public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
 
         public static bool GetMouseButtonUp(int button) => button == 0 && mouseUp;
 
         public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
 
-        public static bool GetKey(KeyCode key) => keysDown.Contains(key);
-
         public static int touchCount => touchList.Length;
-
-        public static Touch[] touches => (Touch[])touchList.Clone();
 
         public static Touch GetTouch(int index) => touchList[index];
 

@@ -1,9 +1,8 @@
 // Stand-in for UnityEngine's MonoBehaviour (Unity is not here): a script component with
-// coroutines and Invoke; the frame loop sends it the Unity messages by name.
+// coroutines; the frame loop sends it the Unity messages by name.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -32,22 +31,6 @@ namespace UnityEngine
             return coroutine;
         }
 
-        public Coroutine StartCoroutine(string methodName, object value = null)
-        {
-            MethodInfo method = Engine.FindMessage(GetType(), methodName);
-            if (Engine.Invoke(this, method, value) is IEnumerator routine)
-            {
-                Coroutine coroutine = StartCoroutine(routine);
-                if (coroutine != null)
-                {
-                    coroutine.methodName = methodName;
-                }
-                return coroutine;
-            }
-            Debug.LogError($"Coroutine '{methodName}' couldn't be started!");
-            return null;
-        }
-
         public void StopCoroutine(IEnumerator routine)
         {
             foreach (Coroutine coroutine in coroutines.Where(c => c.routine == routine).ToArray())
@@ -65,14 +48,6 @@ namespace UnityEngine
             }
         }
 
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine coroutine in coroutines.Where(c => c.methodName == methodName).ToArray())
-            {
-                StopCoroutine(coroutine);
-            }
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine coroutine in coroutines.ToArray())
@@ -80,20 +55,5 @@ namespace UnityEngine
                 StopCoroutine(coroutine);
             }
         }
-
-        public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, 0f);
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            Engine.invokes.Add(new Engine.InvokeCall { owner = this, methodName = methodName, time = Time.time + time, repeatRate = repeatRate });
-        }
-
-        public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == this);
-
-        public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == this && i.methodName == methodName);
-
-        public bool IsInvoking() => Engine.invokes.Any(i => i.owner == this);
-
-        public bool IsInvoking(string methodName) => Engine.invokes.Any(i => i.owner == this && i.methodName == methodName);
     }
 }

@@ -48,31 +48,17 @@ namespace UnityEngine
 
         public override string ToString() => $"{name} ({GetType().FullName})";
 
-        public static Object Instantiate(Object original) => Cloner.Instantiate(original, null, false, null);
+        public static Object Instantiate(Object original) => Cloner.Instantiate(original, null);
 
-        public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Instantiate(original, null, false, null);
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => Instantiate(original, parent, false);
-
-        public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object
-        {
-            return (T)Cloner.Instantiate(original, parent, instantiateInWorldSpace, null);
-        }
+        public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Instantiate(original, null);
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            return (T)Cloner.Instantiate(original, null, true, (position, rotation));
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return (T)Cloner.Instantiate(original, parent, true, (position, rotation));
+            return (T)Cloner.Instantiate(original, (position, rotation));
         }
 
         /// <summary>Destroyed at the end of the frame (or after t seconds of game time).</summary>
         public static void Destroy(Object obj, float t = 0f) => Engine.Destroy(obj, t);
-
-        public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
 
         /// <summary>Keeps the root of target alive when a scene is loaded.</summary>
         public static void DontDestroyOnLoad(Object target)

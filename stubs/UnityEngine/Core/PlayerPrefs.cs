@@ -44,8 +44,6 @@ namespace UnityEngine
             Prefs.strings.Remove(key);
         }
 
-        public static void DeleteAll() => store = new Store();
-
         public static int GetInt(string key, int defaultValue = 0) => Prefs.ints.TryGetValue(key, out int v) ? v : defaultValue;
 
         public static float GetFloat(string key, float defaultValue = 0f) => Prefs.floats.TryGetValue(key, out float v) ? v : defaultValue;

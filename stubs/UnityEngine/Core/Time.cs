@@ -9,15 +9,10 @@ namespace UnityEngine
         internal static readonly Stopwatch clock = Stopwatch.StartNew();
         internal static bool inFixedUpdate;
         private static float frameDelta;
-        private static float unscaledFrameDelta;
 
         public static float time { get; private set; }
 
-        public static float unscaledTime { get; private set; }
-
         public static float deltaTime => inFixedUpdate ? fixedDeltaTime : frameDelta;
-
-        public static float unscaledDeltaTime => unscaledFrameDelta;
 
         public static float fixedDeltaTime { get; set; } = 0.02f;
 
@@ -30,9 +25,7 @@ namespace UnityEngine
         internal static void Advance(float realDelta)
         {
             frameCount++;
-            unscaledFrameDelta = realDelta;
             frameDelta = realDelta * timeScale;
-            unscaledTime += realDelta;
             time += frameDelta;
         }
 
@@ -40,9 +33,7 @@ namespace UnityEngine
         {
             clock.Restart();
             time = 0f;
-            unscaledTime = 0f;
             frameDelta = 0f;
-            unscaledFrameDelta = 0f;
             frameCount = 0;
             timeScale = 1f;
             inFixedUpdate = false;

@@ -43,28 +43,10 @@ namespace UnityEngine
             set => local = parentTransform == null ? value : value - parentTransform.position;
         }
 
-        public Quaternion localRotation
-        {
-            get => localRotationValue;
-            set => localRotationValue = value;
-        }
-
         public Quaternion rotation
         {
             get => parentTransform == null ? localRotationValue : parentTransform.rotation * localRotationValue;
             set => localRotationValue = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value;
-        }
-
-        public Vector3 eulerAngles
-        {
-            get => rotation.eulerAngles;
-            set => rotation = Quaternion.Euler(value);
-        }
-
-        public Vector3 localEulerAngles
-        {
-            get => localRotationValue.eulerAngles;
-            set => localRotationValue = Quaternion.Euler(value);
         }
 
         public Vector3 localScale
@@ -126,8 +108,6 @@ namespace UnityEngine
             return current;
         }
 
-        public int GetSiblingIndex() => parentTransform == null ? 0 : parentTransform.children.IndexOf(this);
-
         public void SetSiblingIndex(int index)
         {
             if (parentTransform != null)
@@ -174,26 +154,7 @@ namespace UnityEngine
         public Vector2 sizeDelta = new Vector2(100f, 100f);
         public Vector2 pivot = new Vector2(0.5f, 0.5f);
 
-        /// <summary>Taken as the local position in the plane (anchors are not laid out).</summary>
-        public Vector2 anchoredPosition
-        {
-            get => localPosition;
-            set => localPosition = new Vector3(value.x, value.y, localPosition.z);
-        }
-
         public Rect rect => new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y);
-
-        /// <summary>Bottom-left, top-left, top-right, bottom-right of rect around the world position, scaled.</summary>
-        public void GetWorldCorners(Vector3[] fourCornersArray)
-        {
-            Rect r = rect;
-            Vector3 scale = lossyScale;
-            Vector3 origin = position;
-            fourCornersArray[0] = origin + Vector3.Scale(new Vector3(r.x, r.y, 0f), scale);
-            fourCornersArray[1] = origin + Vector3.Scale(new Vector3(r.x, r.y + r.height, 0f), scale);
-            fourCornersArray[2] = origin + Vector3.Scale(new Vector3(r.x + r.width, r.y + r.height, 0f), scale);
-            fourCornersArray[3] = origin + Vector3.Scale(new Vector3(r.x + r.width, r.y, 0f), scale);
-        }
 
         internal override void CopyPlace(Transform source)
         {

@@ -39,13 +39,10 @@ namespace UnityEngine.EventSystems
         }
 
         public Vector2 position { get; set; }
-
-        public int pointerId { get; set; } = -1;
     }
 
     public struct RaycastResult
     {
-        public GameObject gameObject { get; set; }
     }
 
     /// <summary>The base of the UI components: its messages can be overridden.</summary>
@@ -59,15 +56,7 @@ namespace UnityEngine.EventSystems
         {
         }
 
-        protected virtual void Start()
-        {
-        }
-
         protected virtual void OnDisable()
-        {
-        }
-
-        protected virtual void OnDestroy()
         {
         }
     }
@@ -90,15 +79,13 @@ namespace UnityEngine.EventSystems
 
         public bool IsPointerOverGameObject() => EngineHost.pointerOverUI != null;
 
-        public bool IsPointerOverGameObject(int pointerId) => IsPointerOverGameObject();
-
         /// <summary>The UI object under the pointer during a tap on UI, else nothing.</summary>
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
         {
             raycastResults.Clear();
             if (EngineHost.pointerOverUI != null)
             {
-                raycastResults.Add(new RaycastResult { gameObject = EngineHost.pointerOverUI });
+                raycastResults.Add(new RaycastResult());
             }
         }
     }

@@ -9,16 +9,12 @@ namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode
     {
-        Single,
-        Additive
+        Single
     }
 
     public struct Scene
     {
         public string name { get; internal set; }
-
-        public int buildIndex { get; internal set; }
-
     }
 
     public static class SceneManager
@@ -32,7 +28,7 @@ namespace UnityEngine.SceneManagement
 
         private static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
         private static readonly List<PendingLoad> pending = new List<PendingLoad>();
-        private static Scene active = new Scene { name = "", buildIndex = -1 };
+        private static Scene active = new Scene { name = "" };
         private static bool loading;
 
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
@@ -44,7 +40,7 @@ namespace UnityEngine.SceneManagement
             scenes.Clear();
             pending.Clear();
             loading = false;
-            active = new Scene { name = "", buildIndex = -1 };
+            active = new Scene { name = "" };
             sceneLoaded = null;
         }
 
@@ -66,8 +62,6 @@ namespace UnityEngine.SceneManagement
                 }
             }
         }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) => LoadSceneAsync(IndexOf(sceneName), mode);
 
         /// <summary>Loaded by the end of the next frame, once allowSceneActivation is true; progress stops at 0.9 till then.</summary>
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single)
@@ -118,7 +112,7 @@ namespace UnityEngine.SceneManagement
                     Engine.DestroyNow(go);
                 }
             }
-            active = new Scene { name = scenes[index].name, buildIndex = index };
+            active = new Scene { name = scenes[index].name };
             loading = true;
             Engine.BeginBuild();
             try

@@ -6,7 +6,6 @@ namespace UnityEngine.UI
     public abstract class Graphic : UnityEngine.EventSystems.UIBehaviour
     {
         public Color color = Color.white;
-        public bool raycastTarget = true;
     }
 
     public abstract class MaskableGraphic : Graphic

@@ -5,8 +5,6 @@ namespace UnityEngine.UI
 {
     public class ScrollRect : UnityEngine.EventSystems.UIBehaviour
     {
-        public RectTransform content;
-
         private float m_Vertical = 1f;
 
         public float verticalNormalizedPosition

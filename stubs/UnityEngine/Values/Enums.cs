@@ -1,14 +1,10 @@
 // Stand-in for UnityEngine's RuntimePlatform, SystemLanguage and ScreenOrientation enums (Unity
-// is not here): the values the game names, plus the desktop platforms this runs on.
+// is not here): the values the game names, and Catalan, a language the game lacks.
 
 namespace UnityEngine
 {
     public enum RuntimePlatform
     {
-        OSXPlayer,
-        WindowsPlayer,
-        LinuxPlayer,
-        IPhonePlayer,
         Android
     }
 
@@ -34,10 +30,6 @@ namespace UnityEngine
 
     public enum ScreenOrientation
     {
-        Portrait,
-        PortraitUpsideDown,
-        LandscapeLeft,
-        LandscapeRight,
-        AutoRotation
+        Portrait
     }
 }
