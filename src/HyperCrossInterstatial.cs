@@ -217,6 +217,7 @@ public class HyperCrossInterstatial : MonoBehaviour
 	public void ClickPromo ()
 	{
 		ClickCrossPromo (game.name);
+		Application.OpenURL (PlayerPrefs.GetString ("WebLink"));
 	}
 
 	#endregion

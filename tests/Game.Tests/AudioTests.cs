@@ -18,7 +18,7 @@ namespace Game.Tests
         {
             TestGame.WaitForBarracks();
             Commands.Run("scene ManagersTest");
-            EngineHost.Wait(0.2f);
+            Commands.Wait(0.2f);
         }
 
         [Fact]
@@ -34,7 +34,7 @@ namespace Game.Tests
             Assert.True(music.gainCoins.IsPlaying());
 
             Commands.Run("scene ManagersTest");
-            EngineHost.Wait(0.2f);
+            Commands.Wait(0.2f);
             Commands.Run("tap AudioManager");
             Assert.True(Track("_sfxTrack").isPlaying);
             Assert.StartsWith("Miau", Track("_sfxTrack").clip.name);

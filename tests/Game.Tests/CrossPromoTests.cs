@@ -1,5 +1,8 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using Example;
 using RensaVia.CrossPromotion;
 using TMPro;
@@ -16,8 +19,12 @@ namespace Game.Tests
 
         public CrossPromoTests()
         {
-            server.Start(0);
-            Environment.SetEnvironmentVariable("GAME_HOST_MAP", "games.example=127.0.0.1:" + server.Port);
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            server.Start(port);
+            Environment.SetEnvironmentVariable("GAME_HOST_MAP", "games.example=127.0.0.1:" + port);
         }
 
         public void Dispose()
@@ -32,7 +39,7 @@ namespace Game.Tests
             TestGame.WaitForBarracks();
             TestGame.WaitFor(() => CrossPromotionState.games != null, 5);
             Commands.Run("scene ManagersTest");
-            EngineHost.Wait(0.5f);
+            Commands.Wait(0.5f);
         }
 
         static string Send(string field, string code, float wait = 0.5f)
@@ -41,11 +48,11 @@ namespace Game.Tests
             return TestGame.Output(() =>
             {
                 Commands.Run(field == "Password" ? "tap SendPassword" : "tap SendPromoCode");
-                EngineHost.Wait(wait);
+                Commands.Wait(wait);
             });
         }
 
-        static string PromoText => GameObject.Find("PromoCode").GetComponent<TMP_InputField>().text;
+        static string PromoText => TestGame.Find("PromoCode").GetComponent<TMP_InputField>().text;
 
         [Fact]
         public void FetchedGamesShowInTheListAndTheInterstitialPromotesAnotherGame()
@@ -56,10 +63,24 @@ namespace Game.Tests
 
             HyperCrossInterstatial promo = UnityEngine.Object.FindObjectsOfType<HyperCrossInterstatial>().Single(i => i.tutorialFinishedPlayerPrefsKey == "Skip");
             Commands.Run("tap GetGames");
-            TestGame.WaitFor(() => GameObject.Find("InterstitialPromo") != null, 5);
+            TestGame.WaitFor(() => TestGame.Find("InterstitialPromo") != null, 5);
             Assert.NotEqual(CrossPromoScreen.GameName, promo.game.name);
-            Assert.Equal(360, promo.image.sprite.texture.width);
-            Assert.Empty(EngineHost.Exceptions);
+            Assert.Contains("OpenURL https://store.example/android/", TestGame.Output(() => Commands.Run("tap InterstitialPromo")));
+            Assert.DoesNotContain("[Exception]", TestGame.Log);
+        }
+
+        [Fact]
+        public void TheBarracksPromotesAnotherGameOnlyOnceTheTutorialHasEnded()
+        {
+            TestGame.Register();
+            File.WriteAllText(Path.Combine(Application.persistentDataPath, "General.json"), "{\"tutoActive\":false}");
+            File.WriteAllText(Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"), "{\"ints\":{\"TutorialFinished\":1}}");
+            UnityEngine.SceneManagement.SceneManager.LoadScene(UIManager.sceneBarracks);
+            TestGame.WaitFor(() => TestGame.Find("InterstitialPromo") != null, 15);
+            Assert.Contains("[Analytics] Cross Promo Show", TestGame.Log);
+            Assert.Contains("OpenURL https://store.example/android/", TestGame.Output(() => Commands.Run("tap InterstitialPromo")));
+            Commands.Run("tap CloseInterstitial");
+            Assert.Null(TestGame.Find("InterstitialPromo"));
         }
 
         [Fact]
@@ -68,9 +89,9 @@ namespace Game.Tests
             // A second visit: the first panel's field, now destroyed, must not take the answer.
             OpenTestPanel();
             Commands.Run("tap Barracks");
-            EngineHost.Wait(1f);
+            Commands.Wait(1f);
             Commands.Run("scene ManagersTest");
-            EngineHost.Wait(0.3f);
+            Commands.Wait(0.3f);
             Send("PromoCode", "WELCOME100");
             Assert.Equal("Welcome! 100 coins for you.", PromoText);
             Send("PromoCode", "NOPE");
@@ -83,7 +104,7 @@ namespace Game.Tests
             Assert.Contains("Password Error", Send("Password", "NOPE"));
             server.Stop();
             Assert.Contains("Password Error", Send("Password", "GEMS10", 3f));
-            Assert.Empty(EngineHost.Exceptions);
+            Assert.DoesNotContain("[Exception]", TestGame.Log);
         }
 
         [Fact]

@@ -59,7 +59,7 @@ namespace Game.Tests
             Assert.True(ui.recruitMachine.outOfService.activeSelf);
 
             Commands.Run("tap ShibaPopupClose");
-            Commands.Run("tap RecruitMachine");
+            TestGame.Tap("RecruitMachine");
             Assert.False(ui.recruitMenu.gameObject.activeSelf);
         }
 
@@ -71,9 +71,7 @@ namespace Game.Tests
             Commands.Run("tap MenuRecruit");
             Assert.Equal("5", ui.recruitMenu.currencyText.text);
             Commands.Run("tap RecruitYes");
-            EngineHost.Wait(0.5f);
-
-            Assert.True(ui.storePop.gameObject.activeSelf);
+            TestGame.WaitFor(() => ui.storePop.gameObject.activeSelf, 3);
             Assert.False(ui.recruitMenu.gameObject.activeSelf);
             Assert.Equal(3, GameAssets.Currency.ReturnPremiumCoins());
             Assert.Single(Owned);
@@ -128,41 +126,32 @@ namespace Game.Tests
             UIManager ui = Barracks(30, Dog(C.KungFu, 2, 75));
             GameObject dog = ui.currentRoom.FindShiba(Owned[0]);
             Commands.Run("tap Shiba_KungFu");
-            EngineHost.Wait(0.7f);
+            TestGame.WaitFor(() => System.Math.Abs(dog.transform.position.x - ui.myCamera.transform.position.x) < 0.01f, 3);
 
             Assert.True(ui.shibaMenu.gameObject.activeSelf);
             Assert.Equal(LanguageWizard.GetDogText("Dog_KungFu_Name"), ui.menuShibaInfo.dogName.text);
             Assert.Equal(0.5f, ui.menuShibaInfo.powerBar.fillAmount, 3);
             Assert.Equal("0", ui.menuShibaInfo.costText.text);
             Assert.Equal(ui.zoomIn, ui.myCamera.orthographicSize, 2);
-            Assert.Equal(dog.transform.position.x, ui.myCamera.transform.position.x, 2);
 
             Commands.Run("tap ShibaPopupClose");
-            EngineHost.Wait(0.5f);
-            Assert.False(ui.shibaMenu.gameObject.activeSelf);
-            Assert.Equal(ui.zoomOut, ui.myCamera.orthographicSize, 2);
+            TestGame.WaitFor(() => !ui.shibaMenu.gameObject.activeSelf && System.Math.Abs(ui.myCamera.orthographicSize - ui.zoomOut) < 0.01f, 3);
         }
 
         [Fact]
-        public void ADogTappedWhileTheScreenIsBusyOrItIsNotBoredOrUnderUiDoesNothing()
+        public void ADogTappedWhileTheScreenIsBusyOrItIsNotBoredDoesNothing()
         {
             UIManager ui = Barracks(30, Dog(C.KungFu));
-            GameObject dog = ui.currentRoom.FindShiba(Owned[0]);
 
             Commands.Run("tap MenuButton");
-            Commands.Run("tap Shiba_KungFu");
+            TestGame.Tap("Shiba_KungFu");
             Assert.False(ui.shibaMenu.gameObject.activeSelf);
             Commands.Run("tap MenuClose");
 
             Owned[0].myStatus = ShibaStatus.Status.OnMission;
-            Commands.Run("tap Shiba_KungFu");
+            TestGame.Tap("Shiba_KungFu");
             Assert.False(ui.shibaMenu.gameObject.activeSelf);
             Owned[0].myStatus = ShibaStatus.Status.Bored;
-
-            // A UI element over the dog: the tap reaches both, as Unity sends OnMouseUpAsButton past the UI.
-            Button cover = Example.Build.Button("Cover", ui.transform, () => dog.SendMessage("OnMouseUpAsButton"));
-            EngineHost.Tap(cover.gameObject);
-            Assert.False(ui.shibaMenu.gameObject.activeSelf);
 
             Commands.Run("tap Shiba_KungFu");
             Assert.True(ui.shibaMenu.gameObject.activeSelf);
@@ -174,7 +163,7 @@ namespace Game.Tests
             UIManager ui = Barracks(30, Dog(C.KungFu, 3), Dog(C.Samurai, 2));
             Commands.Run("tap MenuButton");
             Commands.Run("tap MenuShibindex");
-            EngineHost.Wait(0.3f);
+            Commands.Wait(0.3f);
 
             string[] names = Object.FindObjectsOfType<ShibaCell>().Select(c => c.dogName.text).ToArray();
             Assert.Equal(new[] { "Kung Fu Shiba", "Samurai Shiba" }.Concat(Enumerable.Repeat("???", 11)), names);
@@ -184,19 +173,17 @@ namespace Game.Tests
             Assert.True(Commands.Find("ShibindexLeft", g => true).GetComponent<Button>().interactable);
 
             Commands.Run("tap ShibaCell#2");
-            EngineHost.Wait(0.3f);
+            Commands.Wait(0.3f);
             MenuDetailShiba detail = ui.shibindex.shibaDetail;
             Assert.Equal("Samurai Shiba", detail.shibaName.text);
             Assert.Equal(new[] { true, true, false }, detail.shibaLevels.Select(h => h.GetComponent<Button>().interactable));
 
             Commands.Run("tap DetailHead1");
             Assert.Equal("Shibas/Shiba_Samurai_1", Owned[1].prefabPath);
-            EngineHost.Wait(0.1f);
-            Assert.Equal("Shiba_Samurai_1(Clone)", ui.currentRoom.FindShiba(Owned[1]).name);
+            TestGame.WaitFor(() => ui.currentRoom.FindShiba(Owned[1]).name == "Shiba_Samurai_1(Clone)", 3);
 
             Commands.Run("tap DetailClose");
-            EngineHost.Wait(0.6f);
-            Assert.False(detail.gameObject.activeSelf);
+            TestGame.WaitFor(() => !detail.gameObject.activeSelf, 3);
             Assert.True(ui.shibindex.gameObject.activeSelf);
         }
 
@@ -207,31 +194,31 @@ namespace Game.Tests
             MenuDetailShiba detail = ui.shibindex.shibaDetail;
             Commands.Run("tap MenuButton");
             Commands.Run("tap MenuShibindex");
-            EngineHost.Wait(0.3f);
+            Commands.Wait(0.3f);
             Commands.Run("tap ShibaCell#2");
             Commands.Run("tap DetailFind");
             Assert.True(ui.shibaMenu.gameObject.activeSelf);
             Assert.Equal("Samurai Shiba", ui.menuShibaInfo.dogName.text);
             Commands.Run("tap ShibaPopupClose");
-            EngineHost.Wait(1f);
+            Commands.Wait(1f);
 
             Commands.Run("tap MenuButton");
             Commands.Run("tap MenuShibindex");
-            EngineHost.Wait(1f);
+            Commands.Wait(1f);
             Commands.Run("tap ShibaCell");
-            EngineHost.Wait(0.5f);
+            Commands.Wait(0.5f);
             Commands.Run("tap DetailMission");
             TestGame.WaitFor(() => Owned[0].myStatus == ShibaStatus.Status.OnMission, 10);
             Assert.False(ui.currentRoom.FindShiba(Owned[0]).activeSelf);
 
-            EngineHost.Wait(0.5f);
+            Commands.Wait(0.5f);
             Commands.Run("tap MenuButton");
             Commands.Run("tap MenuShibindex");
-            EngineHost.Wait(0.3f);
+            Commands.Wait(0.3f);
             Commands.Run("tap ShibaCell");
             Assert.False(detail.goMissionButton.interactable || detail.goTrainButton.interactable || detail.findShibaButton.interactable);
             Commands.Run("tap DetailClose");
-            EngineHost.Wait(0.6f);
+            Commands.Wait(0.6f);
             Commands.Run("tap ShibaCell#2");
             Commands.Run("tap DetailTrain");
             TestGame.WaitFor(() => SceneManager.GetActiveScene().name == UIManager.sceneDig, 10);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Linq;
+using System.Text.RegularExpressions;
 using Example;
 using RensaVia.CentrilizedManager;
 using UnityEngine;
@@ -21,13 +20,13 @@ namespace Game.Tests
         static void Tap(string name)
         {
             Assert.StartsWith("tapped", Commands.Run("tap " + name));
-            EngineHost.Wait(0.4f);
+            Commands.Wait(0.4f);
         }
 
         static void Escape()
         {
             Commands.Run("key escape");
-            EngineHost.Wait(0.4f);
+            Commands.Wait(0.4f);
         }
 
         static void OpenTestPanel()
@@ -35,46 +34,39 @@ namespace Game.Tests
             TestGame.StartAfterTutorial();
             TestGame.WaitForBarracks();
             Commands.Run("scene ManagersTest");
-            EngineHost.Wait(0.2f);
+            Commands.Wait(0.2f);
         }
 
         [Fact]
-        public void TestPanelRatesNotifiesShootsSignsInAndSharing()
+        public void TestPanelRatesNotifiesSignsInAndSharesEachScreenshot()
         {
             OpenTestPanel();
             LanguageWizard.SetLanguage(SystemLanguage.Spanish);
             Tap("RateMe");
             Assert.Equal("Califica el juego", NPSettings.Utility.RateMyApp.Title);
 
-            IList<CrossPlatformNotification> scheduled = NPBinding.NotificationService.ScheduledNotifications;
-            int count = scheduled.Count;
-            Tap("Notification");
-            Assert.Equal(count + 1, scheduled.Count);
-            Assert.InRange((scheduled.Last().FireDate - DateTime.Now).TotalSeconds, 25, 30);
+            string log = TestGame.Output(() => Tap("Notification"));
+            Match at = Regex.Match(log, @"notification scheduled for (\S+ \S+): Hyperframework - Custom Notification 01");
+            Assert.True(at.Success, log);
+            Assert.InRange((DateTime.Parse(at.Groups[1].Value) - DateTime.Now).TotalSeconds, 25, 30);
             Tap("NotificationsToggle");
             Tap("NotificationsToggle");
             Assert.Equal(1, PlayerPrefs.GetInt("NOTIFLOCK"));
-            Tap("Notification");
-            Assert.Equal(count + 1, scheduled.Count);
+            Assert.DoesNotContain("notification scheduled", TestGame.Output(() => Tap("Notification")));
 
-            Tap("Screenshot");
-            Tap("PortionShot");
-            Tap("SecondCameraShot");
-            foreach (string file in new[] { "FullScreenshoot.png", "RectScreenshoot.png", "SecondCameraScreenshoot.png" })
+            // Each screenshot goes to the share sheet, which calls back once it is closed.
+            log = TestGame.Output(() =>
             {
-                Assert.True(new Texture2D(1, 1).LoadImage(File.ReadAllBytes(Path.Combine(Application.persistentDataPath, file))));
-            }
+                Tap("Screenshot");
+                Tap("PortionShot");
+                Tap("SecondCameraShot");
+            });
+            Assert.Contains("share sheet: text \"FullScreenshoot\", url none, image " + Screen.width + "x" + Screen.height, log);
+            Assert.Contains("share sheet: text \"RectScreenshoot\", url none, image ", log);
+            Assert.Contains("share sheet: text \"SecondCameraScreenshoot\", url none, image " + Screen.width + "x" + Screen.height, log);
 
-            Tap("GameServices");
-            Assert.True(NPBinding.GameServices.LocalUser.IsAuthenticated);
-
-            CanvasGroup overlay = new GameObject("ShareOverlay").AddComponent<CanvasGroup>();
-            bool ended = false;
-            SocialShareState.ShareMedia("Woof", new Texture2D(8, 8), overlay, () => ended = true);
-            EngineHost.Wait(0.1f);
-            Assert.True(ended);
-            Assert.Equal(0f, overlay.alpha);
-            Assert.Empty(EngineHost.Exceptions);
+            Assert.Contains("game services signed in", TestGame.Output(() => Tap("GameServices")));
+            Assert.DoesNotContain("[Exception]", TestGame.Log);
         }
 
         [Fact]
@@ -124,7 +116,7 @@ namespace Game.Tests
             Assert.Empty(Stack);
             Assert.True(first == null && last == null);
             Assert.Contains(modal, Cache);
-            Assert.Empty(EngineHost.Exceptions);
+            Assert.DoesNotContain("[Exception]", TestGame.Log);
         }
 
         [Fact]
@@ -137,7 +129,7 @@ namespace Game.Tests
             Assert.DoesNotContain(language, Cache);
             Hyper.PopUp.PopNavigationItem();
             Assert.Single(Stack);
-            EngineHost.Wait(0.4f);
+            Commands.Wait(0.4f);
             Tap("AcceptButton");
             Assert.Empty(Stack);
             Assert.Contains(language, Cache);

@@ -29,7 +29,7 @@ namespace Game.Tests
             Commands.Run("tap MenuButton");
             Commands.Run("tap MenuTraining");
             TestGame.WaitFor(() => SceneManager.GetActiveScene().name == UIManager.sceneDig, 10);
-            EngineHost.Wait(0.5f);
+            Commands.Wait(0.5f);
             Commands.Run("tap MenuButton");
             TestGame.WaitForBarracks();
             ui = UIManager.Instance;
@@ -48,7 +48,7 @@ namespace Game.Tests
             Assert.True(ui.gashaponMachine.GetComponent<Animator>().enabled);
             Commands.Run("tap GashaClose");
             Assert.False(ui.gashaponMachine.GetComponent<Animator>().enabled);
-            Assert.Empty(EngineHost.Exceptions);
+            Assert.DoesNotContain("[Exception]", TestGame.Log);
         }
 
         [Fact]
@@ -70,7 +70,7 @@ namespace Game.Tests
             UIManager ui = Barracks();
             Gashapon gashapon = GameAssets.Gashapon;
             Commands.Run("tap GashaMachine");
-            EngineHost.Wait(0.5f);
+            Commands.Wait(0.5f);
             DateTime now = DateTime.Now;
             Assert.Equal(new DateTime(now.Year, now.Month, now.Day, 23, 59, 59), gashapon.resetTime);
 
@@ -79,7 +79,7 @@ namespace Game.Tests
             Commands.Run("tap GashaClose");
             Commands.Run("tap GashaponMachine");
             Commands.Run("tap GashaMachine");
-            EngineHost.Wait(0.5f);
+            Commands.Wait(0.5f);
             Assert.Equal(1, gashapon.gashaponUses);
             Assert.Equal(coins, GameAssets.Currency.ReturnCoins());
             Assert.False(gashapon.gashaponStatus);
@@ -98,22 +98,22 @@ namespace Game.Tests
         {
             UIManager ui = Barracks("{\"tutoActive\":false,\"missionsTaken\":5,\"missionsFinished\":4}");
             Commands.Run("tap GashaClose");
-            GameObject tv = GameObject.Find("TVs").transform.Find("TV1").gameObject;
+            GameObject tv = TestGame.Find("TVs").transform.Find("TV1").gameObject;
             Assert.False(tv.activeSelf);
             GameAssets.General.missionsFinished = 6;
             ui.ShowShibas();
             Assert.True(tv.activeSelf);
             int coins = GameAssets.Currency.ReturnCoins();
             Commands.Run("tap TV1");
-            EngineHost.Wait(1f);
+            TestGame.WaitFor(() => GameAssets.Currency.ReturnCoins() > coins, 3);
             Assert.InRange(GameAssets.Currency.ReturnCoins(), coins + 100, coins + 299);
             Assert.False(tv.activeSelf);
 
             coins = GameAssets.Currency.ReturnCoins();
             AdsManager.ShowRewardedAd();
-            EngineHost.Wait(1f);
+            Commands.Wait(1f);
             Assert.Equal(coins, GameAssets.Currency.ReturnCoins());
-            Assert.Empty(EngineHost.Exceptions);
+            Assert.DoesNotContain("[Exception]", TestGame.Log);
         }
     }
 }

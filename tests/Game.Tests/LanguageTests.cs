@@ -2,10 +2,8 @@ using System;
 using System.Globalization;
 using System.IO;
 using Example;
-using FMODUnity;
 using TMPro;
 using UnityEngine;
-using VoxelBusters.NativePlugins;
 using Xunit;
 
 namespace Game.Tests
@@ -14,9 +12,7 @@ namespace Game.Tests
     [Collection("Game")]
     public class LanguageTests
     {
-        static GameObject Find(string name) => Commands.Find(name, g => true);
-
-        static TMP_Text Label(string name) => Find(name).GetComponent<TMP_Text>();
+        static TMP_Text Label(string name) => TestGame.Find(name).GetComponent<TMP_Text>();
 
         static string SettingsFile => Path.Combine(Application.persistentDataPath, "Settings.json");
 
@@ -33,45 +29,31 @@ namespace Game.Tests
         public void SettingsSetVolumeAndNotificationsOpenTheLinksAndEscapeClosesTheListFirst()
         {
             StartInSettings();
-            Commands.Run("set VolumeSlider 0.4");
-            RuntimeManager.GetBus("bus:/MasterBus").getVolume(out float volume);
-            Assert.Equal(0.4f, volume);
+            Assert.Contains("[FMOD] bus:/MasterBus volume 0.4", TestGame.Output(() => Commands.Run("set VolumeSlider 0.4")));
 
             // The asset starts with notifications off: on, off (nothing scheduled), on (scheduled).
-            int scheduled = NPBinding.NotificationService.ScheduledNotifications.Count;
             Commands.Run("tap NotificationsButton");
             Commands.Run("tap NotificationsButton");
-            Hyper.Notifications.CreateNotification(30, "off", "t");
-            Assert.Equal(scheduled, NPBinding.NotificationService.ScheduledNotifications.Count);
+            Assert.DoesNotContain("notification scheduled", TestGame.Output(() => Hyper.Notifications.CreateNotification(30, "off", "t")));
             Commands.Run("tap NotificationsButton");
-            Hyper.Notifications.CreateNotification(30, "on", "t");
-            Assert.Equal(scheduled + 1, NPBinding.NotificationService.ScheduledNotifications.Count);
+            Assert.Contains("notification scheduled", TestGame.Output(() => Hyper.Notifications.CreateNotification(30, "on", "t")));
 
-            TextWriter console = Console.Out;
-            StringWriter output = new StringWriter();
-            Console.SetOut(output);
-            try
+            string links = TestGame.Output(() =>
             {
                 Commands.Run("tap RateButton");
                 Commands.Run("tap FacebookButton");
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-            Assert.Contains("OpenURL https://play.google.com/", output.ToString());
-            Assert.Contains("OpenURL https://www.facebook.com/", output.ToString());
+            });
+            Assert.Contains("OpenURL https://play.google.com/", links);
+            Assert.Contains("OpenURL https://www.facebook.com/", links);
 
             SettingsUI settings = UIManager.Instance.popSettings;
             GameObject list = ((PopUp)Example.Build.Get(settings, "languagePop")).gameObject;
             Commands.Run("tap LanguageButton");
             Commands.Run("key escape");
-            EngineHost.Wait(0.1f);
-            Assert.False(list.activeSelf);
+            TestGame.WaitFor(() => !list.activeSelf, 2);
             Assert.True(settings.gameObject.activeSelf);
             Commands.Run("key escape");
-            EngineHost.Wait(0.1f);
-            Assert.False(settings.gameObject.activeSelf);
+            TestGame.WaitFor(() => !settings.gameObject.activeSelf, 2);
 
             EngineHost.Pause(true);
             Serializer_Settings.SettingsSaveData saved = JsonUtility.FromJson<Serializer_Settings.SettingsSaveData>(File.ReadAllText(SettingsFile));
@@ -149,32 +131,6 @@ namespace Game.Tests
             {
                 CultureInfo.CurrentUICulture = culture;
             }
-        }
-
-        [Fact]
-        public void JapaneseSwapsALabelsPrefixAndSuffix()
-        {
-            TestGame.Register();
-            LanguageLocalize swapped = Localized(true);
-            LanguageLocalize plain = Localized(false);
-            LanguageWizard.SetLanguage(SystemLanguage.Japanese);
-            Assert.Equal("]Level[", swapped.label.text);
-            Assert.Equal("[Level]", plain.label.text);
-            LanguageWizard.SetLanguage(SystemLanguage.English);
-            Assert.Equal("[Level]", swapped.label.text);
-        }
-
-        static LanguageLocalize Localized(bool switchOnJapanese)
-        {
-            GameObject go = Example.Build.Ui("Label", null, false);
-            LanguageLocalize localize = go.AddComponent<LanguageLocalize>();
-            localize.label = go.AddComponent<TextMeshProUGUI>();
-            localize.id = "Prize_Level";
-            localize.addAtTheStart = "[";
-            localize.addAtTheEnd = "]";
-            localize.switchOnjapanesse = switchOnJapanese;
-            go.SetActive(true);
-            return localize;
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Example;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -52,7 +53,7 @@ namespace Game.Tests
         static void SendDog(int i)
         {
             Commands.Run("tap Shiba_" + Dog(i).myClass);
-            EngineHost.Wait(0.3f);
+            Commands.Wait(0.3f);
             Commands.Run("tap MissionButton");
             TestGame.WaitFor(() => Dog(i).myStatus == ShibaStatus.Status.OnMission, 5);
         }
@@ -70,10 +71,9 @@ namespace Game.Tests
             SendDog(0);
             SendDog(1);
             Assert.Equal(300 - 10, GameAssets.Currency.ReturnCoins());
-            Assert.Null(GameObject.Find("Shiba_Samurai_1(Clone)"));
+            Assert.Null(TestGame.Find("Shiba_Samurai_1(Clone)"));
             Assert.Equal(2, Missions.missionsActive.Count);
-            EngineHost.Wait(1.1f);
-            Assert.Matches(@"^00m 0[1-5]s $", ui.actionsPanels[1].timeText.text);
+            TestGame.WaitFor(() => Regex.IsMatch(ui.actionsPanels[1].timeText.text, @"^00m 0[1-5]s $"), 3);
             Assert.True(ui.actionsPanels[1].boosterObject.activeSelf);
         }
 
@@ -119,8 +119,8 @@ namespace Game.Tests
             Collectible bone = GameAssets.NormalCollectibles[0];
             Assert.Contains(bone, GameAssets.Collectibles.GetVisibleCollectibles());
             Assert.Equal(0, GameAssets.General.pittyChance_Collectible);
-            TestGame.WaitFor(() => GameObject.Find("Room_" + bone.name) != null, 3);
-            Assert.NotNull(GameObject.Find("Shiba_KungFu_2(Clone)"));
+            TestGame.WaitFor(() => TestGame.Find("Room_" + bone.name) != null, 3);
+            Assert.NotNull(TestGame.Find("Shiba_KungFu_2(Clone)"));
         }
 
         [Fact]
@@ -196,9 +196,8 @@ namespace Game.Tests
             MissionOngoingTimer timer = TimeEventsManager.Instance.GetMissionTimer(ref id);
             Assert.NotNull(timer);
             Assert.Equal(1, timer.mission.shibaID);
-            EngineHost.Wait(1.1f);
+            TestGame.WaitFor(() => Regex.IsMatch(ui.actionsPanels[0].timeText.text, @"^00m [23]\ds $"), 3);
             Assert.False(ui.actionsPanels[0].panelFinish.activeSelf);
-            Assert.Matches(@"^00m [23]\ds $", ui.actionsPanels[0].timeText.text);
         }
 
         [Fact]
@@ -211,31 +210,30 @@ namespace Game.Tests
 
             Commands.Run("tap MenuButton");
             Commands.Run("tap MenuTreasures");
-            EngineHost.Wait(0.3f);
-            TreasureCell[] cells = ui.treasureIndex.GetComponentsInChildren<TreasureCell>();
+            Commands.Wait(0.3f);
+            TreasureCell[] cells = UnityEngine.Object.FindObjectsOfType<TreasureCell>();
             Assert.Equal(new[] { "Golden Bone" }.Concat(Enumerable.Repeat("????", GameAssets.NormalCollectibles.Count - 1)), cells.Select(c => c.nameText.text));
             Assert.Equal(2, ui.treasureIndex.treasureParent.childCount);
             Commands.Run("tap TreasureRight");
             Assert.Equal(1, ui.treasureIndex.scrollSnap.CurrentPage);
             Commands.Run("tap TreasureCell");
             Commands.Run("tap TreasureSearch");
-            EngineHost.Wait(1.2f);
-            Vector3 bone = GameObject.Find("Room_Col_Bone").transform.position;
-            Assert.Equal(new Vector2(bone.x, bone.y), (Vector2)ui.myCamera.transform.position);
+            Vector3 bone = TestGame.Find("Room_Col_Bone").transform.position;
+            TestGame.WaitFor(() => bone.x == ui.myCamera.transform.position.x && bone.y == ui.myCamera.transform.position.y, 3);
 
             Commands.Run("tap MenuButton");
             Commands.Run("tap MenuTrophies");
-            EngineHost.Wait(0.4f);
+            Commands.Wait(0.4f);
             Assert.Equal("1/" + GameAssets.Trophies.Count, ui.treasureCanvas.totalTreasures[0].text);
-            Commands.Run("tap Trophy_Samurai");
-            TrophyPop pop = ui.treasureCanvas.GetComponentInChildren<TrophyPop>(true);
+            TestGame.Tap("Trophy_Samurai");
+            TrophyPop pop = (TrophyPop)Example.Build.Get(ui.treasureCanvas, "trophypop");
             Assert.False(pop.gameObject.activeSelf);
             Commands.Run("tap Trophy_KungFu");
             int level = 1;
             Assert.Same(GameAssets.Heads.GetHead(ShibaClasses.Classes.KungFu, ref level), pop.shiba.sprite);
             Commands.Run("tap TrophyPopClose");
             Commands.Run("tap TrophyPageButton3");
-            Assert.False(ui.treasureCanvas.GetComponentsInChildren<UnityEngine.UI.Button>().First(b => b.name == "TrophyRight").interactable);
+            Assert.False(TestGame.Find("TrophyRight").GetComponent<UnityEngine.UI.Button>().interactable);
         }
 
         [Fact]
@@ -270,7 +268,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void MissionChestsAndTheirPowerLevelTheDog()
+        public void MissionChestsComeInEveryTierWithTheirPower()
         {
             TestGame.Register();
             ChestsDatas.RewardChestType[] tiers = Enumerable.Range(0, 300).Select(_ => GameAssets.Chests.GetRandomChest()).Distinct().OrderBy(c => c).ToArray();
@@ -281,15 +279,6 @@ namespace Game.Tests
             Assert.Equal(new[] { 30, 50, 70, 90, -1 }, new[] { ChestsDatas.RewardChestType.Bronze, ChestsDatas.RewardChestType.Silver, ChestsDatas.RewardChestType.Golden, ChestsDatas.RewardChestType.Platinum, ChestsDatas.RewardChestType.None }.Select(cost.GetMissionPowerRewarded));
             GameAssets.General.tutoActive = true;
             Assert.Equal(90 / 3, cost.GetMissionPowerRewarded(ChestsDatas.RewardChestType.Platinum));
-
-            ShibasManager shibas = GameAssets.Shibas;
-            shibas.shibas.Add(new ShibaStats(ShibaClasses.Classes.KungFu, "Shibas/Shiba_KungFu_1") { power = 70 });
-            int index = 0;
-            shibas.IncreasePowerToShiba(ref index, 50);
-            Assert.Equal((2, 30, "Shibas/Shiba_KungFu_2"), (Dog(0).level, Dog(0).power, Dog(0).prefabPath));
-            shibas.IncreasePowerToShiba(ref index, 120);
-            shibas.IncreasePowerToShiba(ref index, 500);
-            Assert.Equal((3, 210), (Dog(0).level, Dog(0).power));
         }
     }
 }

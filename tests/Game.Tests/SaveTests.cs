@@ -65,7 +65,7 @@ namespace Game.Tests
             Assert.Equal(1, GameAssets.General.missionsTaken);
             Assert.Equal(0.4f, GameAssets.Settings.audio, 3);
             Assert.Equal(SystemLanguage.Spanish, GameAssets.Settings.languageSelected);
-            Assert.Empty(EngineHost.Exceptions);
+            Assert.DoesNotContain("[Exception]", TestGame.Log);
         }
 
         [Fact]

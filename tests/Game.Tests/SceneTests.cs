@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Example;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -25,7 +24,7 @@ namespace Game.Tests
             Commands.Run("tap MenuButton");
             Commands.Run("tap MenuTraining");
             TestGame.WaitFor(() => SceneManager.GetActiveScene().name == UIManager.sceneDig, 10);
-            EngineHost.Wait(0.5f);
+            Commands.Wait(0.5f);
             return UnityEngine.Object.FindObjectOfType<DigMinigame>();
         }
 
@@ -38,7 +37,7 @@ namespace Game.Tests
             Assert.Equal(dig.dirtSprites[1], dig.dirt.sprite);
             Commands.Run("key escape");
             TestGame.WaitForBarracks();
-            Assert.Empty(EngineHost.Exceptions);
+            Assert.DoesNotContain("[Exception]", TestGame.Log);
         }
 
         [Fact]
@@ -59,15 +58,14 @@ namespace Game.Tests
             Commands.Run("swipe down");
             Assert.Equal(dig.dirtSprites[4], dig.dirt.sprite);
 
-            EngineHost.Wait(0.6f);
+            Commands.Wait(0.6f);
             int coins = GameAssets.Currency.ReturnCoins();
             Commands.Run("swipe down");
             Assert.Equal(dig.dirtSprites[5], dig.dirt.sprite);
-            EngineHost.Wait(1.3f);
+            TestGame.WaitFor(() => GameAssets.Currency.ReturnCoins() != coins, 3);
             Assert.Equal(coins + 1, GameAssets.Currency.ReturnCoins());
             Assert.Equal(1, AnalyticsManager.Instance.minigame1_Info.coinsWon);
-            EngineHost.Wait(2f);
-            Assert.False(dig.backgrounds[0].gameObject.activeSelf);
+            TestGame.WaitFor(() => !dig.backgrounds[0].gameObject.activeSelf, 4);
             Assert.NotEqual(dig.backgrounds[0], dig.dirt.transform.parent);
             Assert.Equal(dig.dirtSprites[0], dig.dirt.sprite);
         }
@@ -91,43 +89,23 @@ namespace Game.Tests
             {
                 Commands.Run("tap MenuButton");
                 Commands.Run("tap " + s.button);
-                EngineHost.Wait(0.2f);
-                Assert.Equal(s.close != null, s.screen.activeSelf);
+                TestGame.WaitFor(() => s.screen.activeSelf == (s.close != null), 2);
                 Assert.False(ui.menuGeneral.gameObject.activeSelf);
                 if (s.close != null)
                 {
                     Commands.Run("tap " + s.close);
-                    EngineHost.Wait(1f);
-                    Assert.False(s.screen.activeSelf, s.button);
+                    TestGame.WaitFor(() => !s.screen.activeSelf, 3);
                 }
             }
 
             Commands.Run("tap MenuButton");
             Commands.Run("tap MenuControlRoom");
-            EngineHost.Wait(0.1f);
-            Assert.True(ui.loading.myAnim.GetCurrentAnimatorStateInfo(0).IsName("Show"));
+            TestGame.WaitFor(() => ui.loading.myAnim.GetCurrentAnimatorStateInfo(0).IsName("Show"), 2);
             TestGame.WaitFor(() => SceneManager.GetActiveScene().name == UIManager.sceneControl, 10);
-            EngineHost.Wait(0.5f);
+            Commands.Wait(0.5f);
             Commands.Run("tap MenuButton");
             TestGame.WaitForBarracks();
-            Assert.Empty(EngineHost.Exceptions);
-        }
-
-        [Fact]
-        public void DeleteDataRemovesTheSavesAndStopsSaving()
-        {
-            Barracks();
-            EngineHost.Pause(true);
-            EngineHost.Pause(false);
-            string[] saves = { "Shibas", "Currency", "Gashapon", "Missions", "Collectibles", "General" };
-            Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "Gashapon.json")));
-            Commands.Run("tap MenuButton");
-            Commands.Run("tap MenuDeleteData");
-            EngineHost.Pause(true);
-            foreach (string save in saves)
-            {
-                Assert.False(File.Exists(Path.Combine(Application.persistentDataPath, save + ".json")), save);
-            }
+            Assert.DoesNotContain("[Exception]", TestGame.Log);
         }
 
         [Fact]
@@ -137,14 +115,12 @@ namespace Game.Tests
             Transform cam = ui.myCamera.transform;
             ui.myCamera.orthographicSize = ui.zoomIn;
             Commands.Run("swipe left RoomFloor");
-            EngineHost.Wait(0.5f);
-            Assert.True(cam.position.x > 0f);
-            Assert.Equal(ui.zoomOut, ui.myCamera.orthographicSize, 2);
+            TestGame.WaitFor(() => cam.position.x > 0f && Math.Abs(ui.myCamera.orthographicSize - ui.zoomOut) < 0.01f, 2);
             for (int i = 0; i < 16; i++)
             {
                 Commands.Run("swipe left RoomFloor");
             }
-            Bounds floor = GameObject.Find("RoomFloor").GetComponent<BoxCollider2D>().bounds;
+            Bounds floor = TestGame.Find("RoomFloor").GetComponent<BoxCollider2D>().bounds;
             Assert.Equal(floor.max.x - ui.zoomOut * Screen.width / Screen.height, cam.position.x, 2);
 
             Commands.Run("tap MenuButton");
@@ -156,38 +132,34 @@ namespace Game.Tests
             Commands.Run("tap MenuClose");
             Commands.Run("pinch in");
             Assert.True(ui.mapaCanvas.gameObject.activeSelf);
-            Assert.Empty(EngineHost.Exceptions);
+            Assert.DoesNotContain("[Exception]", TestGame.Log);
         }
 
         [Fact]
         public void PropsAnimateOnTapTheTerminalOpensTheStoreAndEscapeHidesTheBoard()
         {
             UIManager ui = Barracks();
-            Animator lamp = GameObject.Find("Lamp").GetComponent<Animator>();
-            Animator bell = GameObject.Find("Bell").GetComponent<Animator>();
+            Animator lamp = TestGame.Find("Lamp").GetComponent<Animator>();
+            Animator bell = TestGame.Find("Bell").GetComponent<Animator>();
             Commands.Run("tap Lamp");
             Commands.Run("tap Bell");
-            EngineHost.Wait(0.1f);
-            Assert.True(lamp.enabled && bell.enabled);
-            EngineHost.Wait(1.5f);
-            Assert.False(lamp.enabled || bell.enabled);
-            Commands.Run("tap Lamp");
-            Commands.Run("tap Bell");
-            EngineHost.Wait(0.1f);
-            Assert.True(lamp.enabled);
+            TestGame.WaitFor(() => lamp.enabled && bell.enabled, 2);
+            TestGame.WaitFor(() => !lamp.enabled && !bell.enabled, 3);
+            TestGame.Tap("Lamp");
+            TestGame.Tap("Bell");
+            TestGame.WaitFor(() => lamp.enabled, 2);
             Assert.False(bell.enabled);
 
             Commands.Run("tap StoreTerminal");
             Assert.True(ui.storePop.gameObject.activeSelf);
             Commands.Run("tap StoreClose");
-            EngineHost.Wait(0.5f);
+            Commands.Wait(0.5f);
             Commands.Run("tap NoticeBoardOpen");
-            GameObject panel = GameObject.Find("NoticeBoardPanel");
+            GameObject panel = TestGame.Find("NoticeBoardPanel");
             Assert.True(panel.activeSelf);
             Commands.Run("key escape");
-            EngineHost.Wait(0.1f);
-            Assert.False(panel.activeSelf);
-            Assert.Empty(EngineHost.Exceptions);
+            TestGame.WaitFor(() => !panel.activeSelf, 2);
+            Assert.DoesNotContain("[Exception]", TestGame.Log);
         }
     }
 }

@@ -21,7 +21,8 @@ namespace Game.Tests
         {
             OpenStore();
             Currency wallet = GameAssets.Currency;
-            Assert.Contains("\"$4.99\"", Commands.Run("show BuyMediumBoxPrice"));
+            string price = HyperStore.HyperStoreManager.m_StoreController.products.WithID("com.rensavia.shibaforce." + IAP_Product.MediumBox.ToFString()).metadata.localizedPriceString;
+            Assert.Equal(price, TestGame.Find("BuyMediumBoxPrice").GetComponent<TMPro.TMP_Text>().text);
 
             // 30 diamonds: 10 and 20 are exchanged, then too few are left for another 20.
             Commands.Run("tap ExchangeMedium");
@@ -30,15 +31,15 @@ namespace Game.Tests
             Assert.Equal(300 + 3300 + 7000, wallet.ReturnCoins());
             Assert.Equal(0, wallet.ReturnPremiumCoins());
 
-            Commands.Run("tap BuyBigBox");
-            EngineHost.Wait(0.3f);
+            TestGame.Tap("BuyBigBox");
+            Commands.Wait(0.3f);
             Assert.Equal(0, wallet.ReturnPremiumCoins());
 
             Commands.Run("key escape");
-            EngineHost.Wait(0.5f);
+            Commands.Wait(0.5f);
             Assert.False(UIManager.Instance.storePop.gameObject.activeSelf);
             Assert.True(UIManager.Instance.menuGeneral.gameObject.activeSelf);
-            Assert.Empty(EngineHost.Exceptions);
+            Assert.DoesNotContain("[Exception]", TestGame.Log);
         }
 
         [Fact]
@@ -53,7 +54,7 @@ namespace Game.Tests
             try
             {
                 Commands.Run("tap BuyMediumBox");
-                EngineHost.Wait(0.3f);
+                Commands.Wait(0.3f);
             }
             finally
             {
@@ -67,9 +68,9 @@ namespace Game.Tests
         {
             TestGame.Start();
             TestGame.WaitForBarracks();
-            Commands.Run("tap StoreButton");
-            Commands.Run("tap StoreTerminal");
-            EngineHost.Wait(0.2f);
+            TestGame.Tap("StoreButton");
+            TestGame.Tap("StoreTerminal");
+            Commands.Wait(0.2f);
             Assert.False(UIManager.Instance.storePop.gameObject.activeSelf);
         }
     }

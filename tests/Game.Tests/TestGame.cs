@@ -9,9 +9,16 @@ namespace Game.Tests
     /// <summary>Starts the game as the example does, in a fresh save folder for each test.</summary>
     public static class TestGame
     {
+        static StringWriter log;
+
+        /// <summary>What the game and the stand-ins printed since the test registered the game.</summary>
+        public static string Log => log.ToString();
+
         public static void Register()
         {
             EngineHost.Reset();
+            log = new StringWriter();
+            Console.SetOut(log);
             string save = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(save);
             Environment.SetEnvironmentVariable("GAME_SAVE_DIR", save);
@@ -46,12 +53,21 @@ namespace Game.Tests
             UnityEngine.SceneManagement.SceneManager.LoadScene(UIManager.sceneBarracks);
         }
 
-        /// <summary>Waits until the Barracks is loaded and its UIManager has started.</summary>
+        /// <summary>
+        /// Waits until the Barracks is loaded and the game clock has passed the second that its
+        /// UIManager waits before the tutorial and the gashapon.
+        /// </summary>
         public static void WaitForBarracks()
         {
             WaitFor(() => UIManager.Instance != null && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Barracks", 20);
-            EngineHost.Wait(1.5f);
+            float started = Time.time;
+            WaitFor(() => Time.time > started + 1.2f, 20);
         }
+
+        public static GameObject Find(string name) => Commands.Find(name, g => true);
+
+        /// <summary>Taps as the player does, and checks that the tap landed on something that took it.</summary>
+        public static void Tap(string name) => Assert.Matches("^tapped [^:]*$", Commands.Run("tap " + name));
 
         /// <summary>Runs act and returns what the game and the stand-ins printed meanwhile.</summary>
         public static string Output(Action act)
@@ -66,6 +82,7 @@ namespace Game.Tests
             finally
             {
                 Console.SetOut(console);
+                console.Write(output);
             }
             return output.ToString();
         }
@@ -76,7 +93,7 @@ namespace Game.Tests
             while (!done())
             {
                 Assert.True(Time.realtimeSinceStartup < end, "timed out");
-                EngineHost.Wait(0.1f);
+                Commands.Wait(0.1f);
             }
         }
     }

@@ -37,7 +37,7 @@ namespace Game.Tests
         {
             Assert.True(Ui.CanTapDogTut());
             Commands.Run("tap Shiba_" + GameAssets.Shibas.shibas[0].myClass);
-            EngineHost.Wait(0.3f);
+            Commands.Wait(0.3f);
             Commands.Run("tap MissionButton");
             Until(nextPhase);
         }
@@ -63,7 +63,7 @@ namespace Game.Tests
             Assert.True(GameAssets.General.tutoActive);
             Assert.False(Ui.menuG.topUI.activeSelf);
 
-            Commands.Run("tap RecruitMachine");
+            TestGame.Tap("RecruitMachine");
             Assert.Empty(GameAssets.Shibas.shibas);
             ReadTo(1);
             Assert.True(Ui.CanTapMachineTut());
@@ -73,11 +73,11 @@ namespace Game.Tests
             Assert.Single(GameAssets.Shibas.shibas);
             Assert.Equal(1, Flags.firstShiba);
             // The dog answers in phases 3, 7 and 13 only, the machine in 1 and 17.
-            Commands.Run("tap Shiba_");
+            TestGame.Tap("Shiba_");
             Assert.False(Ui.shibaMenu.gameObject.activeSelf);
 
             ReadTo(3);
-            Commands.Run("tap RecruitMachine");
+            TestGame.Tap("RecruitMachine");
             Assert.False(Ui.recruitMenu.gameObject.activeSelf);
             // Saving stays off while the tutorial runs.
             EngineHost.Pause(true);
@@ -113,7 +113,7 @@ namespace Game.Tests
             int coins = GameAssets.Currency.ReturnCoins();
             int diamonds = GameAssets.Currency.ReturnPremiumCoins();
             // The booster is charged in phase 15 only, with the 300 coins that phase gives.
-            Commands.Run("tap ActionPanel1");
+            TestGame.Tap("ActionPanel1");
             Assert.False(Ui.popBoostCoins.gameObject.activeSelf);
             ReadTo(15);
             TestGame.WaitFor(() => Tut.shibazordZelector.activeSelf, 2);
@@ -140,6 +140,8 @@ namespace Game.Tests
             TestGame.WaitFor(() => !Tut.gameObject.activeSelf, 5);
             Assert.Equal(1, Flags.completed);
             Assert.False(GameAssets.General.tutoActive);
+            // The Barracks' cross-promotion waits for this key.
+            Assert.Equal(1, PlayerPrefs.GetInt("TutorialFinished"));
             Assert.True(Tut.gashaponTutSelector.activeSelf);
             Assert.True(Ui.menuG.topUI.activeSelf && Ui.menuG.menuButton.activeSelf);
             Assert.False(Ui.isBusy);
@@ -149,7 +151,7 @@ namespace Game.Tests
             diamonds = GameAssets.Currency.ReturnPremiumCoins();
             EngineHost.Pause(true);
             Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "General.json")));
-            Assert.Empty(EngineHost.Exceptions);
+            Assert.DoesNotContain("[Exception]", TestGame.Log);
             TestGame.Restart();
             Time.timeScale = 4f;
             TestGame.WaitForBarracks();
@@ -159,7 +161,7 @@ namespace Game.Tests
             Assert.Equal(diamonds, GameAssets.Currency.ReturnPremiumCoins());
             Assert.Contains(GameAssets.Collectibles.GetVisibleCollectibles(), c => c.collectibleType == Collectible.CollectibleType.Trophy);
             Assert.Equal(coins.ToString(), Ui.coinsText.text);
-            Assert.Empty(EngineHost.Exceptions);
+            Assert.DoesNotContain("[Exception]", TestGame.Log);
         }
     }
 }
