@@ -42,14 +42,18 @@ namespace Game.Tests
             Commands.Wait(0.5f);
         }
 
-        static string Send(string field, string code, float wait = 0.5f)
+        /// <summary>
+        /// Sends the code and returns what was printed until the game has its answer, from the web
+        /// API unless the game answers a local code itself.
+        /// </summary>
+        static string Send(string field, string code, bool local = false)
         {
             Commands.Run("type " + field + " " + code);
-            return TestGame.Output(() =>
-            {
-                Commands.Run(field == "Password" ? "tap SendPassword" : "tap SendPromoCode");
-                Commands.Wait(wait);
-            });
+            int from = TestGame.Log.Length;
+            Commands.Run(field == "Password" ? "tap SendPassword" : "tap SendPromoCode");
+            TestGame.WaitFor(() => local || TestGame.Log.IndexOf("[web] POST", from) >= 0, 15);
+            Commands.Wait(0.2f);
+            return TestGame.Log.Substring(from);
         }
 
         static string PromoText => TestGame.Find("PromoCode").GetComponent<TMP_InputField>().text;
@@ -96,14 +100,14 @@ namespace Game.Tests
             Assert.Equal("Welcome! 100 coins for you.", PromoText);
             Send("PromoCode", "NOPE");
             Assert.Equal("u.u", PromoText);
-            Send("PromoCode", "GimmeALLNoW");
+            Send("PromoCode", "GimmeALLNoW", true);
             Assert.Equal("Cheater cheater!", PromoText);
-            Assert.Contains("[Analytics] Secret:_barkbark", Send("PromoCode", "barkbark"));
+            Assert.Contains("[Analytics] Secret:_barkbark", Send("PromoCode", "barkbark", true));
 
             Assert.Contains("Success : Diamonds", Send("Password", "GEMS10"));
             Assert.Contains("Password Error", Send("Password", "NOPE"));
             server.Stop();
-            Assert.Contains("Password Error", Send("Password", "GEMS10", 3f));
+            Assert.Contains("Password Error", Send("Password", "GEMS10"));
             Assert.DoesNotContain("[Exception]", TestGame.Log);
         }
 
