@@ -41,7 +41,7 @@ namespace Game.Tests
             Commands.Run("tap PlayMusic");
             Assert.True(Track("_musicTrack").isPlaying);
             Assert.Equal("Main", Track("_musicTrack").clip.name);
-            Commands.Run("tap StopMusic");
+            TestGame.Tap("StopMusic");
             Assert.False(Track("_musicTrack").isPlaying);
         }
 

@@ -83,7 +83,7 @@ namespace Game.Tests
             TestGame.WaitFor(() => TestGame.Find("InterstitialPromo") != null, 15);
             Assert.Contains("[Analytics] Cross Promo Show", TestGame.Log);
             Assert.Contains("OpenURL https://store.example/android/", TestGame.Output(() => Commands.Run("tap InterstitialPromo")));
-            Commands.Run("tap CloseInterstitial");
+            TestGame.Tap("CloseInterstitial");
             Assert.Null(TestGame.Find("InterstitialPromo"));
         }
 

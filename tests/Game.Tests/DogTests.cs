@@ -215,7 +215,7 @@ namespace Game.Tests
             Commands.Run("tap MenuButton");
             Commands.Run("tap MenuShibindex");
             Commands.Wait(0.3f);
-            Commands.Run("tap ShibaCell");
+            TestGame.Tap("ShibaCell");
             Assert.False(detail.goMissionButton.interactable || detail.goTrainButton.interactable || detail.findShibaButton.interactable);
             Commands.Run("tap DetailClose");
             Commands.Wait(0.6f);

@@ -46,7 +46,7 @@ namespace Game.Tests
             Assert.True(ui.openedGasha.timeText.gameObject.activeSelf);
 
             Assert.True(ui.gashaponMachine.GetComponent<Animator>().enabled);
-            Commands.Run("tap GashaClose");
+            TestGame.Tap("GashaClose");
             Assert.False(ui.gashaponMachine.GetComponent<Animator>().enabled);
             Assert.DoesNotContain("[Exception]", TestGame.Log);
         }

@@ -232,7 +232,7 @@ namespace Game.Tests
             int level = 1;
             Assert.Same(GameAssets.Heads.GetHead(ShibaClasses.Classes.KungFu, ref level), pop.shiba.sprite);
             Commands.Run("tap TrophyPopClose");
-            Commands.Run("tap TrophyPageButton3");
+            TestGame.Tap("TrophyPageButton3");
             Assert.False(TestGame.Find("TrophyRight").GetComponent<UnityEngine.UI.Button>().interactable);
         }
 
