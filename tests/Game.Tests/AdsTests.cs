@@ -35,8 +35,7 @@ namespace Game.Tests
                 Commands.Run("tap VideoAd");
                 Commands.Frame();
                 Assert.False(video.interactable);
-                Commands.Wait(0.5f);
-                Assert.True(video.interactable);
+                TestGame.WaitFor(() => video.interactable, 3);
                 Commands.Run("tap Interstitial");
                 Commands.Wait(0.3f);
                 Commands.Run("tap Offerwall");

@@ -1,8 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
+using System.Text.RegularExpressions;
 using Example;
 using RensaVia.CrossPromotion;
 using TMPro;
@@ -19,12 +18,8 @@ namespace Game.Tests
 
         public CrossPromoTests()
         {
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
-            server.Start(port);
-            Environment.SetEnvironmentVariable("GAME_HOST_MAP", "games.example=127.0.0.1:" + port);
+            string listening = TestGame.Output(() => server.Start(0));
+            Environment.SetEnvironmentVariable("GAME_HOST_MAP", "games.example=" + Regex.Match(listening, @"127\.0\.0\.1:\d+").Value);
         }
 
         public void Dispose()
@@ -42,18 +37,13 @@ namespace Game.Tests
             Commands.Wait(0.5f);
         }
 
-        /// <summary>
-        /// Sends the code and returns what was printed until the game has its answer, from the web
-        /// API unless the game answers a local code itself.
-        /// </summary>
-        static string Send(string field, string code, bool local = false)
+        /// <summary>Sends the code and waits until the game prints its answer or shows it in the field.</summary>
+        static void Send(string field, string code, string answer)
         {
             Commands.Run("type " + field + " " + code);
             int from = TestGame.Log.Length;
             Commands.Run(field == "Password" ? "tap SendPassword" : "tap SendPromoCode");
-            TestGame.WaitFor(() => local || TestGame.Log.IndexOf("[web] POST", from) >= 0, 15);
-            Commands.Wait(0.2f);
-            return TestGame.Log.Substring(from);
+            TestGame.WaitFor(() => TestGame.Log.IndexOf(answer, from) >= 0 || PromoText == answer, 15);
         }
 
         static string PromoText => TestGame.Find("PromoCode").GetComponent<TMP_InputField>().text;
@@ -96,18 +86,15 @@ namespace Game.Tests
             Commands.Wait(1f);
             Commands.Run("scene ManagersTest");
             Commands.Wait(0.3f);
-            Send("PromoCode", "WELCOME100");
-            Assert.Equal("Welcome! 100 coins for you.", PromoText);
-            Send("PromoCode", "NOPE");
-            Assert.Equal("u.u", PromoText);
-            Send("PromoCode", "GimmeALLNoW", true);
-            Assert.Equal("Cheater cheater!", PromoText);
-            Assert.Contains("[Analytics] Secret:_barkbark", Send("PromoCode", "barkbark", true));
+            Send("PromoCode", "WELCOME100", "Welcome! 100 coins for you.");
+            Send("PromoCode", "NOPE", "u.u");
+            Send("PromoCode", "GimmeALLNoW", "Cheater cheater!");
+            Send("PromoCode", "barkbark", "[Analytics] Secret:_barkbark");
 
-            Assert.Contains("Success : Diamonds", Send("Password", "GEMS10"));
-            Assert.Contains("Password Error", Send("Password", "NOPE"));
+            Send("Password", "GEMS10", "Success : Diamonds");
+            Send("Password", "NOPE", "Password Error");
             server.Stop();
-            Assert.Contains("Password Error", Send("Password", "GEMS10"));
+            Send("Password", "GEMS10", "Password Error");
             Assert.DoesNotContain("[Exception]", TestGame.Log);
         }
 

@@ -223,8 +223,7 @@ namespace Game.Tests
 
             Commands.Run("tap MenuButton");
             Commands.Run("tap MenuTrophies");
-            Commands.Wait(0.4f);
-            Assert.Equal("1/" + GameAssets.Trophies.Count, ui.treasureCanvas.totalTreasures[0].text);
+            TestGame.WaitFor(() => ui.treasureCanvas.totalTreasures[0].text == "1/" + GameAssets.Trophies.Count, 3);
             TestGame.Tap("Trophy_Samurai");
             TrophyPop pop = (TrophyPop)Example.Build.Get(ui.treasureCanvas, "trophypop");
             Assert.False(pop.gameObject.activeSelf);

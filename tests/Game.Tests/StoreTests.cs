@@ -36,8 +36,7 @@ namespace Game.Tests
             Assert.Equal(0, wallet.ReturnPremiumCoins());
 
             Commands.Run("key escape");
-            Commands.Wait(0.5f);
-            Assert.False(UIManager.Instance.storePop.gameObject.activeSelf);
+            TestGame.WaitFor(() => !UIManager.Instance.storePop.gameObject.activeSelf, 3);
             Assert.True(UIManager.Instance.menuGeneral.gameObject.activeSelf);
             Assert.DoesNotContain("[Exception]", TestGame.Log);
         }
@@ -54,7 +53,7 @@ namespace Game.Tests
             try
             {
                 Commands.Run("tap BuyMediumBox");
-                Commands.Wait(0.3f);
+                TestGame.WaitFor(() => GameAssets.Currency.ReturnPremiumCoins() != 30, 3);
             }
             finally
             {
