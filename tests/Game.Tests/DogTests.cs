@@ -126,13 +126,12 @@ namespace Game.Tests
             UIManager ui = Barracks(30, Dog(C.KungFu, 2, 75));
             GameObject dog = ui.currentRoom.FindShiba(Owned[0]);
             Commands.Run("tap Shiba_KungFu");
-            TestGame.WaitFor(() => System.Math.Abs(dog.transform.position.x - ui.myCamera.transform.position.x) < 0.01f, 3);
+            TestGame.WaitFor(() => System.Math.Abs(dog.transform.position.x - ui.myCamera.transform.position.x) < 0.01f && System.Math.Abs(ui.myCamera.orthographicSize - ui.zoomIn) < 0.01f, 3);
 
             Assert.True(ui.shibaMenu.gameObject.activeSelf);
             Assert.Equal(LanguageWizard.GetDogText("Dog_KungFu_Name"), ui.menuShibaInfo.dogName.text);
             Assert.Equal(0.5f, ui.menuShibaInfo.powerBar.fillAmount, 3);
             Assert.Equal("0", ui.menuShibaInfo.costText.text);
-            Assert.Equal(ui.zoomIn, ui.myCamera.orthographicSize, 2);
 
             Commands.Run("tap ShibaPopupClose");
             TestGame.WaitFor(() => !ui.shibaMenu.gameObject.activeSelf && System.Math.Abs(ui.myCamera.orthographicSize - ui.zoomOut) < 0.01f, 3);
