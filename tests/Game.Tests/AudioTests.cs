@@ -12,7 +12,7 @@ namespace Game.Tests
     {
         static AudioSource Track(string field) => (AudioSource)Example.Build.Get(Hyper.AudioManager, field);
 
-        static Slider Slider(string name) => Commands.Find(name, g => true).GetComponent<Slider>();
+        static Slider Slider(string name) => TestGame.Find(name).GetComponent<Slider>();
 
         static void OpenTestPanel()
         {

@@ -168,8 +168,8 @@ namespace Game.Tests
             Assert.Equal(new[] { "Kung Fu Shiba", "Samurai Shiba" }.Concat(Enumerable.Repeat("???", 11)), names);
             Commands.Run("tap ShibindexRight");
             Commands.Run("tap ShibindexRight");
-            Assert.False(Commands.Find("ShibindexRight", g => true).GetComponent<Button>().interactable);
-            Assert.True(Commands.Find("ShibindexLeft", g => true).GetComponent<Button>().interactable);
+            Assert.False(TestGame.Find("ShibindexRight").GetComponent<Button>().interactable);
+            Assert.True(TestGame.Find("ShibindexLeft").GetComponent<Button>().interactable);
 
             Commands.Run("tap ShibaCell#2");
             Commands.Wait(0.3f);
