@@ -128,7 +128,7 @@ public class ActionsPanels : MonoBehaviour
     }
 
     //Atualiza o painel com cada informação passada pelo Controle da shiba.
-    public void UpdatePanel(MainGameAction gameAction, string text, ShibaStats stats = null)
+    public void UpdatePanel(MainGameAction gameAction, string text, ShibaStats stats)
     {
         myGameAction = gameAction;
 
@@ -139,7 +139,7 @@ public class ActionsPanels : MonoBehaviour
 
             myAnimator.enabled = false;
 
-            container.localPosition = Vector3.one;
+            container.localScale = Vector3.one;
 
             AnimatorStateInfo currentState = shibaAnimator.GetCurrentAnimatorStateInfo(0);
 

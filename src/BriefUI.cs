@@ -36,7 +36,7 @@ public class BriefUI : MonoBehaviour
     MissionStats missionStats;
     List<List<SkinnedMeshRenderer>> meshRenderers;
 
-    int[] lvls;
+    [SerializeField] int[] lvls;
 
     List<ShibaStats> shibasSelected;
     List<ShibaStats> shibasAvailable;

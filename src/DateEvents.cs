@@ -8,12 +8,12 @@ public static class DateEvents
     public static bool DataLoaded;
     public static string DateToString(DateTime iDate)
     {
-        return iDate.ToString();
+        return iDate.ToString(System.Globalization.CultureInfo.InvariantCulture);
     }
 
     public static DateTime StringToDate(string iDate)
     {
-        return DateTime.Parse(iDate, System.Globalization.CultureInfo.CurrentCulture, System.Globalization.DateTimeStyles.AssumeLocal);
+        return DateTime.Parse(iDate, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AssumeLocal);
     }
 
     public static void UpdateDatePair(string Key, DateTime dateString)
@@ -69,10 +69,12 @@ public static class DateEvents
             PlayerPrefs.SetString(pair.Key, DateToString(pair.Value));
             curr++;
         }
-        if (PlayerPrefs.HasKey("SavedTime_Key_" + (curr + 1)))
+        if (PlayerPrefs.HasKey("SavedTime_Key_" + curr))
         {
-            PlayerPrefs.DeleteKey(PlayerPrefs.GetString("SavedTime_Key_" + (curr + 1)));
-            PlayerPrefs.DeleteKey("SavedTime_Key_" + (curr + 1));
+            // The index past the last one written may still name a key that was just saved again.
+            if (!dates.ContainsKey(PlayerPrefs.GetString("SavedTime_Key_" + curr)))
+                PlayerPrefs.DeleteKey(PlayerPrefs.GetString("SavedTime_Key_" + curr));
+            PlayerPrefs.DeleteKey("SavedTime_Key_" + curr);
         }
     }
 

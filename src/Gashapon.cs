@@ -97,11 +97,11 @@ public class Gashapon : ScriptableObject {
 
 
     /// <summary>
-    /// Previews the next four tiers, starting from the current use count. With gashaponUses = 5 it
-    /// checks 5, 6, 7 and 8, which gives Normal, Normal, Normal, Golden.
+    /// Previews the next four tiers, starting from the next use, as GetReward counts it. With
+    /// gashaponUses = 5 it checks 6, 7, 8 and 9, which gives Normal, Normal, Golden, Normal.
     /// </summary>
     public GashaponRewardData.GashaponReward[] Get4Gashapons() {
-        int index = gashaponUses;
+        int index = gashaponUses + 1;
         GashaponRewardData.GashaponReward[] gashaponRewards = new GashaponRewardData.GashaponReward[4];
 
         for (int x = 0; x < gashaponRewards.Length; x++) {

@@ -70,6 +70,8 @@ public class HyperCrossGameIcon : MonoBehaviour
 		var texture = new Texture2D(1, 1);
 		WWW www = new WWW(url);
 		yield return www;
+		if (!string.IsNullOrEmpty (www.error))
+			yield break;
 		www.LoadImageIntoTexture(texture);
 
 		Sprite loadedSprite = Sprite.Create(texture, new Rect(0,0,texture.width,texture.height), new Vector2(.5f, .5f));;

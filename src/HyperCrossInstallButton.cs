@@ -54,8 +54,8 @@ public class HyperCrossInstallButton : MonoBehaviour
 
 	public void InstallGame()
 	{
-		// Opens the Android link on every platform.
-		Application.OpenURL (game.androidLink);
+		// Android link on Android, the iOS link on every other platform.
+		Application.OpenURL (Application.platform == RuntimePlatform.Android ? game.androidLink : game.iOSLink);
 
 	}
 

@@ -61,17 +61,13 @@ public class HyperCrossInterstatial : MonoBehaviour
 
 	#region Dependencies Methods
 
-	private void Awake ()
+	private void OnEnable ()
 	{
 		// Only subscribes when both the name and the key are set, so a misconfigured instance
 		// never picks or shows a game.
 		if (CheckDependencies ()) {
 			CrossPromotionState.SuccessGamesEvent += OnGamesAreReady;
 		}
-	}
-
-	private void OnEnabled ()
-	{
 	}
 
 	private void OnDisable ()

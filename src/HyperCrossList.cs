@@ -17,13 +17,18 @@ public class HyperCrossList : MonoBehaviour
 		HandleGames(CrossPromotionState.games);
 	}
 
+	void OnDestroy()
+	{
+		CrossPromotionState.SuccessGamesEvent -= HandleGames;
+	}
+
 	void HandleGames(HyperGame[] games)
 	{
 		if (games == null) {
 			return;
 		}
-		// Item i shows game i, so games needs at least as many entries as items.
-		for (int i = 0; i < items.Length; i++) {
+		// Item i shows game i; items past the last game keep what they show.
+		for (int i = 0; i < items.Length && i < games.Length; i++) {
 			items [i].game = games [i];
 		}
 	}

@@ -24,6 +24,11 @@ public class HyperCrossPromo : MonoBehaviour
         HandleGames(CrossPromotionState.games);
     }
 
+    private void OnDestroy()
+    {
+        CrossPromotionState.SuccessGamesEvent -= HandleGames;
+    }
+
     //Set Two Games and One Random.
     private void HandleGames(HyperGame[] games)
     {
@@ -54,10 +59,17 @@ public class HyperCrossPromo : MonoBehaviour
         for (int i = 0; i < 2; i++)
         {
             int _itt = cantUse;
+            int count = 0;
             while (_itt == cantUse)
             {
                 _itt = UnityEngine.Random.Range(minItt, maxItt);
-                if (games[_itt].name == gameName)
+                // After 11 picks the last one stands, as with too few other games none may fit.
+                if (++count > 10)
+                {
+                    returnGames[i] = games[_itt];
+                    break;
+                }
+                else if (games[_itt].name == gameName)
                 {
                     _itt = cantUse;
                 }
@@ -87,6 +99,8 @@ public class HyperCrossPromo : MonoBehaviour
         Texture2D texture = new Texture2D(1, 1);
         WWW www = new WWW(url);
         yield return www;
+        if (!string.IsNullOrEmpty(www.error))
+            yield break;
 
         www.LoadImageIntoTexture(texture);
 

@@ -32,8 +32,7 @@ public class HyperTextMeshPro : TextMeshProUGUI
     protected override void OnDisable()
     {
         base.OnDisable();   //Call text mesh pro stuff that neeeds to be called next. 
-        if (requiredSubcription)
-            LanguageWizard.LanguageChanged -= OnLanguageChange;
+        LanguageWizard.LanguageChanged -= OnLanguageChange;
     }
     //Triggered by the event. 
     //Update text

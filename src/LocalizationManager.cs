@@ -13,6 +13,7 @@ public class LocalizationManager : MonoBehaviour
         else if (Instance != null)
         {
             Destroy(gameObject);
+            return;
         }
         DontDestroyOnLoad(gameObject);
         InitLocalization();

@@ -15,9 +15,9 @@ public class LocalizedTittle : MonoBehaviour
 
     private void DrawTittle()
     {
-        if (Tittles[0] != null)
+        if (Tittles[LanguageWizard.GetCurrentLanguageID()] != null)
         {
-            picture.sprite = Tittles[0];
+            picture.sprite = Tittles[LanguageWizard.GetCurrentLanguageID()];
         }
         else
         {

@@ -29,17 +29,17 @@ public class MissionStats
     }
 
     /// <summary>
-    /// Parse and ToString both use the current culture's format, so the string round-trips only
-    /// under the same culture. An empty or malformed string throws.
+    /// Parse and ToString both use the invariant culture's format, so the string round-trips
+    /// whatever the device's culture. An empty or malformed string throws.
     /// </summary>
     public void ConvertDateTime()
     {
-        timeStarted = System.DateTime.Parse(dateTimeString);
+        timeStarted = System.DateTime.Parse(dateTimeString, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     public void ConvertDateTimeToString()
     {
-        dateTimeString = timeStarted.ToString();
+        dateTimeString = timeStarted.ToString(System.Globalization.CultureInfo.InvariantCulture);
     }
 
 }

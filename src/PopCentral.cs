@@ -63,6 +63,8 @@ public class PopCentral : MonoBehaviour
     void CreatePop(int id, GameObject shiba, ShibaStats stats, Side side) //receives signal
     {
         GameObject pop = GetPop(side);
+        if (pop == null)
+            return;
         var popLink = pop.GetComponent<PopShiba>();
         popLink.id = id;
         popLink.shiba = shiba;

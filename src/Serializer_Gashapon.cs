@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -84,8 +85,8 @@ public class Serializer_Gashapon : MonoBehaviour, ISerializer {
         GashaponSaveData gashaponData = new GashaponSaveData();
 
         gashaponData.numberOfUses = gashapon.gashaponUses;
-        gashaponData.lastTimeUsed = gashapon.lastTimeUsed.ToString();
-        gashaponData.resetTime = gashapon.resetTime.ToString();
+        gashaponData.lastTimeUsed = gashapon.lastTimeUsed.ToString(CultureInfo.InvariantCulture);
+        gashaponData.resetTime = gashapon.resetTime.ToString(CultureInfo.InvariantCulture);
         gashaponData.gashaponStatus = gashapon.gashaponStatus;
 
         jsonReader.WriteToJson<GashaponSaveData>(ref path, gashaponData);
@@ -98,8 +99,8 @@ public class Serializer_Gashapon : MonoBehaviour, ISerializer {
             gashaponData = jsonReader.ReadFromJson<GashaponSaveData>(ref path, gashaponData);
 
             gashapon.gashaponUses = gashaponData.numberOfUses;
-            gashapon.lastTimeUsed = DateTime.Parse(gashaponData.lastTimeUsed);
-            gashapon.resetTime = DateTime.Parse(gashaponData.resetTime);
+            gashapon.lastTimeUsed = DateTime.Parse(gashaponData.lastTimeUsed, CultureInfo.InvariantCulture);
+            gashapon.resetTime = DateTime.Parse(gashaponData.resetTime, CultureInfo.InvariantCulture);
             gashapon.gashaponStatus = gashaponData.gashaponStatus;
 
             // A closed machine whose reset time passed while the app was shut reopens as soon as

@@ -41,8 +41,8 @@ public class Shibindex : MonoBehaviour
     }
 
     /// <summary>
-    /// The page count is reset here and rebuilt by the coroutine. SetButtons therefore runs with
-    /// currentIndex 0, disabling left and enabling right.
+    /// The page count is reset here and rebuilt by the coroutine, which sets the buttons again once
+    /// the pages are built.
     /// </summary>
     void OnEnable()
     {
@@ -134,8 +134,7 @@ public class Shibindex : MonoBehaviour
         // Toggling the snap off and on re-runs its enable logic over the new pages.
         scrollSnap.gameObject.SetActive(false);
         scrollSnap.gameObject.SetActive(true);
-
-       
+        SetButtons();
     }
 
     void AddContainer()
@@ -215,7 +214,7 @@ public class Shibindex : MonoBehaviour
         if (currentIndex == 0)
         {
             leftButton.interactable = false;
-            RightButton.interactable = true;
+            RightButton.interactable = pageCount > 1;
         }
         else if (currentIndex == pageCount-1)
         {

@@ -54,14 +54,14 @@ public class TrainingResult : MonoBehaviour
             // light nothing.
             if (i < powerLEDS.Length)
                 powerLEDS[i].TurnLED(true);
-            count = i;
+            count = i + 1;
         }
         yield return new WaitForSeconds(1f);
 
         convertPower = Mathf.CeilToInt((temporalPower * 9f)/ actionData.GetMaxPowerToLevel(ref myLevel));
         print("Poder nuevo: " + convertPower);
-        // The second pass starts at count, the last index lit by the first pass. Each step blinks
-        // off and on over 0.4 s and ends lit.
+        // The second pass starts at count, the first index the first pass left unlit. Each step
+        // blinks off and on over 0.4 s and ends lit.
         for (int i = count; i < convertPower; i++)
         {
             if (i < powerLEDS.Length)

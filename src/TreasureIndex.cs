@@ -40,7 +40,7 @@ public class TreasureIndex : MonoBehaviour
     void OnEnable()
     {
         // SetButtons below still sees the pageCount of the previous build, because the rebuild
-        // waits 0.1 s first.
+        // waits 0.1 s first; the rebuild sets the buttons again.
         currentIndex = 0;
         StartCoroutine(UpdateIndexCoroutine(myTreasures, myHiddenTreasures));
         tPop.gameObject.SetActive(false);
@@ -128,6 +128,7 @@ public class TreasureIndex : MonoBehaviour
         // Turning the snap off and on again makes its OnEnable run with the new pages in place.
         scrollSnap.gameObject.SetActive(false);
         scrollSnap.gameObject.SetActive(true);
+        SetButtons();
     }
 
     public void AddEmptyRow()
@@ -136,6 +137,7 @@ public class TreasureIndex : MonoBehaviour
         // Empty rows go into currentContainer, which is the last page built.
         currentRow.transform.SetParent(currentContainer.transform);
         currentRow.transform.localScale = Vector3.one;
+        AddEmptyCell();
         AddEmptyCell();
         AddEmptyCell();
     }
@@ -217,14 +219,14 @@ public class TreasureIndex : MonoBehaviour
     }
 
     /// <summary>
-    /// The first-page check comes first, so with a single page the right button stays enabled.
+    /// Page 0 disables left, the last page disables right, and any page in between enables both.
     /// </summary>
     void SetButtons()
     {
         if (currentIndex == 0)
         {
             leftButton.interactable = false;
-            RightButton.interactable = true;
+            RightButton.interactable = pageCount > 1;
         }
         else if (currentIndex == pageCount - 1)
         {

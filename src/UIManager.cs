@@ -83,6 +83,7 @@ public class UIManager : MonoBehaviour
     public GameObject gashaponMachine;
 
     private const string outTrigger = "Out";
+    [SerializeField]
     private PopUp selectTeamPop;
     private PopUp shibindexPopup;
     private List<CollectibleInGame> collects;
@@ -959,16 +960,22 @@ public class UIManager : MonoBehaviour
                         }
                         else
                         {
-                            ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[findMissionId].shibaID];
-                            actionsPanels[i].UpdatePanel(myActiveActions[i], "", myShiba);
+                            if (findMissionId < MissionsController.Instance.missionsActive.Count)
+                            {
+                                ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[findMissionId].shibaID];
+                                actionsPanels[i].UpdatePanel(myActiveActions[i], "", myShiba);
+                            }
                             actionsPanels[i].Finished();
                         }
 
                     }
                     else
                     {
-                        ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[findMissionId].shibaID];
-                        actionsPanels[i].UpdatePanel(myActiveActions[i], "", myShiba);
+                        if (findMissionId < MissionsController.Instance.missionsActive.Count)
+                        {
+                            ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[findMissionId].shibaID];
+                            actionsPanels[i].UpdatePanel(myActiveActions[i], "", myShiba);
+                        }
                         actionsPanels[i].Finished();
                     }
 

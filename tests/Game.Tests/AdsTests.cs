@@ -22,6 +22,11 @@ namespace Game.Tests
             TestGame.StartAfterTutorial();
             TestGame.WaitForBarracks();
             TestGame.WaitFor(() => TapResearchAdsManager.canShowSurveyWall, 5);
+            // A second visit: the first panel, now destroyed, must not take the survey's events.
+            Commands.Run("scene ManagersTest");
+            Commands.Wait(0.2f);
+            Commands.Run("tap Barracks");
+            Commands.Wait(1f);
             Commands.Run("scene ManagersTest");
             Commands.Wait(0.2f);
             Button video = TestGame.Find("VideoAd").GetComponent<Button>();

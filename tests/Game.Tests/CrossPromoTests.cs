@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
+using System.Threading;
 using Example;
 using RensaVia.CrossPromotion;
 using TMPro;
@@ -18,6 +20,11 @@ namespace Game.Tests
 
         public CrossPromoTests()
         {
+            Serve(server);
+        }
+
+        static void Serve(GameServer.Server server)
+        {
             string listening = TestGame.Output(() => server.Start(0));
             Environment.SetEnvironmentVariable("GAME_HOST_MAP", "games.example=" + Regex.Match(listening, @"127\.0\.0\.1:\d+").Value);
         }
@@ -26,6 +33,7 @@ namespace Game.Tests
         {
             server.Dispose();
             Environment.SetEnvironmentVariable("GAME_HOST_MAP", null);
+            EngineHost.Platform = RuntimePlatform.Android;
         }
 
         static void OpenTestPanel()
@@ -51,16 +59,42 @@ namespace Game.Tests
         [Fact]
         public void FetchedGamesShowInTheListAndTheInterstitialPromotesAnotherGame()
         {
+            // A second visit: the first panel's banners and list, now destroyed, must not take the games.
             OpenTestPanel();
+            Commands.Run("tap Barracks");
+            Commands.Wait(1f);
+            Commands.Run("scene ManagersTest");
+            Commands.Wait(0.3f);
             Assert.EndsWith("Game2/Name: \"Moon Bakery\"", Commands.Run("show Game2/Name"));
             Assert.Contains("OpenURL https://store.example/android/moon-bakery", TestGame.Output(() => Commands.Run("tap Install#2")));
+            EngineHost.Platform = RuntimePlatform.IPhonePlayer;
+            Assert.Contains("OpenURL https://store.example/ios/moon-bakery", TestGame.Output(() => Commands.Run("tap Install#2")));
 
             HyperCrossInterstatial promo = UnityEngine.Object.FindObjectsOfType<HyperCrossInterstatial>().Single(i => i.tutorialFinishedPlayerPrefsKey == "Skip");
             Commands.Run("tap GetGames");
             TestGame.WaitFor(() => TestGame.Find("InterstitialPromo") != null, 5);
             Assert.NotEqual(CrossPromoScreen.GameName, promo.game.name);
-            Assert.Contains("OpenURL https://store.example/android/", TestGame.Output(() => Commands.Run("tap InterstitialPromo")));
+            Assert.Contains("OpenURL https://store.example/ios/", TestGame.Output(() => Commands.Run("tap InterstitialPromo")));
             Assert.DoesNotContain("[Exception]", TestGame.Log);
+            Assert.DoesNotContain("couldn't be started", TestGame.Log);
+        }
+
+        [Fact]
+        public void BannersStillFillWhenTheListHoldsOnlyTwoOtherGames()
+        {
+            string data = Directory.CreateTempSubdirectory().FullName;
+            JsonNode list = JsonNode.Parse(File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(GameServer.Server).Assembly.Location), "games.json")));
+            list["games"].AsArray().RemoveAt(3);
+            File.WriteAllText(Path.Combine(data, "games.json"), list.ToJsonString());
+            server.Stop();
+            using GameServer.Server few = new GameServer.Server(data);
+            Serve(few);
+
+            // The game runs on another thread, so a pick that never ends fails the test.
+            Thread game = new Thread(OpenTestPanel) { IsBackground = true };
+            game.Start();
+            Assert.True(game.Join(TimeSpan.FromSeconds(60)));
+            Assert.Matches(@"Banner Promo Click \{Game Name: (Moon Bakery|Pixel Harbor)\}", TestGame.Output(() => Commands.Run("tap Banner3")));
         }
 
         [Fact]

@@ -112,9 +112,12 @@ namespace Game.Tests
             Assert.Equal(3, Stack.Count);
             NavigationItem last = Stack.Peek();
             Assert.Equal("From Resources", ((ConfirmationPopup)last).title.text);
-            Tap("AcceptButton");
+            // The top one plays its close animation before it goes.
+            Commands.Run("tap AcceptButton");
             Assert.Empty(Stack);
-            Assert.True(first == null && last == null);
+            Assert.True(first == null && last != null && last.animating);
+            Commands.Wait(0.4f);
+            Assert.True(last == null);
             Assert.Contains(modal, Cache);
             Assert.DoesNotContain("[Exception]", TestGame.Log);
         }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Example;
@@ -27,6 +28,9 @@ namespace Game.Tests
         [Fact]
         public void EverySaveFileComesBackAfterARestart()
         {
+            // Saved with the device in one region and read after it moved to another.
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
             TestGame.StartAfterTutorial();
             TestGame.WaitForBarracks();
             Commands.Run("tap GashaMachine");
@@ -47,7 +51,9 @@ namespace Game.Tests
             EngineHost.Pause(true);
             EngineHost.Quit();
 
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
             Restart();
+            CultureInfo.CurrentCulture = culture;
             Assert.Equal(dogs, JsonUtility.ToJson(GameAssets.Shibas.shibas.Single()));
             Assert.Equal(coins, GameAssets.Currency.ReturnCoins());
             Assert.Equal(diamonds, GameAssets.Currency.ReturnPremiumCoins());

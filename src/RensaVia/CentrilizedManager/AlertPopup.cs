@@ -19,6 +19,7 @@ namespace RensaVia.CentrilizedManager
 
         protected override void Start()
         {
+            base.Start();
             if (_acceptButton != null)
             {
                 _acceptButton.onClick.AddListener(OnAcceptButton);

@@ -37,7 +37,7 @@ namespace RensaVia.CentrilizedManager
         return;
       this._canvasGroup.alpha = 0.0f;
       this._canvasGroup.interactable = false;
-      this._canvasGroup.interactable = false;
+      this._canvasGroup.blocksRaycasts = false;
     }
 
     protected virtual void OnEnable()

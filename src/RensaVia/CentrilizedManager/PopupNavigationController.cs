@@ -123,8 +123,8 @@ namespace RensaVia.CentrilizedManager
 
     public void CloseAll()
     {
-      // Only the first popped item, the top one, plays its close animation. The rest are cached or
-      // destroyed directly.
+      // Only the first popped item, the top one, plays its close animation, and a disposable one
+      // goes at its end. The rest are cached or destroyed directly.
       int num = 0;
       while (this._navigationStack.Count > 0)
       {
@@ -133,7 +133,7 @@ namespace RensaVia.CentrilizedManager
           navigationItem.Close();
         if (navigationItem.memoryType == MemoryPopupType.Cached && !this._cachedPopups.Contains(navigationItem))
           this._cachedPopups.Add(navigationItem);
-        else
+        else if (num != 0)
           Object.Destroy((Object) navigationItem.gameObject);
         ++num;
       }

@@ -51,6 +51,7 @@ namespace RensaVia.CentrilizedManager
                 _adsManager.onInterstitialClicEvent -= OnInterstitialClicked;
                 _adsManager.onInterstitialLoaded -= OnInterstitialLoaded;
                 _adsManager.onInterstitialOpened -= OnInterstitialShowed;
+                _adsManager.onInterstitialClosed -= OnInterstitialClosed;
                 itsSubscribed = false;
             }
             

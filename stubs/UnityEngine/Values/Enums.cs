@@ -5,7 +5,8 @@ namespace UnityEngine
 {
     public enum RuntimePlatform
     {
-        Android
+        Android,
+        IPhonePlayer
     }
 
     public enum SystemLanguage
