@@ -72,8 +72,9 @@ public static class DateEvents
         if (PlayerPrefs.HasKey("SavedTime_Key_" + curr))
         {
             // The index past the last one written may still name a key that was just saved again.
-            if (!dates.ContainsKey(PlayerPrefs.GetString("SavedTime_Key_" + curr)))
-                PlayerPrefs.DeleteKey(PlayerPrefs.GetString("SavedTime_Key_" + curr));
+            string staleKey = PlayerPrefs.GetString("SavedTime_Key_" + curr);
+            if (!dates.ContainsKey(staleKey))
+                PlayerPrefs.DeleteKey(staleKey);
             PlayerPrefs.DeleteKey("SavedTime_Key_" + curr);
         }
     }

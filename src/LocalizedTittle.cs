@@ -15,9 +15,10 @@ public class LocalizedTittle : MonoBehaviour
 
     private void DrawTittle()
     {
-        if (Tittles[LanguageWizard.GetCurrentLanguageID()] != null)
+        Sprite tittle = Tittles[LanguageWizard.GetCurrentLanguageID()];
+        if (tittle != null)
         {
-            picture.sprite = Tittles[LanguageWizard.GetCurrentLanguageID()];
+            picture.sprite = tittle;
         }
         else
         {

@@ -45,6 +45,16 @@ namespace Game.Tests
             Commands.Wait(0.5f);
         }
 
+        /// <summary>Opens the panel, goes back to the Barracks and opens it again, so the first panel is destroyed.</summary>
+        static void OpenTestPanelAgain()
+        {
+            OpenTestPanel();
+            Commands.Run("tap Barracks");
+            Commands.Wait(1f);
+            Commands.Run("scene ManagersTest");
+            Commands.Wait(0.3f);
+        }
+
         /// <summary>Sends the code and waits until the game prints its answer or shows it in the field.</summary>
         static void Send(string field, string code, string answer)
         {
@@ -60,11 +70,7 @@ namespace Game.Tests
         public void FetchedGamesShowInTheListAndTheInterstitialPromotesAnotherGame()
         {
             // A second visit: the first panel's banners and list, now destroyed, must not take the games.
-            OpenTestPanel();
-            Commands.Run("tap Barracks");
-            Commands.Wait(1f);
-            Commands.Run("scene ManagersTest");
-            Commands.Wait(0.3f);
+            OpenTestPanelAgain();
             Assert.EndsWith("Game2/Name: \"Moon Bakery\"", Commands.Run("show Game2/Name"));
             Assert.Contains("OpenURL https://store.example/android/moon-bakery", TestGame.Output(() => Commands.Run("tap Install#2")));
             EngineHost.Platform = RuntimePlatform.IPhonePlayer;
@@ -115,11 +121,7 @@ namespace Game.Tests
         public void PromoCodeShowsTheRepliesAndThePasswordRaisesItsEvents()
         {
             // A second visit: the first panel's field, now destroyed, must not take the answer.
-            OpenTestPanel();
-            Commands.Run("tap Barracks");
-            Commands.Wait(1f);
-            Commands.Run("scene ManagersTest");
-            Commands.Wait(0.3f);
+            OpenTestPanelAgain();
             Send("PromoCode", "WELCOME100", "Welcome! 100 coins for you.");
             Send("PromoCode", "NOPE", "u.u");
             Send("PromoCode", "GimmeALLNoW", "Cheater cheater!");
