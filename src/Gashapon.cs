@@ -130,9 +130,9 @@ public class Gashapon : ScriptableObject {
         gashaponStatus = true;
         // Reopens the machine now and moves resetTime forward by the current clock time plus three
         // minutes. At 10:20:05 that adds 10h 23m 05s.
-        TimeSpan threeHours = new TimeSpan(DateTime.Now.Hour, (DateTime.Now.Minute + 3), DateTime.Now.Second);
+        TimeSpan resetOffset = new TimeSpan(DateTime.Now.Hour, (DateTime.Now.Minute + 3), DateTime.Now.Second);
 
-        resetTime = resetTime.Add(threeHours);
+        resetTime = resetTime.Add(resetOffset);
     }
 }
 
