@@ -49,9 +49,9 @@ public class DateTimeConversionTool
         float longerTime = 0;
 
         for (int i = 0; i < dates.Length; i++) {
-            float timePassed = maxTimeSeconds - ConvertDiffToSeconds(dates[i]);
-            if (longerTime < timePassed) {
-                longerTime = timePassed;
+            float timeLeft = maxTimeSeconds - ConvertDiffToSeconds(dates[i]);
+            if (longerTime < timeLeft) {
+                longerTime = timeLeft;
             }
         }
         return longerTime;
