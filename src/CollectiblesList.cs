@@ -74,14 +74,14 @@ public class CollectiblesList : ScriptableObject
 	{
 		if (tennisCollectible.s_collectiblesHidden.Count > 0)
 		{
-			Collectible JustRandCollectible = tennisCollectible.GetSequenceCollectible();
-			if (JustRandCollectible != null)
+			Collectible tennisBall = tennisCollectible.GetSequenceCollectible();
+			if (tennisBall != null)
 
 			{
-				visibleCollectibles.Add(JustRandCollectible);
-				JustRandCollectible.Init();
+				visibleCollectibles.Add(tennisBall);
+				tennisBall.Init();
 				totalNumberOfCollectibles++;
-				return JustRandCollectible;
+				return tennisBall;
 			}
 		}
 
