@@ -131,15 +131,15 @@ public class CollectiblesList : ScriptableObject
 		{
 			if (shibaClass == editTrophies[i].shibaClass)
 			{
-				Collectible j = editTrophies[i];
-				visibleCollectibles.Add(j);
-				editTrophies.Remove(j);
-				j.Init();
+				Collectible trophy = editTrophies[i];
+				visibleCollectibles.Add(trophy);
+				editTrophies.Remove(trophy);
+				trophy.Init();
 				totalNumberOfTrophies++;	
 				Debug.Log("Total number of trophies: " + totalNumberOfTrophies);
 				AnalyticsManager.Instance.DispatchAnalyticsTrophies();
 				AnalyticsManager.Instance.DispatchAnalyticsNewTrophy();
-				return j;
+				return trophy;
 			}
 		}
 
@@ -166,16 +166,16 @@ public class CollectiblesList : ScriptableObject
 	/// </summary>
 	public List<Collectible> GetTrophies(ShibaClasses.Classes shibaClass)
 	{
-		List<Collectible> t = new List<Collectible>();
+		List<Collectible> classTrophies = new List<Collectible>();
 		
 
 		foreach (Collectible c in trophies)
 		{
 			if (c.shibaClass == shibaClass)
-				t.Add(c);	
+				classTrophies.Add(c);	
 		}
 
-		return t;
+		return classTrophies;
 	}
 
 	public bool HasCollectible() {
