@@ -45,11 +45,11 @@ public class HttpPasswordRequest : MonoBehaviour
     {
         if (request.isDone && !request.isNetworkError)
         {
-            RensaVia.Http.RewardResponse temData = RensaVia.Http.RewardResponseParser.ParseData(request.downloadHandler.text);
-            if (temData.success == 1)
+            RensaVia.Http.RewardResponse reward = RensaVia.Http.RewardResponseParser.ParseData(request.downloadHandler.text);
+            if (reward.success == 1)
             {
                 if (OnRequestSuccess != null)
-                    OnRequestSuccess.Invoke(temData);
+                    OnRequestSuccess.Invoke(reward);
             }
             else if (OnRequestError != null)
                 OnRequestError.Invoke();
