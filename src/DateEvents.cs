@@ -16,7 +16,7 @@ public static class DateEvents
         return DateTime.Parse(iDate, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AssumeLocal);
     }
 
-    public static void UpdateDatePair(string Key, DateTime dateString)
+    public static void UpdateDatePair(string Key, DateTime date)
     {
         if (dates == null)
         {
@@ -24,12 +24,12 @@ public static class DateEvents
         }
         if (!dates.ContainsKey(Key))
         {
-            dates.Add(Key, dateString);
+            dates.Add(Key, date);
 
         }
         else
         {
-            dates[Key] = dateString;
+            dates[Key] = date;
         }
         SaveDates();
     }
