@@ -81,10 +81,10 @@ public static class DateEvents
 
     public static void LoadDateData()
     {
-        bool continuar = false;
+        bool done = false;
         int i = 0;
         dates = new Dictionary<string, DateTime>();
-        while (!continuar)
+        while (!done)
         {
             if (PlayerPrefs.HasKey("SavedTime_Key_" + i))
             {
