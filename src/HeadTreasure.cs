@@ -15,16 +15,16 @@ public class HeadTreasure : MonoBehaviour
         // A level of -1 puts the locked head on every renderer. Any other level shows that class's
         // head. This refreshes on each enable.
         int level = UIManager.Instance.shibaM.GetShibaLevelFromClass(myClass);
-        foreach (var it in myRenderers)
+        foreach (var image in myRenderers)
         {
             if (level != -1)
             {
                 Sprite head = shibaHeads.GetHead(myClass, ref level);
-                it.sprite = head;
+                image.sprite = head;
             }
             else
             {
-                it.sprite = lockedHead;
+                image.sprite = lockedHead;
             }
 
         }
