@@ -143,8 +143,7 @@ public class MissionsController : MonoBehaviour
 
     public int GetPowerGained(ChestsDatas.RewardChestType chestType)
     {
-        int _value = actionData.GetMissionPowerRewarded(chestType);
-        return _value;
+        return actionData.GetMissionPowerRewarded(chestType);
     }
 
     /// <summary>
