@@ -62,11 +62,11 @@ public class MissionListUI : MonoBehaviour
 
     void AddCell(int i)
     {
-        GameObject w = Instantiate(missionPrefab);
-        w.GetComponent<MissionCell>().SetupInfo(mStats[i], uiManager, scrollSnap);
-        scrollSnap.AddChild(w);
+        GameObject cell = Instantiate(missionPrefab);
+        cell.GetComponent<MissionCell>().SetupInfo(mStats[i], uiManager, scrollSnap);
+        scrollSnap.AddChild(cell);
         // The scale is reset to 1 after AddChild has parented the cell.
-        w.transform.localScale = Vector3.one;
+        cell.transform.localScale = Vector3.one;
     }
 
     /// <summary>
