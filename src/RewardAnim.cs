@@ -21,7 +21,7 @@ public class RewardAnim : MonoBehaviour
     public TextMeshProUGUI title;
     public TextMeshProUGUI description;
     const string noCTrigger = "NoCollectible";
-    bool hasCollectible;
+    bool noCollectible;
     public PopUpColletibleReward rewardPanel;
 
     void OnEnable()
@@ -37,8 +37,8 @@ public class RewardAnim : MonoBehaviour
         // Centres the reward on the camera's x and y while keeping its own depth.
         this.transform.position = new Vector3(myCamera.transform.position.x, myCamera.transform.position.y, this.transform.position.z);
         rewardPanel.SetpanelOff();
-        // OnEnable reads hasCollectible, so SetupInfo must run before the object is activated.
-        if (hasCollectible) { myAnim.SetBool(noCTrigger, true); }
+        // OnEnable reads noCollectible, so SetupInfo must run before the object is activated.
+        if (noCollectible) { myAnim.SetBool(noCTrigger, true); }
         else { myAnim.SetBool(noCTrigger, false); }
         
     }
@@ -51,16 +51,16 @@ public class RewardAnim : MonoBehaviour
         description.text = descriptionC;
         if (collectible != null)
         {
-            // hasCollectible becomes false when a sprite is given and true when none is. That
+            // noCollectible becomes false when a sprite is given and true when none is. That
             // value is copied straight into the NoCollectible animator bool.
-            hasCollectible = false;
+            noCollectible = false;
             print("not null collectible");
             collectibleImage.enabled = true;
             collectibleImage.sprite = collectible;
         }
         else
         {
-            hasCollectible = true;
+            noCollectible = true;
             print("null collectible");
             collectibleImage.enabled = false;
             // Without a collectible, these fixed texts replace any title and description that were
