@@ -68,11 +68,11 @@ public class Shibindex : MonoBehaviour
         // This 0.1 s delay lets the scroll snap finish its own enable before its pages are
         // replaced.
         yield return new WaitForSeconds(0.1f);
-        GameObject[] killmep;
+        GameObject[] oldPages;
         // Old pages are detached from the snap first and then destroyed, since Destroy completes
         // at the end of the frame.
-        scrollSnap.RemoveAllChildren(out killmep);
-        foreach (GameObject g in killmep)
+        scrollSnap.RemoveAllChildren(out oldPages);
+        foreach (GameObject g in oldPages)
         {
             Destroy(g);
         }
