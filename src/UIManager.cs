@@ -945,7 +945,7 @@ public class UIManager : MonoBehaviour
                         {
                             string sString = LanguageWizard.GetGameText("Gasha_Sec");
                             string mString = LanguageWizard.GetGameText("Gasha_Mins");
-                            System.TimeSpan t = new System.TimeSpan(0, 0, (int)Mathf.CeilToInt(missionO.GetRemainingSeconds(ref missionO.mission.timeStarted)));
+                            System.TimeSpan t = new System.TimeSpan(0, 0, Mathf.CeilToInt(missionO.GetRemainingSeconds(ref missionO.mission.timeStarted)));
                             string text = string.Format("{0:00}" + mString + " {1:00}" + sString + " ", t.Minutes, t.Seconds);
 
                             // The mission can leave missionsActive between ticks. When the index
