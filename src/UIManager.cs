@@ -96,8 +96,8 @@ public class UIManager : MonoBehaviour
     private IEnumerator CoinsCoroutine;
     private IEnumerator DiamondsCoroutine;
     private bool doingTutorial;
-    private const string sString = "Gasha_Sec";
-    private const string mString = "Gasha_Mins";
+    private const string secondsKey = "Gasha_Sec";
+    private const string minutesKey = "Gasha_Mins";
 
     void Awake()
     {
@@ -878,15 +878,15 @@ public class UIManager : MonoBehaviour
                 {
                     if (missionO.GetRemainingSeconds(ref missionO.mission.timeStarted) > 0)
                     {
-                        string sString = LanguageWizard.GetGameText("Gasha_Sec");
-                        string mString = LanguageWizard.GetGameText("Gasha_Mins");
+                        string secondsText = LanguageWizard.GetGameText(secondsKey);
+                        string minutesText = LanguageWizard.GetGameText(minutesKey);
                         // TimeSpan drops whole hours into t.Hours, which the format leaves out.
                         // For example, 3700 s shows as "01 min 40 s", and 125 s as "02 min 05 s".
                         // The cast truncates here, while the ticker rounds up, so 59.4 s shows 59
                         // s here and then 60 s on the next tick.
                         System.TimeSpan t = new System.TimeSpan(0, 0, (int)missionO.GetRemainingSeconds(ref missionO.mission.timeStarted));
 
-                        string text = string.Format("{0:00}" + mString + " {1:00}" + sString + " ", t.Minutes, t.Seconds);
+                        string text = string.Format("{0:00}" + minutesText + " {1:00}" + secondsText + " ", t.Minutes, t.Seconds);
 
                         ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[findMissionId].shibaID];
                         actionsPanels[i].UpdatePanel(myActiveActions[i], text, myShiba);
@@ -943,10 +943,10 @@ public class UIManager : MonoBehaviour
                     {
                         if (missionO.GetRemainingSeconds(ref missionO.mission.timeStarted) > 0)
                         {
-                            string sString = LanguageWizard.GetGameText("Gasha_Sec");
-                            string mString = LanguageWizard.GetGameText("Gasha_Mins");
+                            string secondsText = LanguageWizard.GetGameText(secondsKey);
+                            string minutesText = LanguageWizard.GetGameText(minutesKey);
                             System.TimeSpan t = new System.TimeSpan(0, 0, Mathf.CeilToInt(missionO.GetRemainingSeconds(ref missionO.mission.timeStarted)));
-                            string text = string.Format("{0:00}" + mString + " {1:00}" + sString + " ", t.Minutes, t.Seconds);
+                            string text = string.Format("{0:00}" + minutesText + " {1:00}" + secondsText + " ", t.Minutes, t.Seconds);
 
                             // The mission can leave missionsActive between ticks. When the index
                             // is past the end, the panel keeps its last text for this tick.
