@@ -1022,18 +1022,18 @@ public class UIManager : MonoBehaviour
         else
         {
             //Finish mission
-            int idMission = MissionsController.Instance.GetMissionActiveID(ref id);
-            int missionType = MissionsController.Instance.missionsActive[idMission].missionID;
+            int missionIndex = MissionsController.Instance.GetMissionActiveID(ref id);
+            int missionID = MissionsController.Instance.missionsActive[missionIndex].missionID;
 
             //Give reward chance 
             shibaSelection.finishMission = false;
             ToggleTopUI(false);
             ToggleBottomUI(false);
-            ChestData.ChestReward[] newRewards = chests.GetReward(MissionsController.Instance.GetMissionReward(ref missionType));
+            ChestData.ChestReward[] newRewards = chests.GetReward(MissionsController.Instance.GetMissionReward(ref missionID));
 
-            ShibaStats shibaMission = shibaM.shibas[MissionsController.Instance.missionsActive[idMission].shibaID];
+            ShibaStats shibaMission = shibaM.shibas[MissionsController.Instance.missionsActive[missionIndex].shibaID];
 
-            ChestsDatas.RewardChestType chest = MissionsController.Instance.GetMissionReward(ref missionType);
+            ChestsDatas.RewardChestType chest = MissionsController.Instance.GetMissionReward(ref missionID);
             int powerGained = MissionsController.Instance.GetPowerGained(chest);
             StartCoroutine(RewardAnim(newRewards, shibaMission, chest, powerGained, id));
         }
