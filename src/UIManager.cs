@@ -871,7 +871,7 @@ public class UIManager : MonoBehaviour
             if (myActiveActions[i].actionType == ActionType.Mission)
             {
                 int id = myActiveActions[i].actionIndex;
-                int findMissionId = MissionsController.Instance.GetMissionActiveID(ref id);
+                int missionIndex = MissionsController.Instance.GetMissionActiveID(ref id);
 
                 MissionOngoingTimer missionO = TimeEventsManager.Instance.GetMissionTimer(ref myActiveActions[i].actionIndex);
                 if (missionO != null)
@@ -888,12 +888,12 @@ public class UIManager : MonoBehaviour
 
                         string text = string.Format("{0:00}" + minutesText + " {1:00}" + secondsText + " ", t.Minutes, t.Seconds);
 
-                        ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[findMissionId].shibaID];
+                        ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[missionIndex].shibaID];
                         actionsPanels[i].UpdatePanel(myActiveActions[i], text, myShiba);
                     }
                     else
                     {
-                        ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[findMissionId].shibaID];
+                        ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[missionIndex].shibaID];
                         actionsPanels[i].UpdatePanel(myActiveActions[i], "", myShiba);
                         actionsPanels[i].Finished();
 
@@ -901,7 +901,7 @@ public class UIManager : MonoBehaviour
                 }
                 else
                 {
-                    ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[findMissionId].shibaID];
+                    ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[missionIndex].shibaID];
                     actionsPanels[i].UpdatePanel(myActiveActions[i], "", myShiba);
                     actionsPanels[i].Finished();
 
@@ -911,8 +911,8 @@ public class UIManager : MonoBehaviour
             {
 
                 int id = myActiveActions[i].actionIndex;
-                int findMissionId = MissionsController.Instance.GetMissionActiveID(ref id);
-                ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[findMissionId].shibaID];
+                int missionIndex = MissionsController.Instance.GetMissionActiveID(ref id);
+                ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[missionIndex].shibaID];
 
                 actionsPanels[i].UpdatePanel(myActiveActions[i], "", myShiba);
                 actionsPanels[i].Finished();
@@ -936,7 +936,7 @@ public class UIManager : MonoBehaviour
                 if (myActiveActions[i].actionType == ActionType.Mission)
                 {
                     int id = myActiveActions[i].actionIndex;
-                    int findMissionId = MissionsController.Instance.GetMissionActiveID(ref id);
+                    int missionIndex = MissionsController.Instance.GetMissionActiveID(ref id);
 
                     MissionOngoingTimer missionO = TimeEventsManager.Instance.GetMissionTimer(ref myActiveActions[i].actionIndex);
                     if (missionO != null)
@@ -950,9 +950,9 @@ public class UIManager : MonoBehaviour
 
                             // The mission can leave missionsActive between ticks. When the index
                             // is past the end, the panel keeps its last text for this tick.
-                            if (findMissionId < MissionsController.Instance.missionsActive.Count)
+                            if (missionIndex < MissionsController.Instance.missionsActive.Count)
                             {
-                                ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[findMissionId].shibaID];
+                                ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[missionIndex].shibaID];
                                 actionsPanels[i].UpdatePanel(myActiveActions[i], text, myShiba);
 
                             }
@@ -960,9 +960,9 @@ public class UIManager : MonoBehaviour
                         }
                         else
                         {
-                            if (findMissionId < MissionsController.Instance.missionsActive.Count)
+                            if (missionIndex < MissionsController.Instance.missionsActive.Count)
                             {
-                                ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[findMissionId].shibaID];
+                                ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[missionIndex].shibaID];
                                 actionsPanels[i].UpdatePanel(myActiveActions[i], "", myShiba);
                             }
                             actionsPanels[i].Finished();
@@ -971,9 +971,9 @@ public class UIManager : MonoBehaviour
                     }
                     else
                     {
-                        if (findMissionId < MissionsController.Instance.missionsActive.Count)
+                        if (missionIndex < MissionsController.Instance.missionsActive.Count)
                         {
-                            ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[findMissionId].shibaID];
+                            ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[missionIndex].shibaID];
                             actionsPanels[i].UpdatePanel(myActiveActions[i], "", myShiba);
                         }
                         actionsPanels[i].Finished();
@@ -984,11 +984,11 @@ public class UIManager : MonoBehaviour
                 {
 
                     int id = myActiveActions[i].actionIndex;
-                    int findMissionId = MissionsController.Instance.GetMissionActiveID(ref id);
+                    int missionIndex = MissionsController.Instance.GetMissionActiveID(ref id);
 
-                    if (findMissionId < MissionsController.Instance.missionsActive.Count)
+                    if (missionIndex < MissionsController.Instance.missionsActive.Count)
                     {
-                        ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[findMissionId].shibaID];
+                        ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[missionIndex].shibaID];
 
                         actionsPanels[i].UpdatePanel(myActiveActions[i], "", myShiba);
                     }
