@@ -634,14 +634,14 @@ public class UIManager : MonoBehaviour
             menuGeneral.HidePop();
         }
 
-        GameObject newShibaIndex = null;
+        GameObject selectedShiba = null;
 
         if (currentRoom != null)
         {
-            newShibaIndex = currentRoom.TryDogSelect(stat);
+            selectedShiba = currentRoom.TryDogSelect(stat);
         }
 
-        if (sendToMission && newShibaIndex != null)
+        if (sendToMission && selectedShiba != null)
         {
             menuShibaInfo.TapMission();
         }
