@@ -20,7 +20,7 @@ public class Tutorial : MonoBehaviour
     public int tutorialPhase = 0;
 
     private int textIndex = 0;
-    private int textIndex2 = 0;
+    private int textGroup = 0;
 
     private const string animText = "Text_Intro";
     private const string animTextOut = "Text_Out";
@@ -61,7 +61,7 @@ public class Tutorial : MonoBehaviour
         nextButton.interactable = true;
 
         // Sets the first line before the delay so the text box never appears with stale text.
-        fillText.text = tutorialTexts[textIndex2][textIndex];
+        fillText.text = tutorialTexts[textGroup][textIndex];
         SetRealText();
 
         yield return new WaitForSeconds(.5f);
@@ -95,16 +95,16 @@ public class Tutorial : MonoBehaviour
 
         textAnimator.Play(animText, 0, 0f);
 
-        if (textIndex < tutorialTexts[textIndex2].Length)
+        if (textIndex < tutorialTexts[textGroup].Length)
         {
-            fillText.text = tutorialTexts[textIndex2][textIndex];
+            fillText.text = tutorialTexts[textGroup][textIndex];
             SetRealText();
 
             textIndex++;
             MusicManager.Instance.PlayAlfa();
 
             // The last line of a group switches to sprite 0.
-            if (textIndex == tutorialTexts[textIndex2].Length)
+            if (textIndex == tutorialTexts[textGroup].Length)
                 shibazordImage.sprite = shibazordSrites[0];
         }
         else
@@ -149,9 +149,9 @@ public class Tutorial : MonoBehaviour
             nextButton2.enabled = true;
             textAnimator.gameObject.SetActive(true);
 
-            textIndex2 = 1;
+            textGroup = 1;
 
-            fillText.text = tutorialTexts[textIndex2][textIndex];
+            fillText.text = tutorialTexts[textGroup][textIndex];
             SetRealText();
 
             textIndex++;
@@ -187,8 +187,8 @@ public class Tutorial : MonoBehaviour
             nextButton2.enabled = true;
             textAnimator.gameObject.SetActive(true);
 
-            textIndex2 = 2;
-            fillText.text = tutorialTexts[textIndex2][textIndex];
+            textGroup = 2;
+            fillText.text = tutorialTexts[textGroup][textIndex];
             SetRealText();
 
             textIndex++;
@@ -222,8 +222,8 @@ public class Tutorial : MonoBehaviour
             nextButton2.enabled = true;
             textAnimator.gameObject.SetActive(true);
 
-            textIndex2 = 3;
-            fillText.text = tutorialTexts[textIndex2][textIndex];
+            textGroup = 3;
+            fillText.text = tutorialTexts[textGroup][textIndex];
             SetRealText();
 
             textIndex++;
@@ -257,8 +257,8 @@ public class Tutorial : MonoBehaviour
             nextButton2.enabled = true;
             textAnimator.gameObject.SetActive(true);
 
-            textIndex2 = 4;
-            fillText.text = tutorialTexts[textIndex2][textIndex];
+            textGroup = 4;
+            fillText.text = tutorialTexts[textGroup][textIndex];
             SetRealText();
 
             textIndex++;
@@ -291,8 +291,8 @@ public class Tutorial : MonoBehaviour
             nextButton.enabled = true;
             nextButton2.enabled = true;
 
-            textIndex2 = 5;
-            fillText.text = tutorialTexts[textIndex2][textIndex];
+            textGroup = 5;
+            fillText.text = tutorialTexts[textGroup][textIndex];
             SetRealText();
 
             textIndex++;
@@ -323,8 +323,8 @@ public class Tutorial : MonoBehaviour
             nextButton.enabled = true;
             nextButton2.enabled = true;
 
-            textIndex2 = 6;
-            fillText.text = tutorialTexts[textIndex2][textIndex];
+            textGroup = 6;
+            fillText.text = tutorialTexts[textGroup][textIndex];
             SetRealText();
 
             textIndex++;
@@ -359,8 +359,8 @@ public class Tutorial : MonoBehaviour
             nextButton.enabled = true;
             nextButton2.enabled = true;
 
-            textIndex2 = 7;
-            fillText.text = tutorialTexts[textIndex2][textIndex];
+            textGroup = 7;
+            fillText.text = tutorialTexts[textGroup][textIndex];
             SetRealText();
 
             textIndex++;
@@ -393,8 +393,8 @@ public class Tutorial : MonoBehaviour
             nextButton.enabled = true;
             nextButton2.enabled = true;
 
-            textIndex2 = 8;
-            fillText.text = tutorialTexts[textIndex2][textIndex];
+            textGroup = 8;
+            fillText.text = tutorialTexts[textGroup][textIndex];
             SetRealText();
 
             textIndex++;
@@ -429,8 +429,8 @@ public class Tutorial : MonoBehaviour
             nextButton.enabled = true;
             nextButton2.enabled = true;
 
-            textIndex2 = 9;
-            fillText.text = tutorialTexts[textIndex2][textIndex];
+            textGroup = 9;
+            fillText.text = tutorialTexts[textGroup][textIndex];
             SetRealText();
 
             textIndex++;
@@ -489,7 +489,7 @@ public class Tutorial : MonoBehaviour
     }
 
     /// <summary>
-    /// Text keys for LanguageWizard, indexed by textIndex2 (groups 0–9). Adding a group needs a
+    /// Text keys for LanguageWizard, indexed by textGroup (groups 0–9). Adding a group needs a
     /// matching even phase in SetupPhaseTutorial.
     /// </summary>
     static readonly string[][] tutorialTexts =
