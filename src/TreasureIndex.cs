@@ -173,7 +173,7 @@ public class TreasureIndex : MonoBehaviour
         currentRow.transform.localScale = Vector3.one;
     }
 
-    void AddCell(Collectible stat)
+    void AddCell(Collectible col)
     {
         GameObject newCell = Instantiate(treasureCell);
         TreasureCell tC = newCell.GetComponent<TreasureCell>();
@@ -182,7 +182,7 @@ public class TreasureIndex : MonoBehaviour
         newCell.transform.SetParent(currentRow.transform);
         newCell.transform.localScale = Vector3.one;
 
-        tC.SetInfo(stat);
+        tC.SetInfo(col);
     }
 
     public void ClickCell(Collectible col)
