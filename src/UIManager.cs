@@ -873,10 +873,10 @@ public class UIManager : MonoBehaviour
                 int id = myActiveActions[i].actionIndex;
                 int missionIndex = MissionsController.Instance.GetMissionActiveID(ref id);
 
-                MissionOngoingTimer missionO = TimeEventsManager.Instance.GetMissionTimer(ref myActiveActions[i].actionIndex);
-                if (missionO != null)
+                MissionOngoingTimer missionTimer = TimeEventsManager.Instance.GetMissionTimer(ref myActiveActions[i].actionIndex);
+                if (missionTimer != null)
                 {
-                    if (missionO.GetRemainingSeconds(ref missionO.mission.timeStarted) > 0)
+                    if (missionTimer.GetRemainingSeconds(ref missionTimer.mission.timeStarted) > 0)
                     {
                         string secondsText = LanguageWizard.GetGameText(secondsKey);
                         string minutesText = LanguageWizard.GetGameText(minutesKey);
@@ -884,7 +884,7 @@ public class UIManager : MonoBehaviour
                         // For example, 3700 s shows as "01 min 40 s", and 125 s as "02 min 05 s".
                         // The cast truncates here, while the ticker rounds up, so 59.4 s shows 59
                         // s here and then 60 s on the next tick.
-                        System.TimeSpan t = new System.TimeSpan(0, 0, (int)missionO.GetRemainingSeconds(ref missionO.mission.timeStarted));
+                        System.TimeSpan t = new System.TimeSpan(0, 0, (int)missionTimer.GetRemainingSeconds(ref missionTimer.mission.timeStarted));
 
                         string text = string.Format("{0:00}" + minutesText + " {1:00}" + secondsText + " ", t.Minutes, t.Seconds);
 
@@ -938,14 +938,14 @@ public class UIManager : MonoBehaviour
                     int id = myActiveActions[i].actionIndex;
                     int missionIndex = MissionsController.Instance.GetMissionActiveID(ref id);
 
-                    MissionOngoingTimer missionO = TimeEventsManager.Instance.GetMissionTimer(ref myActiveActions[i].actionIndex);
-                    if (missionO != null)
+                    MissionOngoingTimer missionTimer = TimeEventsManager.Instance.GetMissionTimer(ref myActiveActions[i].actionIndex);
+                    if (missionTimer != null)
                     {
-                        if (missionO.GetRemainingSeconds(ref missionO.mission.timeStarted) > 0)
+                        if (missionTimer.GetRemainingSeconds(ref missionTimer.mission.timeStarted) > 0)
                         {
                             string secondsText = LanguageWizard.GetGameText(secondsKey);
                             string minutesText = LanguageWizard.GetGameText(minutesKey);
-                            System.TimeSpan t = new System.TimeSpan(0, 0, Mathf.CeilToInt(missionO.GetRemainingSeconds(ref missionO.mission.timeStarted)));
+                            System.TimeSpan t = new System.TimeSpan(0, 0, Mathf.CeilToInt(missionTimer.GetRemainingSeconds(ref missionTimer.mission.timeStarted)));
                             string text = string.Format("{0:00}" + minutesText + " {1:00}" + secondsText + " ", t.Minutes, t.Seconds);
 
                             // The mission can leave missionsActive between ticks. When the index
