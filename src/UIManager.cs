@@ -96,8 +96,8 @@ public class UIManager : MonoBehaviour
     private IEnumerator CoinsCoroutine;
     private IEnumerator DiamondsCoroutine;
     private bool doingTutorial;
-    private const string sString = "Gasha_Sec";
-    private const string mString = "Gasha_Mins";
+    private const string secondsKey = "Gasha_Sec";
+    private const string minutesKey = "Gasha_Mins";
 
     void Awake()
     {
@@ -634,14 +634,14 @@ public class UIManager : MonoBehaviour
             menuGeneral.HidePop();
         }
 
-        GameObject newShibaIndex = null;
+        GameObject selectedShiba = null;
 
         if (currentRoom != null)
         {
-            newShibaIndex = currentRoom.TryDogSelect(stat);
+            selectedShiba = currentRoom.TryDogSelect(stat);
         }
 
-        if (sendToMission && newShibaIndex != null)
+        if (sendToMission && selectedShiba != null)
         {
             menuShibaInfo.TapMission();
         }
@@ -871,29 +871,29 @@ public class UIManager : MonoBehaviour
             if (myActiveActions[i].actionType == ActionType.Mission)
             {
                 int id = myActiveActions[i].actionIndex;
-                int findMissionId = MissionsController.Instance.GetMissionActiveID(ref id);
+                int missionIndex = MissionsController.Instance.GetMissionActiveID(ref id);
 
-                MissionOngoingTimer missionO = TimeEventsManager.Instance.GetMissionTimer(ref myActiveActions[i].actionIndex);
-                if (missionO != null)
+                MissionOngoingTimer missionTimer = TimeEventsManager.Instance.GetMissionTimer(ref myActiveActions[i].actionIndex);
+                if (missionTimer != null)
                 {
-                    if (missionO.GetRemainingSeconds(ref missionO.mission.timeStarted) > 0)
+                    if (missionTimer.GetRemainingSeconds(ref missionTimer.mission.timeStarted) > 0)
                     {
-                        string sString = LanguageWizard.GetGameText("Gasha_Sec");
-                        string mString = LanguageWizard.GetGameText("Gasha_Mins");
+                        string secondsText = LanguageWizard.GetGameText(secondsKey);
+                        string minutesText = LanguageWizard.GetGameText(minutesKey);
                         // TimeSpan drops whole hours into t.Hours, which the format leaves out.
                         // For example, 3700 s shows as "01 min 40 s", and 125 s as "02 min 05 s".
                         // The cast truncates here, while the ticker rounds up, so 59.4 s shows 59
                         // s here and then 60 s on the next tick.
-                        System.TimeSpan t = new System.TimeSpan(0, 0, (int)missionO.GetRemainingSeconds(ref missionO.mission.timeStarted));
+                        System.TimeSpan t = new System.TimeSpan(0, 0, (int)missionTimer.GetRemainingSeconds(ref missionTimer.mission.timeStarted));
 
-                        string text = string.Format("{0:00}" + mString + " {1:00}" + sString + " ", t.Minutes, t.Seconds);
+                        string text = string.Format("{0:00}" + minutesText + " {1:00}" + secondsText + " ", t.Minutes, t.Seconds);
 
-                        ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[findMissionId].shibaID];
+                        ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[missionIndex].shibaID];
                         actionsPanels[i].UpdatePanel(myActiveActions[i], text, myShiba);
                     }
                     else
                     {
-                        ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[findMissionId].shibaID];
+                        ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[missionIndex].shibaID];
                         actionsPanels[i].UpdatePanel(myActiveActions[i], "", myShiba);
                         actionsPanels[i].Finished();
 
@@ -901,7 +901,7 @@ public class UIManager : MonoBehaviour
                 }
                 else
                 {
-                    ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[findMissionId].shibaID];
+                    ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[missionIndex].shibaID];
                     actionsPanels[i].UpdatePanel(myActiveActions[i], "", myShiba);
                     actionsPanels[i].Finished();
 
@@ -911,8 +911,8 @@ public class UIManager : MonoBehaviour
             {
 
                 int id = myActiveActions[i].actionIndex;
-                int findMissionId = MissionsController.Instance.GetMissionActiveID(ref id);
-                ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[findMissionId].shibaID];
+                int missionIndex = MissionsController.Instance.GetMissionActiveID(ref id);
+                ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[missionIndex].shibaID];
 
                 actionsPanels[i].UpdatePanel(myActiveActions[i], "", myShiba);
                 actionsPanels[i].Finished();
@@ -936,23 +936,23 @@ public class UIManager : MonoBehaviour
                 if (myActiveActions[i].actionType == ActionType.Mission)
                 {
                     int id = myActiveActions[i].actionIndex;
-                    int findMissionId = MissionsController.Instance.GetMissionActiveID(ref id);
+                    int missionIndex = MissionsController.Instance.GetMissionActiveID(ref id);
 
-                    MissionOngoingTimer missionO = TimeEventsManager.Instance.GetMissionTimer(ref myActiveActions[i].actionIndex);
-                    if (missionO != null)
+                    MissionOngoingTimer missionTimer = TimeEventsManager.Instance.GetMissionTimer(ref myActiveActions[i].actionIndex);
+                    if (missionTimer != null)
                     {
-                        if (missionO.GetRemainingSeconds(ref missionO.mission.timeStarted) > 0)
+                        if (missionTimer.GetRemainingSeconds(ref missionTimer.mission.timeStarted) > 0)
                         {
-                            string sString = LanguageWizard.GetGameText("Gasha_Sec");
-                            string mString = LanguageWizard.GetGameText("Gasha_Mins");
-                            System.TimeSpan t = new System.TimeSpan(0, 0, (int)Mathf.CeilToInt(missionO.GetRemainingSeconds(ref missionO.mission.timeStarted)));
-                            string text = string.Format("{0:00}" + mString + " {1:00}" + sString + " ", t.Minutes, t.Seconds);
+                            string secondsText = LanguageWizard.GetGameText(secondsKey);
+                            string minutesText = LanguageWizard.GetGameText(minutesKey);
+                            System.TimeSpan t = new System.TimeSpan(0, 0, Mathf.CeilToInt(missionTimer.GetRemainingSeconds(ref missionTimer.mission.timeStarted)));
+                            string text = string.Format("{0:00}" + minutesText + " {1:00}" + secondsText + " ", t.Minutes, t.Seconds);
 
                             // The mission can leave missionsActive between ticks. When the index
                             // is past the end, the panel keeps its last text for this tick.
-                            if (findMissionId < MissionsController.Instance.missionsActive.Count)
+                            if (missionIndex < MissionsController.Instance.missionsActive.Count)
                             {
-                                ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[findMissionId].shibaID];
+                                ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[missionIndex].shibaID];
                                 actionsPanels[i].UpdatePanel(myActiveActions[i], text, myShiba);
 
                             }
@@ -960,9 +960,9 @@ public class UIManager : MonoBehaviour
                         }
                         else
                         {
-                            if (findMissionId < MissionsController.Instance.missionsActive.Count)
+                            if (missionIndex < MissionsController.Instance.missionsActive.Count)
                             {
-                                ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[findMissionId].shibaID];
+                                ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[missionIndex].shibaID];
                                 actionsPanels[i].UpdatePanel(myActiveActions[i], "", myShiba);
                             }
                             actionsPanels[i].Finished();
@@ -971,9 +971,9 @@ public class UIManager : MonoBehaviour
                     }
                     else
                     {
-                        if (findMissionId < MissionsController.Instance.missionsActive.Count)
+                        if (missionIndex < MissionsController.Instance.missionsActive.Count)
                         {
-                            ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[findMissionId].shibaID];
+                            ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[missionIndex].shibaID];
                             actionsPanels[i].UpdatePanel(myActiveActions[i], "", myShiba);
                         }
                         actionsPanels[i].Finished();
@@ -984,11 +984,11 @@ public class UIManager : MonoBehaviour
                 {
 
                     int id = myActiveActions[i].actionIndex;
-                    int findMissionId = MissionsController.Instance.GetMissionActiveID(ref id);
+                    int missionIndex = MissionsController.Instance.GetMissionActiveID(ref id);
 
-                    if (findMissionId < MissionsController.Instance.missionsActive.Count)
+                    if (missionIndex < MissionsController.Instance.missionsActive.Count)
                     {
-                        ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[findMissionId].shibaID];
+                        ShibaStats myShiba = shibaM.shibas[MissionsController.Instance.missionsActive[missionIndex].shibaID];
 
                         actionsPanels[i].UpdatePanel(myActiveActions[i], "", myShiba);
                     }
@@ -1022,18 +1022,18 @@ public class UIManager : MonoBehaviour
         else
         {
             //Finish mission
-            int idMission = MissionsController.Instance.GetMissionActiveID(ref id);
-            int missionType = MissionsController.Instance.missionsActive[idMission].missionID;
+            int missionIndex = MissionsController.Instance.GetMissionActiveID(ref id);
+            int missionID = MissionsController.Instance.missionsActive[missionIndex].missionID;
 
             //Give reward chance 
             shibaSelection.finishMission = false;
             ToggleTopUI(false);
             ToggleBottomUI(false);
-            ChestData.ChestReward[] newRewards = chests.GetReward(MissionsController.Instance.GetMissionReward(ref missionType));
+            ChestData.ChestReward[] newRewards = chests.GetReward(MissionsController.Instance.GetMissionReward(ref missionID));
 
-            ShibaStats shibaMission = shibaM.shibas[MissionsController.Instance.missionsActive[idMission].shibaID];
+            ShibaStats shibaMission = shibaM.shibas[MissionsController.Instance.missionsActive[missionIndex].shibaID];
 
-            ChestsDatas.RewardChestType chest = MissionsController.Instance.GetMissionReward(ref missionType);
+            ChestsDatas.RewardChestType chest = MissionsController.Instance.GetMissionReward(ref missionID);
             int powerGained = MissionsController.Instance.GetPowerGained(chest);
             StartCoroutine(RewardAnim(newRewards, shibaMission, chest, powerGained, id));
         }
