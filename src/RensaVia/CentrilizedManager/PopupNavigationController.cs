@@ -42,7 +42,7 @@ namespace RensaVia.CentrilizedManager
           return;
         popup.SetOnAccept(new NavigationItem.OpenCloseEvent(Application.Quit));
         popup.SetOnCancel(new NavigationItem.OpenCloseEvent(this.PopNavigationItem));
-        this.PushNavigationItem((NavigationItem) popup);
+        this.PushNavigationItem(popup);
       }
       else
         this.PopNavigationItem();
@@ -55,23 +55,23 @@ namespace RensaVia.CentrilizedManager
       if (index != -1)
       {
         T cachedPopup = (T) this._cachedPopups[index];
-        this._cachedPopups.Remove((NavigationItem) cachedPopup);
+        this._cachedPopups.Remove(cachedPopup);
         cachedPopup.gameObject.SetActive(true);
-        return (NavigationItem) cachedPopup;
+        return cachedPopup;
       }
       // The prefab is looked up by the short type name. A type named ConfirmationPopup in any
       // namespace loads "Popups/ConfirmationPopup".
       string[] strArray = typeof (T).ToString().Split('.');
-      GameObject gameObject = Object.Instantiate(Resources.Load(string.Format("{0}{1}", (object) "Popups/", (object) strArray[strArray.Length - 1]))) as GameObject;
-      if ((Object) gameObject == (Object) null)
-        return (NavigationItem) null;
+      GameObject gameObject = Object.Instantiate(Resources.Load(string.Format("{0}{1}", PopupPath, strArray[strArray.Length - 1]))) as GameObject;
+      if (gameObject == null)
+        return null;
       // Passing false keeps the prefab's local layout instead of its world position.
       gameObject.transform.SetParent(this.transform, false);
       T component = gameObject.GetComponent<T>();
       component.memoryType = MemoryPopupType.Disposable;
       component.controller = this;
       component.gameObject.SetActive(true);
-      return (NavigationItem) component;
+      return component;
     }
 
     public NavigationItem GetPopup<T>(string gameObjectName) where T : NavigationItem
@@ -80,19 +80,19 @@ namespace RensaVia.CentrilizedManager
       if (index != -1)
       {
         T cachedPopup = (T) this._cachedPopups[index];
-        this._cachedPopups.Remove((NavigationItem) cachedPopup);
+        this._cachedPopups.Remove(cachedPopup);
         cachedPopup.gameObject.SetActive(true);
-        return (NavigationItem) cachedPopup;
+        return cachedPopup;
       }
-      GameObject gameObject = Object.Instantiate(Resources.Load(string.Format("{0}{1}", (object) "Popups/", (object) gameObjectName))) as GameObject;
-      if ((Object) gameObject == (Object) null)
-        return (NavigationItem) null;
+      GameObject gameObject = Object.Instantiate(Resources.Load(string.Format("{0}{1}", PopupPath, gameObjectName))) as GameObject;
+      if (gameObject == null)
+        return null;
       gameObject.transform.SetParent(this.transform, false);
       T component = gameObject.GetComponent<T>();
       component.memoryType = MemoryPopupType.Disposable;
       component.controller = this;
       component.gameObject.SetActive(true);
-      return (NavigationItem) component;
+      return component;
     }
 
     public void PushNavigationItem(NavigationItem item)
@@ -134,7 +134,7 @@ namespace RensaVia.CentrilizedManager
         if (navigationItem.memoryType == MemoryPopupType.Cached && !this._cachedPopups.Contains(navigationItem))
           this._cachedPopups.Add(navigationItem);
         else if (num != 0)
-          Object.Destroy((Object) navigationItem.gameObject);
+          Object.Destroy(navigationItem.gameObject);
         ++num;
       }
     }
