@@ -61,8 +61,8 @@ namespace RensaVia.CentrilizedManager
       }
       // The prefab is looked up by the short type name. A type named ConfirmationPopup in any
       // namespace loads "Popups/ConfirmationPopup".
-      string[] strArray = typeof (T).ToString().Split('.');
-      GameObject gameObject = Object.Instantiate(Resources.Load(string.Format("{0}{1}", PopupPath, strArray[strArray.Length - 1]))) as GameObject;
+      string[] typeNameParts = typeof (T).ToString().Split('.');
+      GameObject gameObject = Object.Instantiate(Resources.Load(string.Format("{0}{1}", PopupPath, typeNameParts[typeNameParts.Length - 1]))) as GameObject;
       if (gameObject == null)
         return null;
       // Passing false keeps the prefab's local layout instead of its world position.
@@ -125,17 +125,17 @@ namespace RensaVia.CentrilizedManager
     {
       // Only the first popped item, the top one, plays its close animation, and a disposable one
       // goes at its end. The rest are cached or destroyed directly.
-      int num = 0;
+      int poppedCount = 0;
       while (this._navigationStack.Count > 0)
       {
         NavigationItem navigationItem = this._navigationStack.Pop();
-        if (num == 0)
+        if (poppedCount == 0)
           navigationItem.Close();
         if (navigationItem.memoryType == MemoryPopupType.Cached && !this._cachedPopups.Contains(navigationItem))
           this._cachedPopups.Add(navigationItem);
-        else if (num != 0)
+        else if (poppedCount != 0)
           Object.Destroy(navigationItem.gameObject);
-        ++num;
+        ++poppedCount;
       }
     }
   }
