@@ -33,7 +33,7 @@ namespace RensaVia.CentrilizedManager
       this._canvasGroup = this.GetComponent<CanvasGroup>();
       this.itemSaved = false;
       // Starts invisible and non-interactive until Open.
-      if (!(bool) ((Object) this._canvasGroup))
+      if (!this._canvasGroup)
         return;
       this._canvasGroup.alpha = 0.0f;
       this._canvasGroup.interactable = false;
@@ -44,7 +44,7 @@ namespace RensaVia.CentrilizedManager
     {
       // Without an animator, Open and Close never set animating, so nothing waits on an animation
       // end.
-      if (!(bool) ((Object) this._animator))
+      if (!this._animator)
         return;
       // Reset so an item disabled mid-animation does not block pops once it is shown again.
       this.animating = false;
@@ -71,19 +71,19 @@ namespace RensaVia.CentrilizedManager
     {
       // As last sibling it draws above the other popups. Close moves it first so it sits behind.
       this.transform.SetAsLastSibling();
-      if ((bool) ((Object) this._canvasGroup))
+      if (this._canvasGroup)
       {
         this._canvasGroup.alpha = 1f;
         this._canvasGroup.interactable = true;
         this._canvasGroup.blocksRaycasts = true;
       }
-      if ((bool) ((Object) this._animator))
+      if (this._animator)
       {
         this.animating = true;
         this._animator.Play(this._openHash);
       }
       else
-        Debug.LogWarning((object) "ON OPEN : No animator attached to Navigation Item");
+        Debug.LogWarning("ON OPEN : No animator attached to Navigation Item");
     }
 
     public virtual void Close()
@@ -91,13 +91,13 @@ namespace RensaVia.CentrilizedManager
       // Cleared so the end of this close animation hides the item, unlike after Save.
       this.itemSaved = false;
       this.transform.SetAsFirstSibling();
-      if ((bool) ((Object) this._animator))
+      if (this._animator)
       {
         this.animating = true;
         this._animator.Play(this._closeHash);
       }
       else
-        Debug.LogWarning((object) "ON CLOSE : No animator attached to Navigation Item");
+        Debug.LogWarning("ON CLOSE : No animator attached to Navigation Item");
     }
 
     private void OnClose()
@@ -106,7 +106,7 @@ namespace RensaVia.CentrilizedManager
         return;
       this._onCloseCallback();
       // The callback runs at most once and is dropped afterwards.
-      this._onCloseCallback = (NavigationItem.OpenCloseEvent) null;
+      this._onCloseCallback = null;
     }
 
     public void OnOpenAnimationEnds()
@@ -115,7 +115,7 @@ namespace RensaVia.CentrilizedManager
       if (this._onOpenCallback == null)
         return;
       this._onOpenCallback();
-      this._onOpenCallback = (NavigationItem.OpenCloseEvent) null;
+      this._onOpenCallback = null;
     }
 
     public void OnCloseAnimationEnds()
@@ -125,11 +125,11 @@ namespace RensaVia.CentrilizedManager
       // reuse. A popup only covered by another (saved) is just hidden, whatever its type.
       if (this.memoryType == MemoryPopupType.Disposable && !this.itemSaved)
       {
-        Object.Destroy((Object) this.gameObject);
+        Object.Destroy(this.gameObject);
       }
       else
       {
-        if ((bool) ((Object) this._canvasGroup))
+        if (this._canvasGroup)
         {
           this._canvasGroup.alpha = 0.0f;
           this._canvasGroup.interactable = false;
@@ -148,23 +148,23 @@ namespace RensaVia.CentrilizedManager
     {
       // animating is not set here, so a push can land on an item that is still animating out.
       this.itemSaved = true;
-      if ((bool) ((Object) this._animator))
+      if (this._animator)
         this._animator.Play(this._closeHash);
       else
-        Debug.LogWarning((object) "ON CLOSE : No animator attached to Navigation Item");
+        Debug.LogWarning("ON CLOSE : No animator attached to Navigation Item");
     }
 
     public void ReOpen()
     {
-      if ((bool) ((Object) this._animator))
+      if (this._animator)
       {
         this.animating = true;
         this._animator.Play(this._openHash);
       }
       else
-        Debug.LogWarning((object) "ON OPEN : No animator attached to Navigation Item");
+        Debug.LogWarning("ON OPEN : No animator attached to Navigation Item");
       this.transform.SetAsLastSibling();
-      if (!(bool) ((Object) this._canvasGroup))
+      if (!this._canvasGroup)
         return;
       this._canvasGroup.alpha = 1f;
       this._canvasGroup.interactable = true;
