@@ -24,7 +24,7 @@ namespace RensaVia.CrossPromotion
         // Read from PlayerPrefs only while the field is empty. A stored string not matching
         // DATE_FORMAT makes ParseExact throw.
         if (!CrossPromotionState._lasUpdated.HasValue && PlayerPrefs.HasKey(CrossPromotionState.LAST_UPDATED_KEY))
-          CrossPromotionState._lasUpdated = new DateTime?(DateTime.ParseExact(PlayerPrefs.GetString(CrossPromotionState.LAST_UPDATED_KEY), CrossPromotionState.DATE_FORMAT, (IFormatProvider) CultureInfo.InvariantCulture));
+          CrossPromotionState._lasUpdated = DateTime.ParseExact(PlayerPrefs.GetString(CrossPromotionState.LAST_UPDATED_KEY), CrossPromotionState.DATE_FORMAT, CultureInfo.InvariantCulture);
         return CrossPromotionState._lasUpdated;
       }
       set
@@ -34,8 +34,8 @@ namespace RensaVia.CrossPromotion
         // again.
         if (!CrossPromotionState._lasUpdated.HasValue)
           return;
-        PlayerPrefs.SetString(CrossPromotionState.LAST_UPDATED_KEY, CrossPromotionState._lasUpdated.Value.ToString(CrossPromotionState.DATE_FORMAT, (IFormatProvider) CultureInfo.InvariantCulture));
-        Debug.Log((object) string.Format("{0} {1}", (object) "Last updated:", (object) PlayerPrefs.GetString(CrossPromotionState.LAST_UPDATED_KEY)));
+        PlayerPrefs.SetString(CrossPromotionState.LAST_UPDATED_KEY, CrossPromotionState._lasUpdated.Value.ToString(CrossPromotionState.DATE_FORMAT, CultureInfo.InvariantCulture));
+        Debug.Log(string.Format("{0} {1}", "Last updated:", PlayerPrefs.GetString(CrossPromotionState.LAST_UPDATED_KEY)));
       }
     }
 
@@ -43,15 +43,15 @@ namespace RensaVia.CrossPromotion
     {
       get
       {
-        Debug.Log((object) string.Format("Last updated: {0}", (object) CrossPromotionState.lastUpdated));
+        Debug.Log(string.Format("Last updated: {0}", CrossPromotionState.lastUpdated));
         DateTime? lastUpdated = CrossPromotionState.lastUpdated;
         if (!lastUpdated.HasValue)
-          return (HyperGame[]) null;
+          return null;
         lastUpdated = CrossPromotionState.lastUpdated;
         // The cache goes stale after more than one day of local time. An update 25 hours ago gives
         // 1.04 days and a null list.
         if ((DateTime.Now - lastUpdated.Value).TotalDays > 1.0)
-          return (HyperGame[]) null;
+          return null;
         if (CrossPromotionState._games == null && PlayerPrefs.HasKey(CrossPromotionState.JSON_STRING_KEY))
           CrossPromotionState._games = JsonUtility.FromJson<HyperGames>(PlayerPrefs.GetString(CrossPromotionState.JSON_STRING_KEY)).games;
         return CrossPromotionState._games;
@@ -65,11 +65,11 @@ namespace RensaVia.CrossPromotion
 
     public static void SuccesfullCall(string response)
     {
-      Debug.Log((object) string.Format("WWW Succes: {0}", (object) response));
+      Debug.Log(string.Format("WWW Succes: {0}", response));
       // The raw response and the time are saved before parsing, so even a reply without games
       // counts as a fresh cache.
       PlayerPrefs.SetString(CrossPromotionState.JSON_STRING_KEY, response);
-      CrossPromotionState.lastUpdated = new DateTime?(DateTime.Now);
+      CrossPromotionState.lastUpdated = DateTime.Now;
       HyperGames hyperGames = JsonUtility.FromJson<HyperGames>(response);
       if (hyperGames.games == null)
         return;
@@ -82,7 +82,7 @@ namespace RensaVia.CrossPromotion
 
     public static void FailedCall(string error)
     {
-      Debug.Log((object) string.Format("WWW Error: {0}", (object) error));
+      Debug.Log(string.Format("WWW Error: {0}", error));
       if (CrossPromotionState.FailedGameEvent == null)
         return;
       CrossPromotionState.FailedGameEvent(error);

@@ -22,7 +22,7 @@ namespace RensaVia.NetPromo
 
     public static void SuccesfullCall(string response)
     {
-      Debug.Log((object) string.Format("WWW Succes: {0}", (object) response));
+      Debug.Log(string.Format("WWW Succes: {0}", response));
       // Parsed before the listener check, so a malformed response makes JsonUtility throw even
       // when nobody listens.
       Reward netReward = JsonUtility.FromJson<Reward>(response);
@@ -34,7 +34,7 @@ namespace RensaVia.NetPromo
 
     public static void FailedCall(string error)
     {
-      Debug.Log((object) string.Format("WWW Error: {0}", (object) error));
+      Debug.Log(string.Format("WWW Error: {0}", error));
       if (NetState.FailedPromoEvent == null)
         return;
       NetState.FailedPromoEvent(error);
