@@ -14,7 +14,7 @@ namespace RensaVia.CrossPromotion
     public const string URL = "https://rensavia.com/api/game/";
     public const string LAST_UPDATED_KEY = "HYPER_CROSS_PROMOTION_LAST_UPDATED";
     public const string JSON_STRING_KEY = "HYPER_CROSS_PROMOTION_JSON_STRING";
-    private static DateTime? _lasUpdated;
+    private static DateTime? _lastUpdated;
     private static HyperGame[] _games;
 
     public static DateTime? lastUpdated
@@ -23,18 +23,18 @@ namespace RensaVia.CrossPromotion
       {
         // Read from PlayerPrefs only while the field is empty. A stored string not matching
         // DATE_FORMAT makes ParseExact throw.
-        if (!CrossPromotionState._lasUpdated.HasValue && PlayerPrefs.HasKey(CrossPromotionState.LAST_UPDATED_KEY))
-          CrossPromotionState._lasUpdated = DateTime.ParseExact(PlayerPrefs.GetString(CrossPromotionState.LAST_UPDATED_KEY), CrossPromotionState.DATE_FORMAT, CultureInfo.InvariantCulture);
-        return CrossPromotionState._lasUpdated;
+        if (!CrossPromotionState._lastUpdated.HasValue && PlayerPrefs.HasKey(CrossPromotionState.LAST_UPDATED_KEY))
+          CrossPromotionState._lastUpdated = DateTime.ParseExact(PlayerPrefs.GetString(CrossPromotionState.LAST_UPDATED_KEY), CrossPromotionState.DATE_FORMAT, CultureInfo.InvariantCulture);
+        return CrossPromotionState._lastUpdated;
       }
       set
       {
-        CrossPromotionState._lasUpdated = value;
+        CrossPromotionState._lastUpdated = value;
         // Setting null clears only the field. The stored key remains, and the next read loads it
         // again.
-        if (!CrossPromotionState._lasUpdated.HasValue)
+        if (!CrossPromotionState._lastUpdated.HasValue)
           return;
-        PlayerPrefs.SetString(CrossPromotionState.LAST_UPDATED_KEY, CrossPromotionState._lasUpdated.Value.ToString(CrossPromotionState.DATE_FORMAT, CultureInfo.InvariantCulture));
+        PlayerPrefs.SetString(CrossPromotionState.LAST_UPDATED_KEY, CrossPromotionState._lastUpdated.Value.ToString(CrossPromotionState.DATE_FORMAT, CultureInfo.InvariantCulture));
         Debug.Log(string.Format("{0} {1}", "Last updated:", PlayerPrefs.GetString(CrossPromotionState.LAST_UPDATED_KEY)));
       }
     }
