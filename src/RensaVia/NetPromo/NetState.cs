@@ -47,8 +47,7 @@ namespace RensaVia.NetPromo
     public static string SlugKey(string s)
     {
       s = s.ToLower();
-      string oldValue = " ";
-      s = s.Replace(oldValue, "");
+      s = s.Replace(" ", "");
       return s;
     }
   }
