@@ -24,8 +24,7 @@ namespace RensaVia.CentrilizedManager
 
         void Awake()
         {
-            HyperToolManager[] array = FindObjectsOfType<HyperToolManager>();
-            _managers = new List<HyperToolManager>(array);
+            _managers = new List<HyperToolManager>(FindObjectsOfType<HyperToolManager>());
 
             foreach (HyperToolManager manager in _managers)
             {
