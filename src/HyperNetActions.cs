@@ -2,7 +2,6 @@
     using RensaVia.Http;
     using UnityEngine;
     using UnityEngine.Networking;
-    using RensaVia.NetPromo;
 
     public class HyperNetActions : MonoBehaviour
     {
