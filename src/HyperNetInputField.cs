@@ -140,9 +140,9 @@
 
         private IEnumerator ShakeRoutine()
         {
-            float EndSHake = Time.time + 0.5f;
+            float shakeEnd = Time.time + 0.5f;
 
-            while (Time.time < EndSHake)
+            while (Time.time < shakeEnd)
             {
                 yield return new WaitForSeconds(0.03f);
             }
