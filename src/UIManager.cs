@@ -791,7 +791,7 @@ public class UIManager : MonoBehaviour
     {
         MusicManager.Instance.PlayGainCoins();
         // Inclusive bound, so the label always ends on newValue. Run time grows with the gain: 10
-        // to 20 diamonds at 0.05 s per step is 11 steps, about 0.55 s.
+        // to 20 coins at 0.02 s per step is 11 steps, about 0.22 s.
         for (int i = oldValue; i <= newValue; i++)
         {
             coinsText.text = i.ToString();
